@@ -1,0 +1,10 @@
+namespace Ralnelix.Structural.Analysis.ModelData
+{
+    public class ResultsTables : ProjectCollectionBase
+    {
+        public void Add(ResultsTable resultsTable)
+        {
+            base.Add(resultsTable);
+        }
+    }
+}

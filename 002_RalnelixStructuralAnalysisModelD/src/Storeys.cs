@@ -1,0 +1,10 @@
+namespace Ralnelix.Structural.Analysis.ModelData
+{
+    public class Storeys : ProjectCollectionBase
+    {
+        public void Add(Storey storey)
+        {
+            base.Add(storey);
+        }
+    }
+}

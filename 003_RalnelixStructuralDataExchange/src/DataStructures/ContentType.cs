@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.DataExchange.DataStructures
+{
+    /// <summary>
+    /// Direction of content handled by a definition.
+    /// </summary>
+    public enum ContentType
+    {
+        Export,
+        Import
+    }
+}

@@ -1,0 +1,24 @@
+using System.ComponentModel;
+
+namespace Ralnelix.Structural.DataExchange.Enums
+{
+    public enum NationalCode
+    {
+        /// <summary>
+        /// The Description text holds the display label; member names cannot contain spaces or
+        /// hyphens.
+        /// </summary>
+        [Description("BS")]
+        BS,
+        [Description("EC - EN")]
+        EC_EN,
+        [Description("EC - ENV")]
+        EC_ENV,
+        [Description("IBC")]
+        IBC,
+        [Description("IBC Metric")]
+        IBC_Metric,
+        [Description("NEN")]
+        NEN
+    }
+}

@@ -1,0 +1,13 @@
+namespace Ralnelix.Structural.ModelData
+{
+	public enum EdgeCornerType:int
+	{
+		/// <summary>
+		/// Values run from 0 to 3, with BothCorners last at 3.
+		/// </summary>
+		NoCorners,
+		BeginCorner,
+		EndCorner,
+		BothCorners
+	}
+}

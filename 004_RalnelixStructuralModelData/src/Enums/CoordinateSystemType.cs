@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum CoordinateSystemType : int
+	{
+		/// <summary>
+		/// Absolute is 0 and Relative is 1.
+		/// </summary>
+		Absolute,
+		Relative
+	}
+}

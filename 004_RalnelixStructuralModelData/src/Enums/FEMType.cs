@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum FEMType:int
+	{
+		/// <summary>
+		/// Standard is 0 and AxialForceOnly is 1.
+		/// </summary>
+		Standard,
+		AxialForceOnly
+	}
+}

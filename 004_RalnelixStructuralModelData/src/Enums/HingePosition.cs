@@ -1,0 +1,12 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum HingePosition:int
+	{
+		/// <summary>
+		/// Begin is 0, End is 1 and Both is 2.
+		/// </summary>
+		Begin,
+		End,
+		Both
+	}
+}

@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum LineLoadLocation:int
+	{
+		/// <summary>
+		/// Length is 0 and Projection is 1.
+		/// </summary>
+		Length,
+		Projection
+	}
+}

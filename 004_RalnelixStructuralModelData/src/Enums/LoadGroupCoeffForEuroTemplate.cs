@@ -1,0 +1,20 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum LoadGroupCoeffForEuroTemplate:int
+	{
+		CatA,
+		CatB,
+		CatC,
+		CatD,
+		CatE,
+		CatF,
+		CatG,
+		CatH,
+		Snow,
+		/// <summary>
+		/// Wind is pinned to 11, leaving 9 and 10 unused, so Temperature becomes 12.
+		/// </summary>
+		Wind = 11,
+		Temperature
+	}
+}

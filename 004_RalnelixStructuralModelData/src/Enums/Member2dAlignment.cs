@@ -1,0 +1,16 @@
+using System;
+
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	[Flags]
+	public enum Member2dAlignment:int
+	{
+		/// <summary>
+		/// Bit flags: combinations such as Top|Bottom equal 6.
+		/// </summary>
+		None = 0,
+		Centre = 1,
+		Top = 2,
+		Bottom = 4
+	}
+}

@@ -1,0 +1,12 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum Member2dThicknessType:int
+	{
+		Constant,
+		Variable,
+		/// <summary>
+		/// Orthotropic is pinned to 5; values 2 to 4 are unused.
+		/// </summary>
+		Orthotropic = 5
+	}
+}

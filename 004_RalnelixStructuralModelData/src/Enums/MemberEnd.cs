@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum MemberEnd:int
+	{
+		/// <summary>
+		/// End1 is 0 and End2 is 1.
+		/// </summary>
+		End1,
+		End2
+	}
+}

@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum Origin:int
+	{
+		/// <summary>
+		/// FromStart is 0; this mirrors OrigionType.
+		/// </summary>
+		FromStart,
+		FromEnd
+	}
+}

@@ -1,0 +1,14 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum ParameterValueType:int
+	{
+		/// <summary>
+		/// Unknown is 0, so an unset value reads as Unknown.
+		/// </summary>
+		Unknown,
+		MaterialType,
+		LongType,
+		DoubleType,
+		StringType
+	}
+}

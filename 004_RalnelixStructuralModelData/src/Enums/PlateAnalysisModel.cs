@@ -1,0 +1,15 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum PlateAnalysisModel:int
+	{
+		/// <summary>
+		/// None is 0, and Unknown is 2 rather than the default.
+		/// </summary>
+		None,
+		Standard,
+		Unknown,
+		Metal_Deck,
+		Composite_Deck,
+		Load_Panel
+	}
+}

@@ -1,0 +1,12 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum PointLoadDirection:int
+	{
+		/// <summary>
+		/// X is 0, Y is 1 and Z is 2.
+		/// </summary>
+		X,
+		Y,
+		Z
+	}
+}

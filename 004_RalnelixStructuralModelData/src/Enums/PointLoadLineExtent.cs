@@ -1,0 +1,13 @@
+using System;
+
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum PointLoadLineExtent:int
+	{
+		/// <summary>
+		/// Full is 0 and Span is 1.
+		/// </summary>
+		Full,
+		Span
+	}
+}

@@ -1,0 +1,18 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum StructureType:int
+	{
+		/// <summary>
+		/// Beam is 0 and GeneralXYZ is 8.
+		/// </summary>
+		Beam,
+		TrussXZ,
+		FrameXZ,
+		TrussXYZ,
+		FrameXYZ,
+		GridXY,
+		PlateXY,
+		WallXY,
+		GeneralXYZ
+	}
+}

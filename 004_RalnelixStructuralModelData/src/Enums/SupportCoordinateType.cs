@@ -1,0 +1,13 @@
+namespace Ralnelix.Structural.ModelData.Enums
+{
+	public enum SupportCoordinateType:int
+	{
+		/// <summary>
+		/// None is -1, so the default 0 is Free.
+		/// </summary>
+		None = -1,
+		Free,
+		Rigid,
+		Flexible
+	}
+}

@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase
+{
+	public enum DirectionCloseToSurface:int
+	{
+		/// <summary>
+		/// One is 0 and Two is 1.
+		/// </summary>
+		One,
+		Two
+	}
+}

@@ -1,0 +1,12 @@
+namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase
+{
+	public enum GeometryDefinition:int
+	{
+		/// <summary>
+		/// Point is 0, Line is 1 and Polygon is 2.
+		/// </summary>
+		Point,
+		Line,
+		Polygon
+	}
+}

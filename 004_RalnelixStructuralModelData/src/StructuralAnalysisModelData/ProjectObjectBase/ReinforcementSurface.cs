@@ -1,0 +1,11 @@
+namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase
+{
+	public enum ReinforcementSurface:int
+	{
+		/// <summary>
+		/// Upper is 0 and Lower is 1.
+		/// </summary>
+		Upper,
+		Lower
+	}
+}

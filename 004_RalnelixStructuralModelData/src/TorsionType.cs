@@ -1,0 +1,10 @@
+namespace Ralnelix.Structural.ModelData
+{
+	public enum TorsionType:int
+	{
+		/// <summary>
+		/// The single member, E, is 0.
+		/// </summary>
+		E
+	}
+}

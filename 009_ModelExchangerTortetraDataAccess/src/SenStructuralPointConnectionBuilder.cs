@@ -1,0 +1,71 @@
+using CSInfrastructure.DataBuilders;
+using ModelExchanger.Tortetra.DataAccess.DataBuilders.Results.ZeroD;
+using ModelExchanger.Tortetra.DataAccess.Models.Model;
+using ModelExchanger.Tortetra.DataAccess.Models.Results.ZeroD;
+using System.Collections.Generic;
+
+namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
+{
+    public sealed class SenStructuralPointConnectionBuilder :
+        BuilderBase<SenStructuralPointConnection, SenStructuralPointConnectionBuilder>
+    {
+        #region Overrides of BuilderBase<SenStructuralPointConnection,SenStructuralPointConnectionBuilder>
+
+        protected override string NamePrefix { get; } = "N";
+
+        protected override SenStructuralPointConnection CreateModel()
+        {
+            // Default results hold one nodal displacement named after this node; they are made on
+            // the first build only and reused after that, so later builds keep that name. Results
+            // set through WithResults are kept as given.
+            this.results ??= new List<SenResult0DBase>
+            {
+                SenDisplacementInNodes0DBuilder.CreateWithName(this.Name)
+            };
+            var by = new SenStructuralPointConnection
+            {
+                Name = this.Name,
+                X = this.coordinateX,
+                Y = this.coordinateY,
+                Z = this.coordinateZ,
+                Results = this.results,
+                Id = this.Id
+            };
+
+            return by;
+        }
+
+        #endregion
+
+        #region Fields
+
+        /// <summary>
+        /// Default coordinates are 1, 2, 3 so a node built with no overrides is not at the origin.
+        /// </summary>
+        private double coordinateX = 1;
+        private double coordinateY = 2;
+        private double coordinateZ = 3;
+        private IReadOnlyCollection<SenResult0DBase> results;
+
+        #endregion
+
+        #region With methods
+
+        public SenStructuralPointConnectionBuilder WithXYZ(double coordinateX, double coordinateY, double coordinateZ)
+        {
+            this.coordinateX = coordinateX;
+            this.coordinateY = coordinateY;
+            this.coordinateZ = coordinateZ;
+
+            return this;
+        }
+
+        public SenStructuralPointConnectionBuilder WithResults(IReadOnlyCollection<SenResult0DBase> results)
+        {
+            this.results = results;
+            return this;
+        }
+
+        #endregion
+    }
+}

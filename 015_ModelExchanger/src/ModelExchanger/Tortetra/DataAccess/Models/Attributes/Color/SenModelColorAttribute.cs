@@ -1,0 +1,16 @@
+using System;
+
+namespace ModelExchanger.Tortetra.DataAccess.Models.Attributes.Color
+{
+  /// <summary>
+  /// Marker attribute with no data; it is inherited by derived classes.
+  /// </summary>
+  [AttributeUsage(AttributeTargets.Class, Inherited = true)]
+  public class SenModelColorAttribute : Attribute
+  {
+    public SenModelColorAttribute()
+    {
+    }
+
+  }
+}
