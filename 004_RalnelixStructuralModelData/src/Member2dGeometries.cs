@@ -1,4 +1,5 @@
 using System.Collections;
+using Ralnelix.Structural.ModelData.Enums;
 
 namespace Ralnelix.Structural.ModelData
 {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase;
 
 namespace Ralnelix.Structural.ModelData
 {
