@@ -1,0 +1,61 @@
+using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.ModelData.Helpers;
+using Xunit;
+
+namespace Ralnelix.Structural.Tests
+{
+    public class ModelDataTests
+    {
+        [Fact]
+        public void CollectionDropsDuplicateNamesAndFindsById()
+        {
+            var nodes = new ProjectCollectionBase<Node>();
+            Assert.Equal(5, nodes.CheckAndGetId(5));
+            nodes.Add(new Node(3, "N1", 0, 0, 0));
+            nodes.Add(new Node(7, "N2", 1, 0, 0));
+            nodes.Add(new Node(9, "N1", 2, 0, 0));
+
+            Assert.Equal(2, nodes.Count);
+            Assert.Equal(0, nodes["N1"].X);
+            Assert.Equal("N2", nodes[7].Name);
+            Assert.Null(nodes[9]);
+            Assert.Equal(8, nodes.CheckAndGetId(1));
+        }
+
+        [Fact]
+        public void AddNodeReusesNodeWithinTolerance()
+        {
+            var project = new Project();
+            Node first = project.AddNode(1, 2, 3);
+            Node again = project.AddNode(1 + 1e-8, 2, 3);
+            Node other = project.AddNode(1.5, 2, 3);
+
+            Assert.Same(first, again);
+            Assert.NotSame(first, other);
+            Assert.Equal(2, project.Nodes.Count);
+            Assert.Same(other, project.Get(1.52, 2, 3, 0.05));
+            Assert.Null(project.Get(1.52, 2, 3));
+        }
+
+        [Fact]
+        public void ElementDetailsRoundTripKeepsSubclasses()
+        {
+            var details = new ElementDetailsCollection();
+            details.Add(new Member1dDetails { Id = 4, RevitTypeName = "HEA200", FemCsName = "HEA 200", RotationAngle = 90 });
+            details.Add(new ElementDetails { Id = 4, RevitTypeName = "dropped" });
+
+            ElementDetailsCollection back = ElementDetailsCollection.Deserialize(details.Serialize());
+
+            var member = Assert.IsType<Member1dDetails>(Assert.Single(back.ElementCollection));
+            Assert.Equal("HEA200", member.RevitTypeName);
+            Assert.Equal("HEA 200", member.FemCsName);
+            Assert.Equal(90, member.RotationAngle);
+        }
+
+        [Fact]
+        public void ResourcesReturnTheirText()
+        {
+            Assert.Equal("Add TORTETRA Version", Ralnelix.Tek.Resources.Resources.Add_TORTETRA_Version);
+        }
+    }
+}
