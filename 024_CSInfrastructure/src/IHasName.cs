@@ -1,0 +1,10 @@
+namespace CSInfrastructure
+{
+    /// <summary>
+    /// An object that carries a name.
+    /// </summary>
+    public interface IHasName
+    {
+        string Name { get; }
+    }
+}
