@@ -66,6 +66,16 @@ namespace XEP_AlrilixModelData.EmdData
 
         }
 
+        public IXEP_ElemChecker CheckElemStructure(IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException();
+        }
+
         public void CreateFromEmdElement(IXEP_EmdElement elem)
         {
             // Clear runs first so the list exists and the old entries are gone before the new

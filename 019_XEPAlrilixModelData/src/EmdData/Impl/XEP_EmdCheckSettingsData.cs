@@ -1,4 +1,6 @@
 using XEP_AlrilixModelData.EmdData.Interface;
+using XEP_AlrilixModelData.EmdElemCheckers.Interface;
+using XEP_AlrilixModelData.General.Interface;
 
 namespace XEP_AlrilixModelData.EmdData.Impl
 {
@@ -14,5 +16,20 @@ namespace XEP_AlrilixModelData.EmdData.Impl
         public int StressLimitationPrestress { get; set; }
         public int CrackWidth { get; set; }
         public int DetailingProvision { get; set; }
+
+        public IXEP_ElemChecker CheckElemStructure(IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public void CreateFromEmdElement(IXEP_EmdElement elem)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException();
+        }
     }
 }

@@ -2,15 +2,10 @@ using System;
 using System.Collections.Generic;
 using XEP_CommonLibrary.Exceptions;
 using XEP_CommonLibrary.Extensions;
-using XEP_CommonLibrary.FileParser;
-using XEP_CommonLibrary.General;
 using XEP_AlrilixModelData.EmdData.Interface;
 using XEP_AlrilixModelData.EmdElemCheckers.Interface;
 using XEP_AlrilixModelData.General.Interface;
-using XEP_AlrilixModelData.General.Logger;
 using XEP_AlrilixModelData.Infrastructure;
-using XEP_AlrilixModelData.Materials.Impl;
-using XEP_AlrilixModelData.Materials.Interface;
 
 namespace XEP_AlrilixModelData.EmdData.Impl
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using XEP_AlrilixModelData.EmdData.Interface;
 using XEP_AlrilixModelData.General.Interface;
 using XEP_AlrilixModelData.Infrastructure;
-using XEP_AlrilixModelData.Utils;
 
 namespace XEP_AlrilixModelData.EmdData.Impl
 {

@@ -2,7 +2,6 @@ using XEP_AlrilixModelData.EmdData.Interface;
 using XEP_AlrilixModelData.EmdElemCheckers.Interface;
 using XEP_AlrilixModelData.General.Interface;
 using XEP_AlrilixModelData.Infrastructure;
-using XEP_AlrilixModelData.Utils;
 
 namespace XEP_AlrilixModelData.EmdData.Impl
 {

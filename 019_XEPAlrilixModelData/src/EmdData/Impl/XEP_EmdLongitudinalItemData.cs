@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using XEP_CommonLibrary.Exceptions;
 using XEP_CommonLibrary.Extensions;
-using XEP_CommonLibrary.Mathematics;
 using XEP_AlrilixModelData.EmdData.Inputs;
 using XEP_AlrilixModelData.EmdData.Interface;
 using XEP_AlrilixModelData.EmdElemCheckers.Interface;

@@ -1,4 +1,3 @@
-using Tortetra.Win32.IO;
 using XEP_AlrilixModelData.EmdElemCheckers.Interface;
 using XEP_AlrilixModelData.EmdFiles.Impl;
 using XEP_AlrilixModelData.General.Interface;

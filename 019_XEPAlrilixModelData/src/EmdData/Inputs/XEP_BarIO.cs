@@ -1,6 +1,4 @@
 using XEP_AlrilixModelData.EmdData.Inputs.Concrete;
-using XEP_AlrilixModelData.EmdData.Inputs.Output.Impl;
-using XEP_AlrilixModelData.EmdData.Inputs.Output.Interface;
 
 namespace XEP_AlrilixModelData.EmdData.Inputs
 {

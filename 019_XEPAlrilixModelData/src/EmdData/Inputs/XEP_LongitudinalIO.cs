@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using XEP_AlrilixModelData.EmdData.Inputs.Output.Impl;
 
 namespace XEP_AlrilixModelData.EmdData.Inputs
 {

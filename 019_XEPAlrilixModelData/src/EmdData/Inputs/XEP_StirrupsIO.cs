@@ -1,7 +1,6 @@
 using System.Windows;
 using XEP_AlrilixModelData.EmdData.Impl;
 using XEP_AlrilixModelData.EmdData.Inputs.Concrete;
-using XEP_AlrilixModelData.EmdData.Inputs.Output.Impl;
 using XEP_AlrilixModelData.EmdData.Interface;
 using XEP_AlrilixModelData.Infrastructure;
 using XEP_AlrilixModelData.EmdFiles;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using XEP_AlrilixModelData.EmdData.Interface.Base;
 
 namespace XEP_AlrilixModelData.EmdData.Interface
 {

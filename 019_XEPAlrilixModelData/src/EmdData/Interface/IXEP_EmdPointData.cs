@@ -1,4 +1,3 @@
-using XEP_AlrilixModelData.EmdData.Interface.Base;
 using XEP_AlrilixModelData.General.Interface;
 using System.Windows;
 

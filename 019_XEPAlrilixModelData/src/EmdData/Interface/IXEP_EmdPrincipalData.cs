@@ -1,5 +1,4 @@
 using System.Windows;
-using XEP_AlrilixModelData.EmdData.Interface.Base;
 using XEP_AlrilixModelData.General.Interface;
 
 namespace XEP_AlrilixModelData.EmdData.Interface

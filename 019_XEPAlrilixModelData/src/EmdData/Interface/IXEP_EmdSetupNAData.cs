@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using XEP_CommonLibrary.Exceptions;
-using XEP_AlrilixModelData.EmdData.Interface.Base;
-using XEP_AlrilixModelData.EmdData.Interface.Util;
 using XEP_AlrilixModelData.EmdElemCheckers.Interface;
 using XEP_AlrilixModelData.General.Interface;
 using XEP_AlrilixModelData.Infrastructure;

@@ -26,6 +26,16 @@ namespace XEP_AlrilixModelData.EmdFiles.Impl
         }
 
         #region IXEP_EmdElemConvertor
+        public IXEP_ElemChecker CheckElemStructure(IXEP_EmdElement elem, string emdFileName)
+        {
+            throw new System.NotSupportedException();
+        }
+
+        public IXEP_EmdElement CreateEmdElement()
+        {
+            throw new System.NotSupportedException();
+        }
+
         public void CreateFromEmdElement(IXEP_EmdElement elem)
         {
             // The "DuctDiam" attribute is stored in the property D.

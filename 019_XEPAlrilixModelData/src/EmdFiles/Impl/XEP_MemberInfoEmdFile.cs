@@ -1,4 +1,3 @@
-using XEP_CommonLibrary.DataClasses.Interface;
 using XEP_CommonLibrary.Exceptions;
 using XEP_AlrilixModelData.EmdFiles.Interface;
 using XEP_AlrilixModelData.EmdData.Interface;

@@ -10,7 +10,6 @@ using XEP_AlrilixModelData.General.Impl;
 using XEP_AlrilixModelData.General.Interface;
 using XEP_AlrilixModelData.Infrastructure;
 using XEP_AlrilixModelData.ResTrans;
-using XEP_AlrilixModelData.SectionCheck.Impl;
 using XEP_AlrilixModelData.SectionCheck.Interface;
 
 namespace XEP_AlrilixModelData.EmdFiles.Impl

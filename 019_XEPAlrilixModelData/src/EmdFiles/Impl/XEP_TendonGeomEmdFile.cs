@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using XEP_CommonLibrary.DataClasses.Interface;
 using XEP_CommonLibrary.Exceptions;
 using XEP_AlrilixModelData.EmdFiles.Interface;
 using XEP_AlrilixModelData.EmdData.Interface;
