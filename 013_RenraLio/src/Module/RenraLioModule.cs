@@ -5,7 +5,7 @@ using RenraLio.Concrete.PipeInfo;
 using OBVOLOR_Prism.Implementation;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace RenraLio.Module
 {
