@@ -32,8 +32,8 @@ namespace XEP_AlrilixModelData.EmdData.Impl
         {
             IXEP_EmdElement elem = XEP_EmdFactory.CreateEmdElement();
             elem.Name = XEP_EmdNames.c_keyLcs;
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallY, Y.ToString(CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallZ, Z.ToString(CultureInfo.InvariantCulture)));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallY, Y.ToString("R", CultureInfo.InvariantCulture)));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallZ, Z.ToString("R", CultureInfo.InvariantCulture)));
             return elem;
         }
 

@@ -286,7 +286,7 @@ namespace XEP_AlrilixModelData.EmdFiles.Impl
         }
 
         /// <summary>
-        /// This reads the same Cover element as GetCoverValue but as an integer. Any failure,
+        /// Reads the TypeOfCover element that the item writer puts beside Cover. Any failure,
         /// including a non-integer value, gives 0.
         /// </summary>
         private int GetTypeOfCoverValue(IXEP_EmdElement longiItemElem)
@@ -294,7 +294,7 @@ namespace XEP_AlrilixModelData.EmdFiles.Impl
             int typeOfCovVal;
             try
             {
-                var coverTypeElem = GetElement(longiItemElem, "Cover");
+                var coverTypeElem = GetElement(longiItemElem, "TypeOfCover");
                 typeOfCovVal = coverTypeElem.GetAttribute("NoNameAttribut").GetIntValue();
             }
             catch (Exception)
