@@ -49,7 +49,7 @@ namespace Infrastructure.Geometry.Curves
             // are needed.
             var plane = Plane.FromPoints((Point3D)this.Points.First().GetUnderlyingObject(), (Point3D)this.Points.ElementAt(1).GetUnderlyingObject(), (Point3D)this.Points.Last().GetUnderlyingObject());
             var distance = plane.SignedDistanceTo((Point3D)point.GetUnderlyingObject());
-            if (distance < Precision)
+            if (Math.Abs(distance) < Precision)
             {
                 // The point's distance from Center must match Radius within Precision.
                 var lineLength = line.Length();
