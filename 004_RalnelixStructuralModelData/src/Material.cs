@@ -6,6 +6,7 @@ namespace Ralnelix.Structural.ModelData
         {
             Unknown,
             BritishConcrete,
+            None,
         }
 
         public Material.MaterialCode CountryMaterialCode { get; set; }

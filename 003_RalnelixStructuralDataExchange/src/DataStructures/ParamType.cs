@@ -13,6 +13,7 @@ namespace Ralnelix.Structural.DataExchange.DataStructures
         Reference,
         StrongReference,
         Custom,
-        ParamsList
+        ParamsList,
+        Message
     }
 }

@@ -36,8 +36,8 @@ namespace Ralnelix.Structural.DataExchange.Generator
                 new LayerDefinition(XmlConstants),
                 new NodeDefinitions(XmlConstants),
                 new MemberDefinitions(XmlConstants),
-                new ProfileSheetDefinitions(XmlConstants),
-                new Member2DDefinitions(XmlConstants),
+                new ProfileSheetDefinitions(XmlConstants, null),
+                new Member2DDefinitions(XmlConstants, null),
                 new FoundationBlockDefinitions(XmlConstants),
                 new NodalSupportDefinitions(XmlConstants),
                 new LineSupportLineDefinitions(XmlConstants),
@@ -61,7 +61,7 @@ namespace Ralnelix.Structural.DataExchange.Generator
                 new LoadPanelDefinitions(XmlConstants),
                 new SubSoilDefinition(XmlConstants),
                 new SurfaceSupportDefinition(XmlConstants),
-                new PracticalReinforcementDefinitions(XmlConstants)
+                new PracticalReinforcementDefinitions(XmlConstants, null)
             };
         }
 

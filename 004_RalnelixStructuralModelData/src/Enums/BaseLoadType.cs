@@ -5,6 +5,7 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// <summary>
 		/// The single member, Force, is 0.
 		/// </summary>
-		Force
+		Force,
+		Load
 	}
 }

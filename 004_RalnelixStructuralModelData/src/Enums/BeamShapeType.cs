@@ -10,6 +10,8 @@ namespace Ralnelix.Structural.ModelData.Enums
 		ParabolicArc,
 		BezierCurve,
 		Spline,
-		PolyLine
+		PolyLine,
+		Chamfered,
+		RoundEdged
 	}
 }

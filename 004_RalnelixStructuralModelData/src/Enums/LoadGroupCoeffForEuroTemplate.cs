@@ -15,6 +15,14 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// Wind is pinned to 11, leaving 9 and 10 unused, so Temperature becomes 12.
 		/// </summary>
 		Wind = 11,
-		Temperature
+		Temperature,
+		EuroTemplateA = CatA,
+		EuroTemplateB = CatB,
+		EuroTemplateC = CatC,
+		EuroTemplateD = CatD,
+		EuroTemplateE = CatE,
+		EuroTemplateF = CatF,
+		EuroTemplateG = CatG,
+		EuroTemplateH = CatH
 	}
 }

@@ -13,6 +13,7 @@ namespace Ralnelix.Structural.ModelData.Enums
 		ParabolicArc,
 		Bezier,
 		Spline,
-		LineStrip = 9
+		LineStrip = 9,
+		None
 	}
 }

@@ -22,6 +22,7 @@ namespace Ralnelix.Structural.ModelData.Enums
 		BeamSlab,
 		Brace,
 		Footing,
-		NonStructural
+		NonStructural,
+		SlabRibShell
 	}
 }

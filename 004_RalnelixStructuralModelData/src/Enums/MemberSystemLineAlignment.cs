@@ -18,6 +18,7 @@ namespace Ralnelix.Structural.ModelData.Enums
 		BottomLeft = 12,
 		Right = 16,
 		TopRight = 18,
-		BottomRight = 20
+		BottomRight = 20,
+		Center = Centre
 	}
 }

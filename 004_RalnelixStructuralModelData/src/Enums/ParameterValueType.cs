@@ -9,6 +9,8 @@ namespace Ralnelix.Structural.ModelData.Enums
 		MaterialType,
 		LongType,
 		DoubleType,
-		StringType
+		StringType,
+		Message,
+		Length
 	}
 }

@@ -112,6 +112,26 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Precast4 = 123,
 		Precast5 = 124,
 		Precast6 = 125,
-		Precast7 = 126
+		Precast7 = 126,
+		// Names the exchange code uses: aliases of the members above, then its own shapes.
+		I_Section = Ishape,
+		L_Section = Lshape,
+		L_shaped_Section = LInverted,
+		T_Section = Tshape,
+		T_Section_Flange = Cshape,
+		U_Section_Flange = Ushape,
+		Asymmetric_I_Section = IAsymmetricshape,
+		SolidCirc = Circle,
+		Round = Circle,
+		ColdFormedC = OAsymmetricshape,
+		ColdFormedO = Oshape,
+		ColdFormedRect = RectangularHollow,
+		X_Section = Xshape,
+		Tube = Tubeshape,
+		SurfaceSolidZP = UserDefined,
+		ParaSurfaceSolid = Parametric,
+		plane_tube1 = Boxshape,
+		plane_tube2 = Box1,
+		T_Section_Flange_Width = 127
 	}
 }

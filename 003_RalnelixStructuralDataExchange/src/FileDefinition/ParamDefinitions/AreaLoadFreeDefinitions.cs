@@ -10,6 +10,7 @@ using Ralnelix.Structural.ModelData;
 
 namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 {
+    using Enums = Ralnelix.Structural.ModelData.Enums;
   /// <summary>
   /// Maps AreaLoadFree instances to table rows under the container names below; the collection is
   /// typed as AreaLoadBase, so setters cast to the concrete type.

@@ -5,7 +5,6 @@ using System.Linq;
 using Ralnelix.Structural.DataExchange.Converter;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.Enums;
-using Ralnelix.Structural.DataExchange.Extensions;
 
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;

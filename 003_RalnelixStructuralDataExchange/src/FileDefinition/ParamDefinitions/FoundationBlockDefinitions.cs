@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
-using Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions.Validation;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.ModelData;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Xml.Linq;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
-using Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions.Validation;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.Utilities;

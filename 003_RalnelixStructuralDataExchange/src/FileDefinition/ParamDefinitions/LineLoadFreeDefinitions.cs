@@ -9,6 +9,7 @@ using Ralnelix.Structural.ModelData;
 
 namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 {
+    using Enums = Ralnelix.Structural.ModelData.Enums;
     /// <summary>
     /// Maps free line loads to the "Free line Forces" table, one row per load, with start and end
     /// points held in a geometry sub-table.

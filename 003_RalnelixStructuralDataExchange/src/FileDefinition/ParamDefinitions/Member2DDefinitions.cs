@@ -6,7 +6,6 @@ using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase;
-using Ralnelix.Structural.ModelData.StructuralAnalysisModelData.Types.Materials.Interfaces;
 using System;
 using System.Collections.Generic;
 using System.Linq;

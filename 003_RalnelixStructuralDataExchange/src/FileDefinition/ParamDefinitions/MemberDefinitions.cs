@@ -1,6 +1,5 @@
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
-using Ralnelix.Structural.DataExchange.FileDefinition.Enums;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;

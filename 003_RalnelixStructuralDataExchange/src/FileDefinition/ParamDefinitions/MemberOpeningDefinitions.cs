@@ -10,6 +10,7 @@ using RALNELIX = Ralnelix.Structural.DataExchange;
 
 namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 {
+    using Enums = Ralnelix.Structural.ModelData.Enums;
     /// <summary>
     /// Maps MemberOpening objects to the opening parameter table in the data-exchange file, in both
     /// directions.

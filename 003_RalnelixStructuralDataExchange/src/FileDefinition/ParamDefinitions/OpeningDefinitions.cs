@@ -4,7 +4,6 @@ using System.Linq;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;
 using Ralnelix.Structural.ModelData;
-using Ralnelix.Structural.DataExchange.FileDefinition.Interfaces;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.DataStructures;
 

@@ -4,7 +4,6 @@ using Ralnelix.Structural.ModelData;
 using System.Collections.Generic;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.DataStructures;
-using Ralnelix.Structural.DataExchange.FileDefinition.Interfaces;
 
 namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 {

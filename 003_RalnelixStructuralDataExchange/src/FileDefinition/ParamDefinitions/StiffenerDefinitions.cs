@@ -3,7 +3,6 @@ using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;
 using Ralnelix.Structural.ModelData;
 using System.Collections.Generic;
-using Ralnelix.Structural.DataExchange.FileDefinition.Interfaces;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.ModelData.Enums;

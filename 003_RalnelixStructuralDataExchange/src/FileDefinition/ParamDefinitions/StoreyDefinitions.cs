@@ -7,7 +7,7 @@ using Ralnelix.Structural.DataExchange.FileDefinition.Table;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
-using Parameter = Ralnelix.Structural.DataExchange.DataStructures.Parameter;
+using Parameter = Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions.Parameter;
 
 namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 {

@@ -298,7 +298,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             }
             return mat;
         }
-        private StructuralAnalysisModelData.ProjectObjectBase.Allocation GetAllocation(XElement element, XNamespace nameSpace, Project project)
+        private ModelData.StructuralAnalysisModelData.ProjectObjectBase.Allocation GetAllocation(XElement element, XNamespace nameSpace, Project project)
         {
             var referenceRows = XmlHelpers.GetRows(element, nameSpace, XmlConstants);
             var headers = referenceRows.FirstOrDefault()?.Headers ?? new List<XElement>();
@@ -326,7 +326,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         refMember = project.Members.FirstOrDefault(x => x.Key.Equals(b.refProp))
                     })
                     .Where(b => b.refMember.Value != null)
-                    .Select(b => new StructuralAnalysisModelData.ProjectObjectBase.Allocation()
+                    .Select(b => new ModelData.StructuralAnalysisModelData.ProjectObjectBase.Allocation()
                     {
                         ReferenceType = typeof(Member),
                         Id = b.refMember.Value.Id,

@@ -7,6 +7,7 @@ namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjec
 		/// </summary>
 		Point,
 		Line,
-		Polygon
+		Polygon,
+		ByParameters
 	}
 }

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace Ralnelix.Beltara.Utilities
+namespace Ralnelix.Structural.DataExchange.Utilities
 {
     public static class ProjectCollectionExtensions
     {
