@@ -54,7 +54,7 @@ namespace Builder {
                 ProcessFolder( SB, RootDir, CHB_UseCLS.Checked );
 
                 //Save content to the file
-                string FileName = TB_Folder.Text + "\\EnterpriseArchitect.cs";
+                string FileName = Path.Combine( TB_Folder.Text, "EnterpriseArchitect.cs" );
                 // An existing file is overwritten; its .cs extension keeps it out of the *.cls and
                 // *.clc search on the next export.
                 File.WriteAllText( FileName, SB.ToString() );
@@ -72,7 +72,7 @@ namespace Builder {
         public void ProcessFile( string Filename ) {
             this.CalcEditor = new CalcEditor.TCalcEditor();
             StringBuilder SB = new StringBuilder();
-            RootDir = new System.IO.DirectoryInfo( Filename );
+            RootDir = new System.IO.FileInfo( Filename ).Directory;
             ProcessFile( SB, new System.IO.FileInfo( Filename ) );
             File.WriteAllText( System.IO.Path.ChangeExtension( Filename, ".cs" ), SB.ToString() );
         }
@@ -103,9 +103,9 @@ namespace Builder {
 
                 //We can not use '.' and ' ' symbols in code. Convert them to special symbols
                 String ClassName = NormName( Path.GetFileNameWithoutExtension( FI.FullName ) );
-                // NormName runs before '\' becomes '.', so dots in folder names never add
+                // NormName runs before the path separator becomes '.', so dots in folder names never add
                 // namespace levels.
-                String NameSpace = NormName( Path.GetDirectoryName( FI.FullName ).Replace( RootDir.Parent.FullName + "\\", "" ) ).Replace( "\\", "." );
+                String NameSpace = NormName( Path.GetDirectoryName( FI.FullName ).Replace( RootDir.Parent.FullName + Path.DirectorySeparatorChar, "" ) ).Replace( Path.DirectorySeparatorChar, '.' );
 
                 //Calculation is compiled, get content and append it to the file
                 SB.AppendLine( CompileHelper.GetEntArchitectCode( Calc, ClassName, NameSpace, CHB_ExportVars.Checked ) );
