@@ -13,7 +13,7 @@ using ModelExchanger.Tortetra.DataAccess.Models.Property;
 
 namespace ModelExchanger.Tortetra.DataAccess.Implementation.Property
 {
-    internal sealed class SenPropertyService : ISenPropertyService
+    public sealed class SenPropertyService : ISenPropertyService
     {
        private readonly ISenObjectConfigurator configurator;
         private readonly IDictionary<Type, Func<string, object>> propertyTypeToConverter =

@@ -1,7 +1,6 @@
 using System;
 using ModelExchanger.Tortetra.DataAccess.Implementation.Configurations;
 using ModelExchanger.AnalysisDataModel.Enums;
-using ModelExchanger.Tortetra.DataAccess.Models.Enums;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
 
 namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.StructuralElements {

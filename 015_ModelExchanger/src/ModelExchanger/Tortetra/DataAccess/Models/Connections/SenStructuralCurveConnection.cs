@@ -3,7 +3,6 @@ using DataModelDataAccess.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Base;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
-using ModelExchanger.Tortetra.DataAccess.Models.Restraints;
 using System;
 using CSInfrastructure.Attributes;
 using CSInfrastructure.CodeContracts;

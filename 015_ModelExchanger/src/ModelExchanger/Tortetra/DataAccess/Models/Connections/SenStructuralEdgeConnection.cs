@@ -1,12 +1,10 @@
 using DataModelDataAccess.Attributes;
 using DataModelDataAccess.Interfaces;
-using ModelExchanger.AnalysisDataModel.Attributes;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.Tortetra.DataAccess.Models.Attributes;
 using ModelExchanger.Tortetra.DataAccess.Models.Base;
 using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 using ModelExchanger.Tortetra.DataAccess.Models.Model;
-using ModelExchanger.Tortetra.DataAccess.Models.Restraints;
 using System;
 using CSInfrastructure.Attributes;
 using CSInfrastructure.CodeContracts;

@@ -32,7 +32,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Loads
 		  public SenStructuralCurveMember ReferenceMember { get; set; }
 		  [SenProperty("EDA4B5AA-8A80-11d4-A414-000000000000")]
 		  public Origin Origin { get; set; }
-		  [SenProperty]
+		  [SenProperty("")]
 		  public ExtentOfForceOnBeam Extent { get; set; }
 		  /// <summary>
 		  /// Position, Repeat and DeltaX are written under the same ids as in

@@ -129,6 +129,6 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Model
         /// No format identifier is attached, so this eccentricity is held as a typed Length for
         /// internal use and is not mapped directly.
         /// </summary>
-        public Length EccentricityEz { get; set; } = Length.Zero;
+        public Length EccentricityEz { get; set; } = UnitsNet.Length.Zero;
     }
 }

@@ -13,7 +13,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Model
     /// </summary>
     [SenClass("1CBCA4DE-355B-40F7-A91D-8EFD26A6404D")]
     [DependsOn(typeof(SenStructuralPointConnection), typeof(SenStructuralCurveMember), typeof(SenStructuralSurfaceMember), typeof(SenStructuralSurfaceMemberOpening), typeof(SenStructuralSurfaceMemberRegion), typeof(SenStructuralPointConnectionAsInternalNode))]
-    [Resembles(typeof(StructuralElements.StructuralPointSupport))]
+    [Resembles(typeof(AnalysisDataModel.StructuralElements.StructuralPointSupport))]
     public class SenStructuralPointSupportNode : SenBaseElement, IHasSenRotation, IHasSenTranslation, IHasGeomReferenceOnStructuralPointConnection
     {
         /// <summary>

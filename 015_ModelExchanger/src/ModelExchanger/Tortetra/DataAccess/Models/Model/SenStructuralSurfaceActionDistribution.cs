@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using DataModelDataAccess.Interfaces;
 using DataModelDataAccess.Subtypes;
 using ModelExchanger.Tortetra.DataAccess.Models.Attributes;
+using ModelExchanger.Tortetra.DataAccess.Models.Interfaces;
 
 namespace ModelExchanger.Tortetra.DataAccess.Models.Model 
 {

@@ -5,7 +5,7 @@ using CSInfrastructure.Attributes;
 using DataModelDataAccess.Attributes;
 using DataModelDataAccess.Interfaces;
 using DataModelDataAccess.Subtypes;
-using ModelExchanger.AnalysisDataModel;
+using ModelExchanger.AnalysisDataModel.Interfaces;
 using ModelExchanger.AnalysisDataModel.Enums;
 using ModelExchanger.AnalysisDataModel.Subtypes;
 using ModelExchanger.Tortetra.DataAccess.Models.Attributes;
