@@ -1,0 +1,11 @@
+using System.Diagnostics;
+using DraneNia.ThirdParty.SDK.Models.Configuration;
+
+namespace DraneNia.ThirdParty.Business.Implementation.Services.EndPoint
+{
+    internal interface IThirdPartyConnectorStarter
+    {
+        Process Start(ApiCommunicatorSettings config, string thirdPartyDllFullPath, bool shouldHideWindow);
+        Process Start(ApiCommunicatorSettings settings, string thirdPartyConnectorExecutableFolder);
+    }
+}

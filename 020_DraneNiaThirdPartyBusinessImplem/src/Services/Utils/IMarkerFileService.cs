@@ -1,0 +1,7 @@
+namespace DraneNia.ThirdParty.Business.Implementation.Services.Utils
+{
+    internal interface IMarkerFileService
+    {
+        void CreateMarkerFile(string folderPath);
+    }
+}
