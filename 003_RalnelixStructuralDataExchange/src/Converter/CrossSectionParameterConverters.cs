@@ -113,7 +113,7 @@ namespace Ralnelix.Structural.DataExchange.Converter
             collection.Add(new CrossSectionParameter
             {
                 Name = paramName,
-                Value = parameter.ParameterValue,
+                Value = (parameter.ParameterValue as Material)?.Name ?? parameter.ParameterValue,
                 ParamId = modelParametersType,
                 ValueType = paramType
             });

@@ -46,14 +46,14 @@ namespace Ralnelix.Structural.DataExchange.Parser
         public ProjectCollectionBase<CrossSection> CrossSections { get; set; }
 
         /// <summary>
-        /// The national code text is normalised to enum form, e.g. "EC-EN" becomes "EC_EN"; an
-        /// unknown code throws from Enum.Parse.
+        /// The national code text is normalised to enum form, e.g. "EC - EN" becomes "EC_EN" and
+        /// "IBC Metric" becomes "IBC_Metric"; an unknown code throws from Enum.Parse.
         /// </summary>
         public NationalCode GetProjectNationalCode(string file, out string nationalCodeString)
         {
             var project = GetProjectInfo(file);
             nationalCodeString = project.NationalCode;
-            return (NationalCode)Enum.Parse(typeof(NationalCode), project.NationalCode.Replace(" ", "").Replace("-", "_"));
+            return (NationalCode)Enum.Parse(typeof(NationalCode), project.NationalCode.Replace(" - ", "_").Replace(" ", "_").Replace("-", "_"));
         }
 
         public Project GetProjectInfo(string file)
