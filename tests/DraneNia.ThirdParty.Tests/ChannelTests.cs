@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Threading.Tasks;
+using CSInfrastructure.Events;
+using DraneNia.ThirdParty.Business.Implementation;
+using DraneNia.ThirdParty.Business.Implementation.Models;
+using DraneNia.ThirdParty.Business.Implementation.Models.Api;
+using DraneNia.ThirdParty.Business.Implementation.Models.EndPoint;
+using DraneNia.ThirdParty.Business.Implementation.Services.Utils;
+using DraneNia.ThirdParty.SDK.Commands;
+using DraneNia.ThirdParty.SDK.Commands.Enums;
+using DraneNia.ThirdParty.SDK.Models.Commands;
+using DraneNia.ThirdParty.SDK.Models.Configuration;
+using DraneNia.ThirdParty.SDK.Services.Communication;
+using Xunit;
+using static DraneNia.ThirdParty.Tests.ConnectorTests;
+
+namespace DraneNia.ThirdParty.Tests
+{
+    /// <summary>The file channels and the runner inside this process.</summary>
+    public sealed class ChannelTests : IDisposable
+    {
+        private readonly string temp = Path.Combine(Path.GetTempPath(), "ThirdPartyTests_" + Guid.NewGuid().ToString("N"));
+        private readonly EventService events = new EventService();
+        private readonly ApiCommunicatorSettings settings;
+
+        public ChannelTests()
+        {
+            settings = new ApiCommunicatorSettings(Path.Combine(temp, "Read"), Path.Combine(temp, "Write"), Path.Combine(temp, "Temp"), Process.GetCurrentProcess().Id);
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(temp, true); } catch (IOException) { }
+        }
+
+        private FolderMonitor Monitor() => new FolderMonitor(new ApiLoggerForIEventService(events));
+
+        [Fact]
+        public void AMessageFileIsReadOnceAndRemoved()
+        {
+            var received = new ConcurrentQueue<IApiMessage>();
+            using (var application = new ApiMessageClientCommunicator(Monitor(), new ApiFileWriter()))
+            using (var connector = new ApiMessageServerCommunicator(Monitor(), new ApiFileWriter()))
+            {
+                connector.MessageReceived += (sender, message) => received.Enqueue(message);
+                application.Initialize(settings);
+                connector.Initialize(settings);
+                application.Send(new RegisterCommand(ApiMessageSource.ThirdPartyApplication, Guid.NewGuid(), "App", temp, "App.exe"));
+
+                Assert.True(WaitFor(() => received.Count > 0));
+                System.Threading.Thread.Sleep(300);
+                var message = Assert.IsType<RegisterCommand>(Assert.Single(received));
+                Assert.Equal("App", message.ApplicationName);
+                Assert.Empty(Directory.GetFiles(settings.WriteFolder));
+            }
+        }
+
+        [Fact]
+        public void EndPointTakesTheReadyCommandItselfAndSendsDisposeWhenDisposed()
+        {
+            var constants = new ThirdPartyConstants();
+            var ready = false;
+            var atHost = new ConcurrentQueue<ApiEndPointCommand>();
+            var atConnector = new ConcurrentQueue<ApiEndPointResponse>();
+            using (var connector = new ApiEndPointCommunicator3RdPartyConnector(Monitor(), new ApiFileWriter(), constants))
+            {
+                var host = new ApiEndPointCommunicatorEndPoint(Monitor(), new ApiFileWriter(), constants, events);
+                host.OnThirdPartyConnectorReady += (sender, args) => ready = true;
+                host.Init(settings, atHost.Enqueue);
+                connector.Init(settings, atConnector.Enqueue);
+                Assert.True(WaitFor(() => ready));
+
+                var command = new ApiCommand(new ApiCommandIdentification(Guid.NewGuid(), "Test"));
+                var thirdPartyId = Guid.NewGuid();
+                connector.Execute(new ApiEndPointCommand(thirdPartyId, command));
+                Assert.True(WaitFor(() => atHost.Count > 0));
+                Assert.Single(atHost);
+                Assert.True(atHost.TryPeek(out var received));
+                Assert.Equal(command.Identification.Id, received.Api.Identification.Id);
+
+                host.Execute(new ApiEndPointResponse(thirdPartyId, new ApiResponse(received.Api, ApiMessageStatus.Finished)));
+                host.Dispose();
+                Assert.True(WaitFor(() => atConnector.Count == 2));
+                Assert.True(atConnector.TryDequeue(out var response));
+                Assert.Equal(ApiEndPointResponseType.Api, response.Type);
+                Assert.Equal("Test", response.Api.Source.Identification.Type);
+                Assert.True(atConnector.TryDequeue(out var dispose));
+                Assert.Equal(ApiEndPointResponseType.Dispose, dispose.Type);
+            }
+        }
+
+        [Fact]
+        public async Task RunnerRunsUntilTheTaskEndsAndRefusesASecondStart()
+        {
+            using (var runner = ThirdPartyServices.CreateThirdPartyConnectorRunner(events))
+            {
+                Assert.Equal(1, await runner.RunAsync(settings, () => Task.FromResult<object>(null)));
+                Assert.Equal(-1, await runner.RunAsync(settings, () => Task.FromResult<object>(null)));
+            }
+        }
+
+        [Fact]
+        public void LoggingConfigFiltersBySeverityAndFillsTheFormat()
+        {
+            var config = new ExternalAppLoggingConfig("log.txt") { MinimumSeverity = LogEvent.Level.Info, Format = "%severity% %method%: %message%" };
+            Assert.False(config.ShouldLog(LogEvent.Level.Debug));
+            Assert.True(config.ShouldLog(LogEvent.Level.Warning));
+            config.MinimumSeverity = LogEvent.Level.Error;
+            Assert.False(config.ShouldLog(LogEvent.Level.Warning));
+            Assert.Equal("ERROR Run: failed", config.FormatLogEvent(LogEvent.Error("failed", "Run")));
+        }
+    }
+}

@@ -1,0 +1,99 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using CSInfrastructure.Events;
+using DraneNia.ThirdParty.Business.Implementation;
+using DraneNia.ThirdParty.Business.Implementation.Models.Input;
+using DraneNia.ThirdParty.SDK.Commands;
+using DraneNia.ThirdParty.SDK.Commands.Enums;
+using DraneNia.ThirdParty.SDK.Models.Configuration;
+using DraneNia.ThirdParty.SDK.Services.Utils;
+using Xunit;
+
+namespace DraneNia.ThirdParty.Tests
+{
+    /// <summary>Host, connector program and stand-in application as separate processes.</summary>
+    public sealed class ConnectorTests : IDisposable
+    {
+        internal static readonly string BinFolder = Path.GetDirectoryName(new Uri(typeof(ConnectorTests).Assembly.CodeBase).LocalPath);
+        private readonly string temp = Path.Combine(Path.GetTempPath(), "ThirdPartyTests_" + Guid.NewGuid().ToString("N"));
+
+        public ConnectorTests() => Directory.CreateDirectory(temp);
+
+        public void Dispose()
+        {
+            try { Directory.Delete(temp, true); } catch (IOException) { }
+        }
+
+        internal static bool WaitFor(Func<bool> condition, int seconds = 20)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.Elapsed < TimeSpan.FromSeconds(seconds))
+            {
+                if (condition())
+                    return true;
+                Thread.Sleep(50);
+            }
+            return condition();
+        }
+
+        [Fact]
+        public void HostStartsConnectorAndApplicationAndMessagesPassBothWays()
+        {
+            Process connector;
+            using (var host = ThirdPartyServices.CreateTortetraEngineerThirdPartyService(new EventService()))
+            {
+                var settings = ThirdPartyServices.CreateSettings(temp, BinFolder);
+                var context = host.Initialize(settings);
+                connector = host.ThirdPartyConnectorProcess;
+                var session = Path.GetDirectoryName(context.ApiConfiguration.ReadFolder);
+                Assert.True(WaitFor(() => File.Exists(Path.Combine(session, "MarkerFile.txt"))), "connector ready");
+                Assert.False(host.Initialize(settings).IsRecreationNeeded);
+                Assert.True(host.Initialize(ThirdPartyServices.CreateSettings(BinFolder, BinFolder)).IsRecreationNeeded);
+
+                Assert.False(host.StartExternalApp(new ExternalAppConfig("App", Path.Combine(temp, "missing.exe"))));
+                var id = Guid.NewGuid();
+                Assert.True(host.StartExternalApp(new ExternalAppConfig("App", Path.Combine(BinFolder, "ThirdPartyApp.exe")) { ThirdPartyId = id }));
+                Assert.True(WaitFor(host.HasPendingMessages), "registration reaches the host");
+                var registration = Assert.IsType<RegisterCommand>(host.GetNextMessage());
+                Assert.Equal(ApiMessageSource.ThirdPartyApplication, registration.Source);
+                Assert.Equal(id, registration.ApplicationIdentifier);
+
+                host.SendResponse(registration);
+                var responseFile = Path.Combine(session, "App", id.ToString("N"), "RegisterResponse.json");
+                Assert.True(WaitFor(() => File.Exists(responseFile)), "the answer reaches the application");
+                Thread.Sleep(200);
+                var response = new JsonService().ReadJson<RegisterCommand>(responseFile);
+                Assert.Equal(ApiMessageStatus.Finished, response.Status);
+                Assert.Equal(id, response.ApplicationIdentifier);
+            }
+            Assert.True(connector.WaitForExit(10000), "Dispose stops the connector");
+        }
+
+        [Fact]
+        public void ConnectorStopsItselfWhenTheHostIsGone()
+        {
+            var host = Process.Start(new ProcessStartInfo("sleep", "60") { UseShellExecute = false });
+            Process connector = null;
+            try
+            {
+                var settings = new ApiCommunicatorSettings(Path.Combine(temp, "Read"), Path.Combine(temp, "Write"), Path.Combine(temp, "Temp"), host.Id);
+                var settingsFile = Path.Combine(temp, "settings.json");
+                new JsonService().WriteJson(settingsFile, settings);
+                connector = Process.Start(new ProcessStartInfo(Path.Combine(BinFolder, "DraneNia.ThirdParty.Business.ThirdPartyConnector.exe"), "\"" + settingsFile + "\"") { UseShellExecute = false });
+                Assert.True(WaitFor(() => Directory.Exists(settings.WriteFolder) && Directory.GetFiles(settings.WriteFolder, "api_end_point_command_*").Any()), "connector ready");
+                Assert.False(connector.HasExited);
+
+                host.Kill();
+                Assert.True(connector.WaitForExit(20000), "connector ends after the host");
+            }
+            finally
+            {
+                if (!host.HasExited) host.Kill();
+                if (connector != null && !connector.HasExited) connector.Kill();
+            }
+        }
+    }
+}
