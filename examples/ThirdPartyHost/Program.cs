@@ -4,15 +4,18 @@ using System.IO;
 using System.Threading;
 using CSInfrastructure.Events;
 using DraneNia.ThirdParty.Business.Implementation;
+using DraneNia.ThirdParty.Business.Implementation.Models.Api;
 using DraneNia.ThirdParty.Business.Implementation.Models.Input;
 using DraneNia.ThirdParty.SDK.Commands;
+using DraneNia.ThirdParty.SDK.Commands.Enums;
+using DraneNia.ThirdParty.SDK.Models.Commands;
 
 namespace ThirdPartyHost
 {
     /// <summary>
     /// Does the host's part: starts the connector (beside this program), waits until it is ready,
-    /// starts an outside application through it, prints the messages that arrive, answers the
-    /// first one and stops the connector.
+    /// starts an outside application through it, prints what arrives on both channels, answers the
+    /// application's registration and its command, and stops the connector.
     /// Usage: ThirdPartyHost.exe [temp folder] [application exe]
     /// </summary>
     internal static class Program
@@ -49,8 +52,17 @@ namespace ThirdPartyHost
                 }
                 Console.WriteLine("Message: " + message);
                 host.SendResponse(message);
-                // Lets the answer reach the application before the connector is stopped.
-                WaitFor(() => { if (host.HasPendingMessages()) Console.WriteLine("Message: " + host.GetNextMessage()); return false; }, 3);
+
+                if (!WaitFor(host.HasPendingRequests, 30))
+                {
+                    Console.WriteLine("No command from the application.");
+                    return 1;
+                }
+                var command = host.TryDequeue();
+                Console.WriteLine($"Command: {command.Api.Identification.Type} ({command.Api.Identification.Id}) from {command.ThirdPartyId}");
+                host.Execute(new ApiEndPointResponse(command.ThirdPartyId, new ApiResponse(command.Api, ApiMessageStatus.Finished)));
+                // Lets the response reach the application before the connector is stopped.
+                Thread.Sleep(1000);
             }
             Console.WriteLine("Connector stopped.");
             return 0;

@@ -5,9 +5,11 @@ using System.Linq;
 using System.Threading;
 using CSInfrastructure.Events;
 using DraneNia.ThirdParty.Business.Implementation;
+using DraneNia.ThirdParty.Business.Implementation.Models.Api;
 using DraneNia.ThirdParty.Business.Implementation.Models.Input;
 using DraneNia.ThirdParty.SDK.Commands;
 using DraneNia.ThirdParty.SDK.Commands.Enums;
+using DraneNia.ThirdParty.SDK.Models.Commands;
 using DraneNia.ThirdParty.SDK.Models.Configuration;
 using DraneNia.ThirdParty.SDK.Services.Utils;
 using Xunit;
@@ -40,7 +42,7 @@ namespace DraneNia.ThirdParty.Tests
         }
 
         [Fact]
-        public void HostStartsConnectorAndApplicationAndMessagesPassBothWays()
+        public void HostStartsConnectorAndApplicationAndBothChannelsPassBothWays()
         {
             Process connector;
             using (var host = ThirdPartyServices.CreateTortetraEngineerThirdPartyService(new EventService()))
@@ -68,6 +70,15 @@ namespace DraneNia.ThirdParty.Tests
                 var response = new JsonService().ReadJson<RegisterCommand>(responseFile);
                 Assert.Equal(ApiMessageStatus.Finished, response.Status);
                 Assert.Equal(id, response.ApplicationIdentifier);
+
+                Assert.True(WaitFor(host.HasPendingRequests), "the application's command reaches the host");
+                var command = host.TryDequeue();
+                Assert.Equal(id, command.ThirdPartyId);
+                host.Execute(new ApiEndPointResponse(id, new ApiResponse(command.Api, ApiMessageStatus.Finished)));
+                var commandResponseFile = Path.Combine(Path.GetDirectoryName(responseFile), "CommandResponse.json");
+                Assert.True(WaitFor(() => File.Exists(commandResponseFile)), "the response reaches the application");
+                Thread.Sleep(200);
+                Assert.Equal(command.Api.Identification.Id, new JsonService().ReadJson<ApiResponse>(commandResponseFile).Source.Identification.Id);
             }
             Assert.True(connector.WaitForExit(10000), "Dispose stops the connector");
         }
