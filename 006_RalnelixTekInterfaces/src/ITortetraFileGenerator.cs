@@ -1,5 +1,5 @@
 using System.Linq;
-using Ralnelix.Structural.Analysis.ModelData;
+using Ralnelix.Structural.ModelData;
 
 namespace Ralnelix.Tek.Interfaces
 {

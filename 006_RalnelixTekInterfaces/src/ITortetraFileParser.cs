@@ -1,28 +1,9 @@
 using System;
-using Ralnelix.Structural.Analysis.ModelData;
+using Ralnelix.Structural.DataExchange.Enums;
+using Ralnelix.Structural.ModelData;
 
 namespace Ralnelix.Tek.Interfaces
 {
-    /// <summary>
-    /// Type of the Material in the Tortetra file.
-    /// </summary>
-    public enum MaterialType
-    {
-        /// <summary>
-        /// Members take implicit values from their order, Steel being 0, so inserting or reordering
-        /// members changes the number behind each existing name wherever values are stored or cast.
-        /// </summary>
-        Steel,
-        Concrete,
-        Timber,
-        /// <summary>
-        /// Unknown is 3 and General is 4; both are separate categories and neither is the default
-        /// value.
-        /// </summary>
-        Unknown,
-        General
-    }
-
     /// <summary>
     /// The interface for the class that reads Tortetra files.
     /// </summary>

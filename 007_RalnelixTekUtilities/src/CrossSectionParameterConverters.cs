@@ -4,8 +4,8 @@ using System.Linq;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Interfaces;
-using Ralnelix.Tek.Interfaces.DataStructures;
-using ParamType = Ralnelix.Tek.Interfaces.DataStructures.ParamType;
+using Ralnelix.Structural.DataExchange.DataStructures;
+using Ralnelix.Structural.DataExchange.Utilities;
 
 
 namespace Ralnelix.Tek.Utilities
@@ -257,8 +257,8 @@ namespace Ralnelix.Tek.Utilities
                 parameter.Type == ParameterValueType.String ?
                     ParamType.String :
                     parameter.Type == ParameterValueType.PositiveInt ?
-                        ParamType.Int :
-                        ParamType.Double;
+                        ParamType.Integer :
+                        ParamType.Real;
             // Strings take id 1, "n" takes 2, and all others take their enum value plus one.
             var paramId =
                 parameter.Type == ParameterValueType.String ? 1 :

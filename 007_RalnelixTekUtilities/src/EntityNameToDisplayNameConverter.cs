@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Ralnelix.Structural.DataExchange.Utilities;
 
 namespace Ralnelix.Tek.Utilities
 {

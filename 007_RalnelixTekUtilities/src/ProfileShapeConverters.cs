@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.DataExchange.Utilities;
 
 namespace Ralnelix.Tek.Utilities
 {

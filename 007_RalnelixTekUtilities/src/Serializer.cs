@@ -8,7 +8,7 @@ namespace Ralnelix.Tek.Utilities
 {
   public static class Serializer
   {
-    public static void Serialize<T>( T obj, string filePath, IStatusReporterService statusReporter )
+    public static void Serialize<T>( this T obj, string filePath, IStatusReporterService statusReporter )
     {
       try
       {
@@ -35,7 +35,7 @@ namespace Ralnelix.Tek.Utilities
       }
     }
 
-    public static T DeSerialize<T>(string filePath, IStatusReporterService statusReporter) where T : class
+    public static T DeSerialize<T>(this string filePath, IStatusReporterService statusReporter) where T : class
     {
       try
       {

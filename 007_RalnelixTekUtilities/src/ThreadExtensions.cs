@@ -1,5 +1,7 @@
 using System.Globalization;
 using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Threading;
 using Ralnelix.Tek.Interfaces;
 
 namespace Ralnelix.Tek.Utilities
@@ -23,6 +25,25 @@ namespace Ralnelix.Tek.Utilities
       }
       catch { }
 
+    }
+
+    /// <summary>
+    /// Waits for the task. On a WPF UI thread the dispatcher keeps running meanwhile, so the
+    /// window stays responsive; elsewhere this is a plain Wait. A faulted task throws as Wait does.
+    /// </summary>
+    public static void WaitWithPumping(this Task task)
+    {
+      if (SynchronizationContext.Current?.GetType().Name == "DispatcherSynchronizationContext")
+        PumpUntilDone(task);
+      task.Wait();
+    }
+
+    // Kept apart so that WPF types are only touched on a WPF thread.
+    private static void PumpUntilDone(Task task)
+    {
+      var frame = new DispatcherFrame();
+      task.ContinueWith(t => frame.Continue = false, TaskScheduler.Default);
+      Dispatcher.PushFrame(frame);
     }
 
   }

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Xml.Serialization;
 
 namespace Ralnelix.Structural.DataExchange.Enums
 {
@@ -11,6 +12,11 @@ namespace Ralnelix.Structural.DataExchange.Enums
         Direct_Exchange,
 
         [Description("File Exchange")]
-        File_Exchange
+        File_Exchange,
+
+        // The CAD link's names (aliases; XmlIgnore keeps the stored name).
+        [XmlIgnore, Description("Direct Exchange")] DirectExchange = Direct_Exchange,
+        [XmlIgnore, Description("Direct Exchange")] TortetraEngineerAPI = Direct_Exchange,
+        [XmlIgnore, Description("File Exchange")] FileExchange = File_Exchange
     }
 }

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Xml.Serialization;
 
 namespace Ralnelix.Structural.DataExchange.Enums
 {
@@ -11,6 +12,18 @@ namespace Ralnelix.Structural.DataExchange.Enums
         Full_Model,
 
         [Description("Selected Items")]
-        Selected_Items
+        Selected_Items,
+
+        /// <summary>
+        /// Only updates an analysis project: hinges keep their backup numbering.
+        /// </summary>
+        [Description("Update Model")]
+        UpdateModel,
+
+        // The CAD link's names (aliases; XmlIgnore keeps the stored name).
+        [XmlIgnore, Description("Full Model")] All = Full_Model,
+        [XmlIgnore, Description("Selected Items")] Selected = Selected_Items,
+        [XmlIgnore, Description("Selected Items")] SelectedAndMembers = Selected_Items,
+        [XmlIgnore, Description("Selected Items")] AllSelectedItems = Selected_Items
     }
 }

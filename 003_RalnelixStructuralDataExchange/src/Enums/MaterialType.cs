@@ -1,3 +1,5 @@
+using System.Xml.Serialization;
+
 namespace Ralnelix.Structural.DataExchange.Enums
 {
     /// <summary>
@@ -10,6 +12,15 @@ namespace Ralnelix.Structural.DataExchange.Enums
         Timber,
         Unknown,
         General,
-        ReinforcementSteel
+        ReinforcementSteel,
+        Aluminium,
+        /// <summary>
+        /// A catalogue material of none of the kinds above (the CAD link's name).
+        /// </summary>
+        Other,
+
+        // The CAD link's names (aliases; XmlIgnore keeps the stored name).
+        [XmlIgnore] Rebar = ReinforcementSteel,
+        [XmlIgnore] Reinforcement = ReinforcementSteel
     }
 }

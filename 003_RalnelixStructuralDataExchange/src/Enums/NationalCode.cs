@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using System.Xml.Serialization;
 
 namespace Ralnelix.Structural.DataExchange.Enums
 {
@@ -19,6 +20,10 @@ namespace Ralnelix.Structural.DataExchange.Enums
         [Description("IBC Metric")]
         IBC_Metric,
         [Description("NEN")]
-        NEN
+        NEN,
+
+        // The CAD link's names (aliases; XmlIgnore keeps the stored name).
+        [XmlIgnore, Description("EC - EN")] Eurocodes = EC_EN,
+        [XmlIgnore, Description("NEN")] Dutch_code = NEN
     }
 }

@@ -11,6 +11,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		DoubleType,
 		StringType,
 		Message,
-		Length
+		Length,
+		// Names of the CAD link (007).
+		String = StringType,
+		PositiveInt = LongType
 	}
 }

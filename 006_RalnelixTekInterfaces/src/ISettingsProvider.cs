@@ -1,4 +1,4 @@
-namespace Ralnelix.Structural.DataExchange.Interfaces
+namespace Ralnelix.Tek.Interfaces
 {
     /// <summary>
     /// class used to store or fetch data exchange settings; used in case product is not able to save extra data in its project file, e.g. Tortetra
