@@ -27,6 +27,7 @@ namespace Ralnelix.Tek.Interfaces
         TeklaParametericProfile GetParametricProfile(string teklaSectionName);
         ITeklaAction GetExportAction();
         ITeklaAction GetImportAction();
+        void AttachToMainWindow(string name, IntPtr handle);
     }
 
     /// <summary>
