@@ -27,6 +27,7 @@ namespace Ralnelix.Tek.Interfaces
         public bool IgnoreMemberRelease { get; set; }
         public bool IgnoreEndReactions { get; set; }
         public bool IgnoreReinforcements { get; set; }
+        public bool ExportAsUnknown { get; set; }
         public string EndReactionType { get; set; }
         public string SelectedResults { get; set; }
         public bool IsUnitTestFlow { get; set; }

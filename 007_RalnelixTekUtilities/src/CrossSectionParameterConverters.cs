@@ -5,7 +5,6 @@ using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Structural.DataExchange.DataStructures;
-using Ralnelix.Structural.DataExchange.Utilities;
 
 
 namespace Ralnelix.Tek.Utilities

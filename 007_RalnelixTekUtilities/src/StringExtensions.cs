@@ -15,6 +15,12 @@ namespace Ralnelix.Tek.Utilities
         private static readonly Regex Number = new Regex(@"\d+(?:[.,]\d+)?", RegexOptions.Compiled);
 
         /// <summary>
+        /// "1.5" and "1,5" alike, whatever the culture; no number gives 0 (the exchange file's rule).
+        /// </summary>
+        public static double ParseDoubleString(this string value) =>
+            Structural.DataExchange.Utilities.Extensions.ParseDoubleString(value);
+
+        /// <summary>
         /// The numbers in the text, in order ("S235" gives [235], "L100X10" gives [100, 10]).
         /// </summary>
         public static List<double> GetSpecification(this string text)
