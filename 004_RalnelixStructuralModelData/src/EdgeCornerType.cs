@@ -8,6 +8,13 @@ namespace Ralnelix.Structural.ModelData
 		NoCorners,
 		BeginCorner,
 		EndCorner,
-		BothCorners
+		BothCorners,
+
+		// Names of the CAD link's core (005).
+		Normal = NoCorners,
+		Node = BothCorners,
+		Middle,
+		Middle1,
+		RightUp
 	}
 }

@@ -10,6 +10,14 @@ namespace Ralnelix.Structural.ModelData
 		SideLeft,
 		SideRight,
 		EdgeY,
-		EdgeZ
+		EdgeZ,
+
+		// Names of the CAD link's core (005).
+		Bottom = Lower,
+		Top = Upper,
+		Left = SideLeft,
+		Right = SideRight,
+		Horizontals = EdgeY,
+		Diagonals = EdgeZ
 	}
 }

@@ -7,6 +7,9 @@ namespace Ralnelix.Structural.ModelData
             Unknown,
             BritishConcrete,
             None,
+
+            // Name of the CAD link's core (005).
+            CustomCode
         }
 
         public Material.MaterialCode CountryMaterialCode { get; set; }

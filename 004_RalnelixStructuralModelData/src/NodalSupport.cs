@@ -40,6 +40,16 @@ namespace Ralnelix.Structural.ModelData
         }
 
         /// <summary>
+        /// The CAD link's core (005) sets the directions and stiffnesses afterwards.
+        /// </summary>
+        public NodalSupport(int id, string name, Node node)
+        {
+            Id = id;
+            Name = name;
+            this.Node = node;
+        }
+
+        /// <summary>
         /// This overload sets a foundation block and an angle and leaves the directional fields at
         /// their defaults.
         /// </summary>

@@ -8,6 +8,9 @@ namespace Ralnelix.Structural.ModelData
 		Basic,
 		Additional,
 		DetailingSpacing,
-		DetailingCorner
+		DetailingCorner,
+
+		// Names of the CAD link's core (005).
+		Normal = Basic
 	}
 }

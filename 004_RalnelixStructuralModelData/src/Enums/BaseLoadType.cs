@@ -6,6 +6,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// The single member, Force, is 0.
 		/// </summary>
 		Force,
-		Load
+		Load,
+
+		// Names of the CAD link's core (005).
+		Variable = Load
 	}
 }

@@ -12,6 +12,16 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Spline,
 		PolyLine,
 		Chamfered,
-		RoundEdged
+		RoundEdged,
+
+		// Names of the CAD link's core (005).
+		Straight = Line,
+		Curved = Arc,
+		Freeform = Spline,
+		Converted = PolyLine,
+		Beam = Line,
+		Pillar = Line,
+		Columns = Line,
+		Rectangular = Line
 	}
 }

@@ -6,6 +6,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// Absolute is 0 and Relative is 1.
 		/// </summary>
 		Absolute,
-		Relative
+		Relative,
+
+		// Names of the CAD link's core (005).
+		GCS = Absolute
 	}
 }

@@ -6,6 +6,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// Standard is 0 and AxialForceOnly is 1.
 		/// </summary>
 		Standard,
-		AxialForceOnly
+		AxialForceOnly,
+
+		// Names of the CAD link's core (005).
+		MembranElement
 	}
 }

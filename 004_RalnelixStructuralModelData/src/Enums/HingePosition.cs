@@ -7,6 +7,10 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// </summary>
 		Begin,
 		End,
-		Both
+		Both,
+
+		// Names of the CAD link's core (005).
+		Start = Begin,
+		BeginEnd = Both
 	}
 }

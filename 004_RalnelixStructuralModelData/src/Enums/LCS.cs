@@ -10,6 +10,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Z_ByVector,
 		Y_ByPoint,
 		Z_ByPoint,
-		Z_FromUCS
+		Z_FromUCS,
+
+		// Names of the CAD link's core (005).
+		MemberSystem = Standard
 	}
 }

@@ -6,6 +6,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// Length is 0 and Projection is 1.
 		/// </summary>
 		Length,
-		Projection
+		Projection,
+
+		// Names of the CAD link's core (005).
+		Projected = Projection
 	}
 }

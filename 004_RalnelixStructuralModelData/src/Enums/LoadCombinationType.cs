@@ -17,6 +17,10 @@ namespace Ralnelix.Structural.ModelData.Enums
 		EN_SLS_Characteristic,
 		EN_SLS_Frequent,
 		EN_SLS_Quasi_permanent,
-		EN_ULS_STR_GEO_SetC
+		EN_ULS_STR_GEO_SetC,
+
+		// Names of the CAD link's core (005).
+		ULS = LinearUltimate,
+		Rare = LinearServiceability
 	}
 }

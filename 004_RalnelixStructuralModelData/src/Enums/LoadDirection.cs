@@ -11,6 +11,14 @@ namespace Ralnelix.Structural.ModelData.Enums
 		NegativeY,
 		PositiveY,
 		NegativeX,
-		PositiveX
+		PositiveX,
+
+		// Names of the CAD link's core (005).
+		XG = PositiveX,
+		YG = PositiveY,
+		ZG = PositiveZ,
+		X = PositiveX + 1,
+		Y,
+		Z
 	}
 }

@@ -23,6 +23,19 @@ namespace Ralnelix.Structural.ModelData.Enums
 		EuroTemplateE = CatE,
 		EuroTemplateF = CatF,
 		EuroTemplateG = CatG,
-		EuroTemplateH = CatH
+		EuroTemplateH = CatH,
+
+		// Names of the CAD link's core (005).
+		A = CatA,
+		H = CatH,
+		SN = Snow,
+		W = Wind,
+		T = Temperature,
+		EQ,
+		FI,
+		LTR,
+		PH,
+		PINT,
+		RN
 	}
 }

@@ -8,6 +8,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Permanent,
 		Variable,
 		Accidental,
-		Seismic
+		Seismic,
+
+		// Names of the CAD link's core (005).
+		Maintenance = Variable
 	}
 }

@@ -11,6 +11,11 @@ namespace Ralnelix.Structural.ModelData.Enums
 		None = 0,
 		Centre = 1,
 		Top = 2,
-		Bottom = 4
+		Bottom = 4,
+
+		// Names of the CAD link's core (005).
+		Middle = Centre,
+		BottomLeft = Bottom,
+		BottomRight = Top
 	}
 }

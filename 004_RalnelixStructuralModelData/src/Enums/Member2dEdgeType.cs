@@ -14,6 +14,14 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Bezier,
 		Spline,
 		LineStrip = 9,
-		None
+		None,
+
+		// Names of the CAD link's core (005).
+		Arc = Line,
+		esRazorNode = Line,
+		esStraight = Line,
+		esArc = CircleArc,
+		esCircle = CircleByCentreAndVertex,
+		Edge_None = None
 	}
 }

@@ -7,6 +7,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// <summary>
 		/// Orthotropic is pinned to 5; values 2 to 4 are unused.
 		/// </summary>
-		Orthotropic = 5
+		Orthotropic = 5,
+
+		// Names of the CAD link's core (005).
+		Actual = Constant
 	}
 }

@@ -7,6 +7,12 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// </summary>
 		Plate,
 		Wall,
-		Shell
+		Shell,
+
+		// Names of the CAD link's core (005).
+		PlaneArea = Plate,
+		GENERIC = Plate,
+		Slab = Plate,
+		WALL = Wall
 	}
 }

@@ -23,6 +23,12 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Brace,
 		Footing,
 		NonStructural,
-		SlabRibShell
+		SlabRibShell,
+
+		// Names of the CAD link's core (005).
+		Girder = Beam,
+		Undefined = Unknown,
+		StructuralPrimary = SlabRibShell + 1,
+		StructuralSecondary
 	}
 }

@@ -19,6 +19,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Right = 16,
 		TopRight = 18,
 		BottomRight = 20,
-		Center = Centre
+		Center = Centre,
+
+		// Names of the CAD link's core (005).
+		UpperMiddle = Top
 	}
 }

@@ -12,8 +12,14 @@ namespace Ralnelix.Structural.ModelData.Enums
 		StringType,
 		Message,
 		Length,
+		// Names of the mapper (016).
+		Double = DoubleType,
+		Integer = LongType,
 		// Names of the CAD link (007).
 		String = StringType,
-		PositiveInt = LongType
+		PositiveInt = LongType,
+
+		// Names of the CAD link's core (005).
+		ParameterValueTypeObject = MaterialType
 	}
 }

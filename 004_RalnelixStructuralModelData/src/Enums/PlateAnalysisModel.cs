@@ -10,6 +10,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Unknown,
 		Metal_Deck,
 		Composite_Deck,
-		Load_Panel
+		Load_Panel,
+
+		// Names of the CAD link's core (005).
+		PLATE_WALL_ANALYSYS = Standard
 	}
 }

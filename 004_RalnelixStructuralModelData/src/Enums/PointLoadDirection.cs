@@ -7,6 +7,11 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// </summary>
 		X,
 		Y,
-		Z
+		Z,
+
+		// Names of the CAD link's core (005).
+		GlobalX = X,
+		GlobalY = Y,
+		GlobalZ = Z
 	}
 }

@@ -8,6 +8,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		/// Full is 0 and Span is 1.
 		/// </summary>
 		Full,
-		Span
+		Span,
+
+		// Names of the CAD link's core (005).
+		Partial = Span
 	}
 }

@@ -160,6 +160,12 @@ namespace Ralnelix.Structural.ModelData.Enums
 		BoxSteel = Box1,
 		Boxsec = Boxshape,
 		UnspecifiedProfileShape = Unknown,
+		// Names of the mapper (016): no shape, and the sloped-flange channels of the CAD catalogue.
+		NULL = Unknown,
+		NotAvailable = Unknown,
+		Not_Profiled = Unknown,
+		TVB_CHANNEL_V_FLANGES = 130,
+		TVB_LIGHT_CHANNEL_V_FLANGES = 131,
 		Ibeam = Ishape,
 		Ibeamunsim = IAsymmetricshape,
 		Lsteel = Lshape,
@@ -169,6 +175,34 @@ namespace Ralnelix.Structural.ModelData.Enums
 		Zsteel = RolledZ,
 		Pipe = CHS,
 		Shscr = RHS,
-		Shsrr = RectangularHollow
+		Shsrr = RectangularHollow,
+
+		// Names of the CAD link's core (005): aliases, then the mirrored L shapes of the concrete catalogue.
+		AsymmetricIBeam = IAsymmetricshape,
+		IBeam = Ishape,
+		IType = Ishape,
+		Circular = Circle,
+		Rectangular = Rectangle,
+		LongRectangular = Rectangle,
+		LongEllipse = Oval,
+		CType = Cshape,
+		Cee = Cshape,
+		TType = Tshape,
+		Tee = Tshape,
+		ZType = Zshape,
+		Zee = Zshape,
+		LType = Lshape,
+		LGCrossSection = Lshape,
+		InvertedLShape = LInverted,
+		CRsh2a = Rec2,
+		CRsh3a = Rec3,
+		WeldedBox = Boxshape,
+		WeldedBoxAsymmetric = Box1,
+		NotPredefinedProfile = Parametric,
+		None = Unknown,
+		Undefined = Unknown,
+		Otherwise = Unknown,
+		LMirror = 128,
+		LMirroredZ = 129
 	}
 }

@@ -13,6 +13,9 @@ namespace Ralnelix.Structural.ModelData.Enums
 		GridXY,
 		PlateXY,
 		WallXY,
-		GeneralXYZ
+		GeneralXYZ,
+
+		// Names of the CAD link's core (005).
+		Structure2DXY = GeneralXYZ
 	}
 }

@@ -8,6 +8,11 @@ namespace Ralnelix.Structural.ModelData.Enums
 		None = -1,
 		Free,
 		Rigid,
-		Flexible
+		Flexible,
+
+		// Names of the CAD link's core (005).
+		NotSupported = Free,
+		SlidingCoordinate = Rigid,
+		RigidCoordinate = Rigid
 	}
 }

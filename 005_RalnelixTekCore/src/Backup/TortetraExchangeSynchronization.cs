@@ -1,4 +1,6 @@
 using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.DataExchange.Enums;
+using ReinforcementDetails = Ralnelix.Tek.Interfaces.ReinforcementDetails;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Resources;
 using Ralnelix.Tek.Utilities;

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Ralnelix.Structural.ModelData.Enums;
-using Tekla.Structures.Model.LoadGroup;
+using static Tekla.Structures.Model.LoadGroup;
 
 namespace Ralnelix.Tek.Core.Converters
 {

@@ -198,7 +198,7 @@ namespace Ralnelix.Tek.Core.Converters
         /// <returns>
         /// The <see cref="bool"/>.
         /// </returns>
-        public static bool IsInsidePolygon(List<Point> polygonPoints, Point vPoint)
+        public static bool IsInsidePolygon(this List<Point> polygonPoints, Point vPoint)
         {
             var inside = false;
             // Fewer than three points cannot enclose an area, so the answer is false.
@@ -268,7 +268,7 @@ namespace Ralnelix.Tek.Core.Converters
             return IsPointOnLine(openingNodes.LastOrDefault(), openingNodes.FirstOrDefault(), point);
         }
 
-        public static bool IsOverlap(Line line1, Line line2)
+        public static bool IsOverlap(this Line line1, Line line2)
         {
             var line2Direction = new Point(line2.Direction.X, line2.Direction.Y, line2.Direction.Z);
             return IsPointOnLine(line1, line2.Origin) && IsPointOnLine(line1, line2Direction);
@@ -309,7 +309,7 @@ namespace Ralnelix.Tek.Core.Converters
         /// <returns>
         /// The <see cref="Point"/>.
         /// </returns>
-        public static Point Intersect(Line line1, Line line2)
+        public static Point Intersect(this Line line1, Line line2)
         {
             // With cross products, k = |(O2 - O1) x D2| / |D1 x D2| is the distance along D1 to
             // the crossing.

@@ -2,7 +2,6 @@ namespace Ralnelix.Tek.Core.Converters
 {
     using Ralnelix.Structural.ModelData;
     using Ralnelix.Structural.ModelData.Enums;
-    using Ralnelix.Tek.Core.Resources;
     using Ralnelix.Tek.Interfaces;
     using Ralnelix.Tek.Utilities;
 
@@ -25,54 +24,54 @@ namespace Ralnelix.Tek.Core.Converters
     {
         public static Dictionary<int, string> MemberSystemLineAlignmentsDictionary = new Dictionary<int, string>
                                        {
-                                           { 0, Ralnelix.Tek.Core.Resources.Resource1.Table0 },
-                                           { 1, Ralnelix.Tek.Core.Resources.Resource1.Table1 },
-                                           { 2, Ralnelix.Tek.Core.Resources.Resource1.Table2 },
-                                           { 3, Ralnelix.Tek.Core.Resources.Resource1.Table3 },
+                                           { 0, Resource1.Table0 },
+                                           { 1, Resource1.Table1 },
+                                           { 2, Resource1.Table2 },
+                                           { 3, Resource1.Table3 },
                                        };
 
         public static Dictionary<int, string> MemberSystemLineAlignmentsInvertedDictionary = new Dictionary<int, string>
                                        {
-                                           { 0, Ralnelix.Tek.Core.Resources.Resource1._Table0 },
-                                           { 1, Ralnelix.Tek.Core.Resources.Resource1._Table1 },
-                                           { 2, Ralnelix.Tek.Core.Resources.Resource1._Table2 },
-                                           { 3, Ralnelix.Tek.Core.Resources.Resource1._Table3 },
+                                           { 0, Resource1._Table0 },
+                                           { 1, Resource1._Table1 },
+                                           { 2, Resource1._Table2 },
+                                           { 3, Resource1._Table3 },
                                        };
 
         public static Dictionary<int, string> MemberSystemLineAlignmentsImportDictionary = new Dictionary<int, string>
                                        {
-                                           { 0, Ralnelix.Tek.Core.Resources.Resource1.ImportTable0 },
-                                           { 1, Ralnelix.Tek.Core.Resources.Resource1.ImportTable1 },
-                                           { 2, Ralnelix.Tek.Core.Resources.Resource1.ImportTable2 },
-                                           { 3, Ralnelix.Tek.Core.Resources.Resource1.ImportTable3 },
+                                           { 0, Resource1.ImportTable0 },
+                                           { 1, Resource1.ImportTable1 },
+                                           { 2, Resource1.ImportTable2 },
+                                           { 3, Resource1.ImportTable3 },
                                        };
 
         public static Dictionary<int, string> MemberSystemLineAlignmentsInvertedImportDictionary = new Dictionary<int, string>
                                        {
-                                           { 0, Ralnelix.Tek.Core.Resources.Resource1._ImportTable0 },
-                                           { 1, Ralnelix.Tek.Core.Resources.Resource1._ImportTable1 },
-                                           { 2, Ralnelix.Tek.Core.Resources.Resource1._ImportTable2 },
-                                           { 3, Ralnelix.Tek.Core.Resources.Resource1._ImportTable3 },
+                                           { 0, Resource1._ImportTable0 },
+                                           { 1, Resource1._ImportTable1 },
+                                           { 2, Resource1._ImportTable2 },
+                                           { 3, Resource1._ImportTable3 },
                                        };
 
         public static Dictionary<ProfileShape, List<string>> AnalysisLineAlignmentResources =
             new Dictionary<ProfileShape, List<string>>
                 {
-                    { ProfileShape.CType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip } },
-                    { ProfileShape.LType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip } },
-                    { ProfileShape.IType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip } },
-                    { ProfileShape.TType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip } },
-                    { ProfileShape.ZType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip } },
+                    { ProfileShape.CType, new List<string> { Resource1.HorizontalFlip, Resource1.VerticalFlip, Resource1.HorizontalFlip, Resource1.VerticalFlip } },
+                    { ProfileShape.LType, new List<string> { Resource1.HorizontalFlip, Resource1.HorizontalFlip, Resource1.HorizontalFlip, Resource1.HorizontalFlip } },
+                    { ProfileShape.IType, new List<string> { Resource1.VerticalFlip, Resource1.VerticalFlip, Resource1.VerticalFlip, Resource1.VerticalFlip } },
+                    { ProfileShape.TType, new List<string> { Resource1.HorizontalFlip, Resource1.HorizontalFlip, Resource1.HorizontalFlip, Resource1.HorizontalFlip } },
+                    { ProfileShape.ZType, new List<string> { Resource1.HorizontalFlip, Resource1.VerticalFlip, Resource1.HorizontalFlip, Resource1.VerticalFlip } },
                 };
 
         public static Dictionary<ProfileShape, List<string>> AnalysisLineAlignmentInvertedResources =
             new Dictionary<ProfileShape, List<string>>
                 {
-                    { ProfileShape.CType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip } },
-                    { ProfileShape.LType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip } },
-                    { ProfileShape.IType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip } },
-                    { ProfileShape.TType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip } },
-                    { ProfileShape.ZType, new List<string> { Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1._HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1._VerticalFlip } },
+                    { ProfileShape.CType, new List<string> { Resource1._HorizontalFlip, Resource1._VerticalFlip, Resource1._HorizontalFlip, Resource1._VerticalFlip } },
+                    { ProfileShape.LType, new List<string> { Resource1._HorizontalFlip, Resource1._HorizontalFlip, Resource1._HorizontalFlip, Resource1._HorizontalFlip } },
+                    { ProfileShape.IType, new List<string> { Resource1._VerticalFlip, Resource1._VerticalFlip, Resource1._VerticalFlip, Resource1._VerticalFlip } },
+                    { ProfileShape.TType, new List<string> { Resource1._HorizontalFlip, Resource1._HorizontalFlip, Resource1._HorizontalFlip, Resource1._HorizontalFlip } },
+                    { ProfileShape.ZType, new List<string> { Resource1._HorizontalFlip, Resource1._VerticalFlip, Resource1._HorizontalFlip, Resource1._VerticalFlip } },
                 };
 
         /// <summary>
@@ -254,7 +253,7 @@ namespace Ralnelix.Tek.Core.Converters
         }
 
         public static Member2dAlignment GetMember2DAlignment(
-            TeklaModel.Position.PlaneEnum plane,
+            this TeklaModel.Position.PlaneEnum plane,
             TeklaAnalysis.AnalysisPart part,
             TeklaAnalysisModel.AxisLocationEnum modelAxisLocation)
         {
@@ -275,7 +274,7 @@ namespace Ralnelix.Tek.Core.Converters
         }
 
         public static Member2dAlignment GetMember2DAlignment(
-            TeklaModel.Position.DepthEnum depth,
+            this TeklaModel.Position.DepthEnum depth,
             TeklaAnalysis.AnalysisPart part,
             TeklaAnalysisModel.AxisLocationEnum modelAxisLocation)
         {
@@ -294,7 +293,7 @@ namespace Ralnelix.Tek.Core.Converters
             }
         }
 
-        public static double GetMember2DDepthEccentricity(TeklaModel.Position position, TeklaAnalysis.AnalysisPart part, TeklaAnalysisModel.AxisLocationEnum modelAxisLocation)
+        public static double GetMember2DDepthEccentricity(this TeklaModel.Position position, TeklaAnalysis.AnalysisPart part, TeklaAnalysisModel.AxisLocationEnum modelAxisLocation)
         {
             // BEHIND flips the sign, so a depth offset of 100 behind yields the negated Tortetra
             // length of 100.
@@ -312,7 +311,7 @@ namespace Ralnelix.Tek.Core.Converters
             return 0;
         }
 
-        public static double GetMember2DPlaneEccentricity(TeklaModel.Position position, TeklaAnalysis.AnalysisPart part, TeklaAnalysisModel.AxisLocationEnum modelAxisLocation)
+        public static double GetMember2DPlaneEccentricity(this TeklaModel.Position position, TeklaAnalysis.AnalysisPart part, TeklaAnalysisModel.AxisLocationEnum modelAxisLocation)
         {
             // RIGHT flips the sign in the same way as BEHIND does for depth.
             var eccentricity = position.PlaneOffset.ToTortetraLength() * (position.Plane == TeklaModel.Position.PlaneEnum.RIGHT ? -1 : 1);
@@ -427,7 +426,7 @@ namespace Ralnelix.Tek.Core.Converters
             // entries; any quadrant outside 0 to 3 would index past the list without it.
             int quadrant = member.GetRotationQuadrant(position, tortetraRotation) % 4;
             var memberProfile = member.CrossSection.ProfileShape;
-            List<string> defaultResources = new List<string> { Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip, Ralnelix.Tek.Core.Resources.Resource1.HorizontalFlip, Ralnelix.Tek.Core.Resources.Resource1.VerticalFlip };
+            List<string> defaultResources = new List<string> { Resource1.HorizontalFlip, Resource1.VerticalFlip, Resource1.HorizontalFlip, Resource1.VerticalFlip };
             var resources = Ralnelix.Tek.Utilities.MemberExtensions.ShouldReverseNodes(member) ? AnalysisLineAlignmentInvertedResources : AnalysisLineAlignmentResources;
 
             // Profile shapes with no entry fall back to alternating horizontal and vertical flips,

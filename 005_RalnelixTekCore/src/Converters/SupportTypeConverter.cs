@@ -152,7 +152,7 @@ namespace Ralnelix.Tek.Core.Converters
         /// Entry order is Ux, Uy, Uz, FiX, FiY, FiZ. It must stay aligned with GetHingeSpringValues
         /// and the fixed six-entry arrays used above.
         /// </summary>
-        public static AnalysisConnectivity.ConnectivityEnum[] GetConnectivityArray(this StructuralAnalysisModelData.ProjectObjectBase.Member2dLineHinge memberHinge)
+        public static AnalysisConnectivity.ConnectivityEnum[] GetConnectivityArray(this Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase.Member2dLineHinge memberHinge)
         {
             return new[]
                 {
@@ -181,7 +181,7 @@ namespace Ralnelix.Tek.Core.Converters
         /// <summary>
         /// The order matches GetConnectivityArray, so index i gives the stiffness for direction i.
         /// </summary>
-        public static double[] GetHingeSpringValues(this StructuralAnalysisModelData.ProjectObjectBase.Member2dLineHinge lineHinge)
+        public static double[] GetHingeSpringValues(this Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase.Member2dLineHinge lineHinge)
         {
             return new[]
                 {

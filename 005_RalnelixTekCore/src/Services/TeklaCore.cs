@@ -7,9 +7,11 @@ namespace Ralnelix.Tek.Core.Services
     using Ralnelix.Tek.Core.TeklaModel;
     using Ralnelix.Tek.Core.TeklaLibrary;
     using Ralnelix.Tek.Interfaces;
+    using Ralnelix.Structural.DataExchange.Enums;
     using Ralnelix.Tek.Interfaces.DataStructures;
     using Ralnelix.Tek.Resources;
     using Ralnelix.Tek.Utilities;
+    using Ralnelix.Structural.DataExchange.Utilities;
     using System;
     using System.Collections.Generic;
     using System.Linq;
@@ -172,7 +174,7 @@ namespace Ralnelix.Tek.Core.Services
                     .Where(x => x.Type.Equals("steel", StringComparison.OrdinalIgnoreCase) || x.Type.Equals("Concrete", StringComparison.OrdinalIgnoreCase))
                     .ToDictionary(t => t.Name.ToLowerInvariant(), t =>
                     {
-                        var category = MaterialTypeConverter.GetMaterialType(t.Type);
+                        var category = Ralnelix.Tek.Utilities.MaterialTypeConverter.GetMaterialType(t.Type);
                         return new[] { new MaterialMapping { TeklaMaterial = t.Name, MaterialCategory = category.ToString(), NationalCode = this.SettingsProvider.ExchangeSettings.NationalCode.ToString() } };
                     });
             }

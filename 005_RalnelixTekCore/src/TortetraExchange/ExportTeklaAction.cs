@@ -7,9 +7,11 @@ namespace Ralnelix.Tek.Core.TortetraExchange
     using Ralnelix.Structural.DataExchange.Generator;
     using Ralnelix.Structural.ModelData;
     using Ralnelix.Structural.ModelData.Enums;
+    using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
+    using ExchangeMode = Ralnelix.Structural.DataExchange.Enums.ExchangeMode;
     using Interfaces;
     using Resources;
-    using Utilities;
+    using Ralnelix.Tek.Utilities;
 
     /// <summary>
     /// Builds the exchange file from the backup of the last exchange, writes it, and optionally

@@ -6,6 +6,7 @@ using Ralnelix.Structural.ModelData;
 using Ralnelix.Tek.Core.Backup;
 using Ralnelix.Tek.Core.Builders.Tekla.BaseClasses;
 using Ralnelix.Tek.Interfaces;
+using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Tek.Interfaces.DataStructures;
 using Ralnelix.Tek.Resources;
 using Ralnelix.Tek.Utilities;

@@ -7,6 +7,7 @@ namespace Ralnelix.Tek.Core.TortetraExchange
     using System.Reflection;
     using System.Resources;
     using Ralnelix.Tek.Interfaces;
+    using Ralnelix.Structural.DataExchange.Enums;
     using Ralnelix.Tek.Resources;
 
     /// <summary>

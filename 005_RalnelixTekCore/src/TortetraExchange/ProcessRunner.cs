@@ -1,6 +1,7 @@
 namespace Ralnelix.Tek.Core.TortetraExchange
 {
     using Ralnelix.Tek.Interfaces;
+    using Ralnelix.Structural.DataExchange.Enums;
     using Ralnelix.Tek.Utilities;
     using System;
     using System.Collections.Generic;

@@ -5,6 +5,7 @@ namespace Ralnelix.Tek.Core.TortetraExchange
     using System.IO;
     using Ralnelix.Structural.DataExchange.Interfaces;
     using Ralnelix.Tek.Interfaces;
+    using Ralnelix.Structural.DataExchange.Enums;
     using Ralnelix.Tek.Resources;
     using Ralnelix.Tek.Utilities;
 

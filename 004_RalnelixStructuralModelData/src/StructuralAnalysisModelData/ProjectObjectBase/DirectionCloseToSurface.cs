@@ -6,6 +6,10 @@ namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjec
 		/// One is 0 and Two is 1.
 		/// </summary>
 		One,
-		Two
+		Two,
+
+		// Names of the CAD link's core (005).
+		Down = One,
+		Up = Two
 	}
 }

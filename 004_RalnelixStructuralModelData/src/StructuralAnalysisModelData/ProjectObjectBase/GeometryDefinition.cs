@@ -8,6 +8,9 @@ namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjec
 		Point,
 		Line,
 		Polygon,
-		ByParameters
+		ByParameters,
+
+		// Names of the CAD link's core (005).
+		FreeGeometry = Polygon
 	}
 }

@@ -6,6 +6,9 @@ namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjec
 		/// Upper is 0 and Lower is 1.
 		/// </summary>
 		Upper,
-		Lower
+		Lower,
+
+		// Names of the CAD link's core (005).
+		Top = Upper
 	}
 }

@@ -9,6 +9,7 @@ using Ralnelix.Tek.Core.TeklaModel;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Interfaces.DataStructures;
 using Ralnelix.Tek.Utilities;
+using Ralnelix.Structural.DataExchange.Utilities;
 using Tekla.Structures.Model;
 using Member = Ralnelix.Structural.ModelData.Member;
 

@@ -12,7 +12,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
     using Ralnelix.Tek.Core.Utilities;
     using Ralnelix.Tek.Interfaces;
     using Ralnelix.Tek.Utilities;
-    using Tekla.Structures.Model;
+    using global::Tekla.Structures.Model;
 
     #endregion
 
@@ -35,7 +35,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
         {
             // The container is found by matching its trimmed name to the LoadGroup type name; when
             // none exists, no load cases are added.
-            var loadGroupContainerItem = ModelObjects?.FirstOrDefault(x => x.Name.Trim().Equals(typeof(Tekla.Structures.Model.LoadGroup).Name));
+            var loadGroupContainerItem = ModelObjects?.FirstOrDefault(x => x.Name.Trim().Equals(typeof(global::Tekla.Structures.Model.LoadGroup).Name));
             // Load groups are added before load cases because each load case is assigned one of
             // these groups.
             AddLoadGroups(project);
@@ -54,7 +54,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
             FormatLoadCaseNames(project);
         }
 
-        private void AddLoadCombinations(Project project, IEnumerable<Tekla.Structures.Analysis.AnalysisLoadCombination> loadCombinations)
+        private void AddLoadCombinations(Project project, IEnumerable<global::Tekla.Structures.Analysis.AnalysisLoadCombination> loadCombinations)
         {
             foreach (var loadCombination in loadCombinations)
                 if (loadCombination != null)
@@ -114,7 +114,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
         {
             // Load case ids start at 1 and count only items that really are load groups.
             int loadCaseId = 1;
-            foreach (var loadGroup in loadGroupContainer.ModelObjects.Select(modelObject => new { modelObject, loadGroup = modelObject.TeklaItem as Tekla.Structures.Model.LoadGroup }).Where(a => a.loadGroup != null).Select(a => a.loadGroup))
+            foreach (var loadGroup in loadGroupContainer.ModelObjects.Select(modelObject => new { modelObject, loadGroup = modelObject.TeklaItem as global::Tekla.Structures.Model.LoadGroup }).Where(a => a.loadGroup != null).Select(a => a.loadGroup))
             {
                 var loadCase = new LoadCase
                 {

@@ -14,6 +14,7 @@ using Ralnelix.Tek.Core.TeklaModel;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Resources;
 using Ralnelix.Tek.Utilities;
+using Ralnelix.Structural.DataExchange.Utilities;
 using Tekla.Structures.Analysis;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
@@ -71,7 +72,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                         : null;
                     materialType = teklaMaterial == null
                         ? MaterialType.Other
-                        : Utilities.MaterialTypeConverter.GetMaterialType(teklaMaterial.Type);
+                        : Ralnelix.Tek.Utilities.MaterialTypeConverter.GetMaterialType(teklaMaterial.Type);
                 }
 
                 var material = AddMaterial(project, materialName, materialType);
@@ -277,9 +278,9 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                     Material = material,
                     ThicknessType = Member2dThicknessType.Actual,
                     Type = Member2dType.PlaneArea,
-                    MemberSystemAlignment = plate.Position.Depth.GetMember2DAlignment(part),
+                    MemberSystemAlignment = plate.Position.Depth.GetMember2DAlignment(part, MemberAxisLocation),
                     Thickness = ((double)plate.Profile.ProfileString.GetInteger()).ToTortetraLength(),
-                    EccentricityZ = plate.Position.GetMember2DDepthEccentricity(part)
+                    EccentricityZ = plate.Position.GetMember2DDepthEccentricity(part, MemberAxisLocation)
                 };
 
             // Layers are created only for new projects or for members not yet known to the
@@ -332,7 +333,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 slabs.Add(slab);
                 NotifyAndSync(string.Format(
                         Resources.Resources.TORTETRA_Slab_Created,
-                        Utilities.MaterialTypeConverter.IsConcrete(material.Type)
+                        Ralnelix.Tek.Utilities.MaterialTypeConverter.IsConcrete(material.Type)
                             ? Resources.Resources.ConcreteSlab
                             : Resources.Resources.ContourPlate, plate.Identifier.ID,
                         slab.Name), Resources.Resources.Plate,
@@ -853,7 +854,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 
             higesToAdd.ForEach(x =>
             {
-                var details = x.GetDetails(Utilities.EnvironmentData.LongDateFormat);
+                var details = x.GetDetails(Ralnelix.Tek.Utilities.EnvironmentData.LongDateFormat);
                 // A hinge whose details Guid matches an already synchronized hinge keeps that
                 // hinge's id and name, so re-exports reuse the same identifiers.
                 var hinge = existingHinges.ContainsKey(details.Guid) ? existingHinges[details.Guid] : null;
@@ -974,7 +975,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 project.CrossSections.Add(crossSection);
             }
 
-            if (Utilities.MaterialTypeConverter.GetMaterialType(material.Type) == MaterialType.Other &&
+            if (Ralnelix.Tek.Utilities.MaterialTypeConverter.GetMaterialType(material.Type) == MaterialType.Other &&
                 !_unknownMaterialSections.Contains(crossSection))
             {
                 _unknownMaterialSections.Add(crossSection);

@@ -12,11 +12,11 @@ using Ralnelix.Tek.Utilities;
 using Tekla.Structures.Analysis;
 using NodalSupport = Ralnelix.Structural.ModelData.NodalSupport;
 using Project = Ralnelix.Structural.ModelData.Project;
-using Resources = Ralnelix.Tek.Resources.Resources;
 using Support = Ralnelix.Structural.ModelData.Support;
 
 namespace Ralnelix.Tek.Core.Builders.ModelData
 {
+    using Resources = Ralnelix.Tek.Resources.Resources;
     /// <summary>
     /// Creates analysis nodes and, for supported nodes, nodal supports with spring stiffness.
     /// </summary>

@@ -64,7 +64,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 						Id = pradId,
 						Name = pradName,
 						DisplayName = pradName,
-						Allocation = new StructuralAnalysisModelData.ProjectObjectBase.Allocation { Id = member.Id, Name = member.Name, ReferenceType = member.GetType() }
+						Allocation = new Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase.Allocation { Id = member.Id, Name = member.Name, ReferenceType = member.GetType() }
 					};
 
 					ProfileShape profileShape = member.CrossSection.ProfileShape;

@@ -10,6 +10,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
     using Ralnelix.Tek.Core.Builders.ModelData.BaseClasses;
     using Ralnelix.Tek.Core.TeklaModel;
     using Ralnelix.Tek.Interfaces;
+    using Ralnelix.Structural.DataExchange.Enums;
     using Ralnelix.Tek.Resources;
 
     #endregion

@@ -9,8 +9,9 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
     using Ralnelix.Tek.Core.Converters;
     using Ralnelix.Tek.Core.TeklaModel;
     using Ralnelix.Tek.Interfaces;
+    using Ralnelix.Structural.DataExchange.Enums;
     using Ralnelix.Tek.Resources;
-    using Tekla.Structures.Analysis;
+    using global::Tekla.Structures.Analysis;
 
     #endregion
 

@@ -1169,7 +1169,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
         /// <param name="zEnd">end point of rebar on Z axis.</param>
         private void CheckForLSection(Member member, ref List<double> yBeg, ref List<double> yEnd, ref List<double> zBeg, ref List<double> zEnd)
         {
-            var dictionary = CrossSectionConverter.ConcreteProfileCatalogTable;
+            var dictionary = Ralnelix.Tek.Utilities.CrossSectionConverter.ConcreteProfileCatalogTable;
             // The catalogue table maps shape to id, so the shape is found by reverse lookup on the
             // member's catalogue id. An unknown id yields Undefined and no mirroring.
             var profileShape = (dictionary.ContainsValue((int)member.CrossSection.FEMCatalogId)

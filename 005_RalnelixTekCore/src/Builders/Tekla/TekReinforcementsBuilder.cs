@@ -6,6 +6,7 @@ using System.Globalization;
 using ContourPlate = Tekla.Structures.Model.ContourPlate;
 using Beam = Tekla.Structures.Model.Beam;
 using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase;
 using Tekla.Structures.Geometry3d;
 using Vector = Tekla.Structures.Geometry3d.Vector;
 using System.Text;

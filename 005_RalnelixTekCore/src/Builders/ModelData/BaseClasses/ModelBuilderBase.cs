@@ -8,6 +8,7 @@ using Ralnelix.Tek.Core.Converters;
 using Ralnelix.Tek.Core.Services;
 using Ralnelix.Tek.Core.TeklaModel;
 using Ralnelix.Tek.Interfaces;
+using Ralnelix.Structural.DataExchange.Enums;
 using Tekla.Structures.Analysis;
 using Tekla.Structures.Model;
 using MemberHinge = Ralnelix.Structural.ModelData.MemberHinge;

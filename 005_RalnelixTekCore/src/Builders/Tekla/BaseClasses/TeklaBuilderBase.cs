@@ -9,6 +9,7 @@ using Ralnelix.Tek.Core.TeklaModel;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Interfaces.DataStructures;
 using Ralnelix.Tek.Utilities;
+using Ralnelix.Structural.DataExchange.Utilities;
 using Point = Ralnelix.Structural.ModelData.Geometry.Point;
 using ResourcesRes = Ralnelix.Tek.Resources.Resources;
 using TsPoint = Tekla.Structures.Geometry3d.Point;
