@@ -6,11 +6,11 @@ namespace Ralnelix.Tek.Mapper
     using System.IO;
     using System.Linq;
 
-    using Ralnelix.Structural.DataExchange.Structural.STAAD.Objects;
     using Ralnelix.Structural.ModelData;
     using Ralnelix.Structural.ModelData.Enums;
     using Ralnelix.Structural.ModelData.Geometry;
     using Ralnelix.Tek.Interfaces;
+    using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
     using Ralnelix.Tek.Mapper.Model;
     using Ralnelix.Tek.Mapper.View;
     using Ralnelix.Tek.Mapper.ViewModel;

@@ -5,9 +5,7 @@ using System.Xml;
 using System.Xml.Linq;
 using System.Linq;
 using System.Collections;
-using Ralnelix.Structural.DataExchange.Implementations;
 using Ralnelix.Tek.Interfaces;
-using Ralnelix.Structural.DataExchange.Sci;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Utilities;
 

@@ -1,3 +1,4 @@
+using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Tek.Interfaces;
 
 using Ralnelix.Tek.Resources;

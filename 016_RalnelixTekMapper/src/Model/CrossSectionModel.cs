@@ -7,12 +7,14 @@ using System.Windows.Data;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Interfaces;
+using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
 using Ralnelix.Tek.Utilities;
 using DevExpress.Xpf.Mvvm;
-using Resources = Ralnelix.Tek.Resources.Resources;
 
 namespace Ralnelix.Tek.Mapper.Model
 {
+    using Resources = Ralnelix.Tek.Resources.Resources;
+
     /// <summary>
     /// View model for one cross-section row in the mapping grid; subclasses fix the exchange
     /// direction and decide which profile shapes are offered and when a parametric mapping counts

@@ -4,11 +4,13 @@ using System.Linq;
 using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Tek.Interfaces;
+using Ralnelix.Tek.Utilities;
 using DevExpress.Xpf.Mvvm;
-using Resources = Ralnelix.Tek.Resources.Resources;
 
 namespace Ralnelix.Tek.Mapper.Model
 {
+    using Resources = Ralnelix.Tek.Resources.Resources;
+
     /// <summary>
     /// View model for one material row; validity depends on the exchange direction and the chosen
     /// material types.

@@ -4,12 +4,14 @@ using System.Linq;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Interfaces;
+using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
 using Ralnelix.Tek.Utilities;
 using DevExpress.Xpf.Mvvm;
-using Resources = Ralnelix.Tek.Resources.Resources;
 
 namespace Ralnelix.Tek.Mapper.Model
 {
+    using Resources = Ralnelix.Tek.Resources.Resources;
+
     /// <summary>
     /// One row mapping a section parameter to an existing value or a user-entered custom value.
     /// </summary>

@@ -9,7 +9,7 @@ namespace Ralnelix.Tek.Mapper.Model
     {
         public ToTeklaCrossSectionModel()
         {
-            ActionType = Interfaces.ActionType.ToTekla;
+            ActionType = Structural.DataExchange.Enums.ActionType.ToTekla;
         }
 
         /// <summary>

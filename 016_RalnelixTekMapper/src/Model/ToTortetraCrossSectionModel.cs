@@ -8,7 +8,7 @@ namespace Ralnelix.Tek.Mapper.Model
     {
         public ToTortetraCrossSectionModel()
         {
-            ActionType = Interfaces.ActionType.ToTortetra;
+            ActionType = Structural.DataExchange.Enums.ActionType.ToTortetra;
         }
 
         /// <summary>

@@ -7,6 +7,7 @@ using System.Windows.Media.Imaging;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Interfaces;
+using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
 using Ralnelix.Tek.Mapper.Model;
 using Ralnelix.Tek.Mapper.View;
 using Ralnelix.Tek.Utilities;

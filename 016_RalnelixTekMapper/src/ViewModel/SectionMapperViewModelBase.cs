@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Ralnelix.Tek.Interfaces;
+using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
 using Ralnelix.Tek.Mapper.Model;
 
 namespace Ralnelix.Tek.Mapper.ViewModel

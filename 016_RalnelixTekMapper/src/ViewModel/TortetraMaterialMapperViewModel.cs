@@ -2,7 +2,6 @@ using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Mapper.Model;
 using Ralnelix.Tek.Resources;
-using DevExpress.Xpf.Utils;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
