@@ -7,6 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Structural.DataExchange.Interfaces;
 using Ralnelix.Structural.DataExchange.Parser;
 using Ralnelix.Tek.Interfaces;

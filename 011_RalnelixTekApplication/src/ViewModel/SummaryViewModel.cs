@@ -6,6 +6,7 @@ using System.Linq.Expressions;
 using System.Windows;
 using System.Windows.Data;
 using System.Windows.Input;
+using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Resources;
 using Ralnelix.Tek.Utilities;

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Ralnelix.Tek.Application.BootStrap;
+using Ralnelix.Tek.Application.Services;
+using Ralnelix.Tek.Application.Settings;
+using Ralnelix.Tek.Core.Services;
+using Ralnelix.Tek.Interfaces;
+using Ralnelix.Tek.Utilities;
+using Xunit;
+
+namespace Ralnelix.Tek.Tests
+{
+    /// <summary>
+    /// A fact that needs WPF (PresentationFramework): classes that implement IStatusReporterService
+    /// or IDialogService, or that the container inspects, don't load without it (Mono).
+    /// </summary>
+    public sealed class WpfFactAttribute : FactAttribute
+    {
+        public WpfFactAttribute()
+        {
+            if (Type.GetType("System.Windows.FrameworkElement, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null)
+                Skip = "needs WPF (PresentationFramework), which Mono lacks";
+        }
+    }
+
+    [Collection("Locations")]
+    public class ApplicationTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "tek-app-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly Provider _provider = new Provider();
+
+        private class Provider : IComponentProvider
+        {
+            public readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
+            public T Resolve<T>() => Services.TryGetValue(typeof(T), out var service) ? (T)service : default(T);
+        }
+
+        public ApplicationTests()
+        {
+            Locations.BasePath = _folder;
+            Directory.CreateDirectory(Path.Combine(_folder, "Model", Ralnelix.Tek.Resources.Resources.Tortetra_Engineer));
+            new Tekla.Structures.Model.Model().GetInfo().ModelPath = Path.Combine(_folder, "Model");
+            _provider.Services[typeof(ITeklaCore)] = new TeklaCore(_provider);
+        }
+
+        public void Dispose()
+        {
+            Locations.BasePath = null;
+            Directory.Delete(_folder, true);
+        }
+
+        [Fact]
+        public void SettingsAreSavedUnderLocationsAndReadBackByANewProvider()
+        {
+            var provider = new SettingsProvider(_provider);
+            provider.ExchangeSettings.IgnoreWalls = true;
+            provider.ExchangeSettings.TortetraVersionList.Add(new TortetraVersion { Version = "21.1", BasePath = "/opt/alrilix" });
+            provider.ProjectSettings.TortetraFilePath = "/projects/a.alrilix";
+            provider.SaveSettings();
+
+            Assert.True(File.Exists(Path.Combine(_folder, "User", "Settings.xml")));
+            var again = new SettingsProvider(_provider);
+            Assert.True(again.ExchangeSettings.IgnoreWalls);
+            Assert.Equal("/opt/alrilix", again.ExchangeSettings.TortetraVersionList.Single().BasePath);
+            Assert.Equal("/projects/a.alrilix", again.ProjectSettings.TortetraFilePath);
+        }
+
+        [Fact]
+        public void SettingsFallBackToDefaultsWithoutAFile()
+        {
+            var settings = new SettingsProvider(_provider).ExchangeSettings;
+            Assert.False(settings.IgnoreWalls);
+            Assert.Empty(settings.TortetraVersionList);
+        }
+
+        [WpfFact]
+        public void BrokenSettingsFileGivesDefaultsAndAnError()
+        {
+            var reporter = new StatusReporterService();
+            _provider.Services[typeof(IStatusReporterService)] = reporter;
+            File.WriteAllText(Path.Combine(Locations.GetLocalAppDataBasePath(), "Settings.xml"), "<ExchangeSettings><Ignore");
+
+            Assert.False(new SettingsProvider(_provider).ExchangeSettings.IgnoreWalls);
+            Assert.Contains(reporter.GetMessages(), m => m.MessageType == MessageType.ErrorMessage);
+        }
+
+        [WpfFact]
+        public void StatusReporterKeepsMessagesByKindAndClears()
+        {
+            var reporter = new StatusReporterService();
+            reporter.ReportStatus("read");
+            reporter.ReportWarning("odd");
+            reporter.ReportError("failed");
+            reporter.LogError("only in the log");
+
+            Assert.Equal(new[] { MessageType.StatusMessage, MessageType.WarningMessage, MessageType.ErrorMessage },
+                reporter.GetMessages().Select(m => m.MessageType));
+            reporter.Clear();
+            Assert.Empty(reporter.GetMessages());
+        }
+
+        [WpfFact]
+        public void BootStrapperResolvesTheRealServices()
+        {
+            var componentProvider = BootStrapper.RegisterInstances();
+
+            Assert.IsType<TeklaCore>(componentProvider.Resolve<ITeklaCore>());
+            Assert.IsType<SettingsProvider>(componentProvider.Resolve<ISettingsProvider>());
+            Assert.IsType<StatusReporterService>(componentProvider.Resolve<IStatusReporterService>());
+            Assert.Equal("CrossSectionMapper", componentProvider.Resolve<ICrossSectionMapper>().GetType().Name);
+            Assert.Same(componentProvider.Resolve<INotificationService>(), componentProvider.Resolve<INotificationService>());
+        }
+
+        [Fact]
+        public void NotificationServicePassesProgressAndResultsToItsSubscriber()
+        {
+            INotificationService service = new NotificationService();
+            var progress = new List<ProgressInfoArgs>();
+            var results = new List<NotificationDataArgs>();
+            EventHandler<ProgressInfoArgs> onProgress = (sender, args) => progress.Add(args);
+            service.ProgressChanged += onProgress;
+            service.NotificationReceived += (sender, args) => results.Add(args);
+
+            service.Notify(new ProgressInfoArgs(40, "Members"));
+            service.Notify(new ExportNotificationArgs("Beam", true));
+            service.ProgressChanged -= onProgress;
+            service.Notify(new ProgressInfoArgs(80, "Nodes"));
+
+            Assert.Equal("Members", progress.Single().Description);
+            Assert.Equal(true, results.Single().Result);
+        }
+    }
+}
