@@ -604,7 +604,7 @@ namespace Ralnelix.Tek.Application.ViewModel
                         // Reports go to a "Reports" folder beside the exchange file. Each file
                         // name carries a timestamp down to the second, so earlier reports are
                         // kept.
-                        LastReport = folder + "\\" + Path.GetFileNameWithoutExtension(fileName) + "_" + DateTime.Now.ToString("MMM_d_yyyy_HH_mm_ss") + ".html";
+                        LastReport = Path.Combine(folder, Path.GetFileNameWithoutExtension(fileName) + "_" + DateTime.Now.ToString("MMM_d_yyyy_HH_mm_ss") + ".html");
                         HtmlTransformer.TransformXml(report, LastReport);
                     }
                     // Saves the project path the action used, so a later "update project" export
