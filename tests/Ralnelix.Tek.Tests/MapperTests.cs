@@ -16,6 +16,9 @@ using Ralnelix.Tek.Mapper.ViewModel;
 using Ralnelix.Tek.Utilities;
 using Xunit;
 
+// Locations.BasePath is one static setting that tests of several classes point at their own folders.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Ralnelix.Tek.Tests
 {
     /// <summary>
@@ -66,6 +69,20 @@ namespace Ralnelix.Tek.Tests
             Assert.Same(section, mapper.MapTeklaSection("PD114.3*5", ProfileShape.Unknown, new List<ModelDataParameter>(), new List<Point>(), new Material(1, "S235JR", 235, "Steel")));
             mapper.MapTeklaSection("WQ300*20", ProfileShape.Unknown, new List<ModelDataParameter>(), new List<Point>(), new Material(1, "S235JR", 235, "Steel"));
             Assert.Null(mapper.SectionMapping["wq300*20#S235JR"].SelectedMapping);
+        }
+
+        [Fact]
+        public void ImportedSectionMapsToTheCadProfileOfItsFamily()
+        {
+            _tekla.Profiles["HEA200"] = ProfileShape.Ishape;
+            _tekla.Profiles["HEB200"] = ProfileShape.Ishape;
+            var section = new CrossSection(1, "CS1") { FEMSectionName = "HEA200", FEMCatalog = "EP_CssLib.EP_ProfLib_Rolled.1", FEMCatalogId = 1 };
+            section.Parameters.Add("Material", new Material(1, "S 235", 235, "Steel"));
+            var mapper = new CrossSectionMapper(_components);
+
+            mapper.MapTortetraSection(section);
+
+            Assert.Equal("HEA200", mapper.SectionMapping["hea200#S 235"].SelectedMapping.TeklaSectionName);
         }
 
         [Fact]
@@ -217,13 +234,14 @@ namespace Ralnelix.Tek.Tests
             public string ModelPath;
             public readonly Dictionary<string, TeklaParametericProfile> Parametric = new Dictionary<string, TeklaParametericProfile>();
             public readonly Dictionary<string, MaterialMapping[]> Materials = new Dictionary<string, MaterialMapping[]>();
+            public readonly Dictionary<string, ProfileShape> Profiles = new Dictionary<string, ProfileShape>();
 
             public string GetCurrentModelName() => "Model";
             public string GetCurrentModelPath() => ModelPath;
             public TeklaParametericProfile GetParametricProfile(string teklaSectionName) => Parametric.TryGetValue(teklaSectionName, out var profile) ? profile : new TeklaParametericProfile { DisplayName = teklaSectionName };
             public IEnumerable<TeklaParametericProfile> GetParametericProfiles() => Parametric.Values;
             public IDictionary<string, MaterialMapping[]> GetTeklaMaterials() => Materials;
-            public Dictionary<string, ProfileShape> GetProfiles() => new Dictionary<string, ProfileShape>();
+            public Dictionary<string, ProfileShape> GetProfiles() => Profiles;
             public bool CreateAnalysisModel(string analysisModelName) => throw new NotSupportedException();
             public NationalCode GetTeklaEnvironmentNationalCode() => throw new NotSupportedException();
             public string GetTeklaEnvironmentConfiguration(string fieldName) => throw new NotSupportedException();
