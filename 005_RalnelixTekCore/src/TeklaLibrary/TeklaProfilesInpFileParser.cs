@@ -41,13 +41,16 @@ namespace Ralnelix.Tek.Core.TeklaLibrary
 
         /// <summary>
         /// The profile of this display name (case ignored), else the profile whose prefix starts
-        /// the section name and is followed by a number (the longest such prefix); null if none.
+        /// the section name and is followed by a number (the longest such prefix); when none
+        /// matches, a profile of that name with no parameters and an unknown shape (callers read
+        /// its name and parameters without a check).
         /// </summary>
         public TeklaParametericProfile GetParametricProfile(string teklaSectionName, string profileDatabasePath)
         {
+            var none = new TeklaParametericProfile { DisplayName = teklaSectionName ?? string.Empty, ProfileShape = ProfileShape.Unknown, ParameterString = string.Empty, ProfilePrefix = string.Empty };
             if (string.IsNullOrEmpty(teklaSectionName))
             {
-                return null;
+                return none;
             }
 
             var profiles = GetParametericProfiles(profileDatabasePath).ToList();
@@ -57,7 +60,8 @@ namespace Ralnelix.Tek.Core.TeklaLibrary
                                           && teklaSectionName.StartsWith(x.ProfilePrefix, StringComparison.OrdinalIgnoreCase)
                                           && char.IsDigit(teklaSectionName[x.ProfilePrefix.Length]))
                        .OrderByDescending(x => x.ProfilePrefix.Length)
-                       .FirstOrDefault();
+                       .FirstOrDefault()
+                   ?? none;
         }
 
         private static TeklaParametericProfile ParseLine(string line)

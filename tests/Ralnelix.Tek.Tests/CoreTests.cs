@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using Ralnelix.Structural.DataExchange.Enums;
+using Ralnelix.Structural.DataExchange.Generator;
+using Ralnelix.Structural.DataExchange.Parser;
+using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.ModelData.Enums;
+using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
+using Material = Ralnelix.Structural.ModelData.Material;
+using Vector = Tekla.Structures.Geometry3d.Vector;
+using Ralnelix.Tek.Core.Backup;
+using Ralnelix.Tek.Core.Services;
+using Ralnelix.Tek.Core.TortetraExchange;
+using Ralnelix.Tek.Core.Builders.ModelData;
+using Ralnelix.Tek.Core.Builders.ModelData.BaseClasses;
+using Ralnelix.Tek.Interfaces;
+using Tekla.Structures.Analysis;
+using Tekla.Structures.Model;
+using Ralnelix.Tek.Utilities;
+using Xunit;
+
+namespace Ralnelix.Tek.Tests
+{
+    /// <summary>
+    /// The link's core (005) against the CAD host stand-in, the bridge stand-in and the exchange file.
+    /// </summary>
+    [Collection("Locations")]
+    public class CoreTests : IDisposable
+    {
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "tek-core-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly Services _services = new Services();
+
+        /// <summary>
+        /// The status reporter; its interface names a WPF type, so the tests that need it are
+        /// WpfFacts.
+        /// </summary>
+        private class Reporter : IStatusReporterService
+        {
+            public readonly List<string> Calls = new List<string>();
+            public System.Windows.FrameworkElement StatusReporterViewElement => null;
+            public IEnumerable<LogMessage> GetMessages() => null;
+            public void ReportStatus(string statusMessage) => Calls.Add("ReportStatus: " + statusMessage);
+            public void ReportWarning(string statusMessage) => Calls.Add("ReportWarning: " + statusMessage);
+            public void ReportError(string statusMessage) => Calls.Add("ReportError: " + statusMessage);
+            public void LogStatus(string statusMessage) => Calls.Add("LogStatus: " + statusMessage);
+            public void LogError(string statusMessage) => Calls.Add("LogError: " + statusMessage);
+            public void Clear() { }
+        }
+
+        /// <summary>
+        /// Material and section mapping without the mapping windows: a name maps to itself.
+        /// </summary>
+        private class Mapper : IMaterialMapper, ICrossSectionMapper
+        {
+            public void Reset() { }
+            public void MapTeklaMaterial(Material material) { }
+            public void MapTortetraMaterial(Material material, string nationalCode) { }
+            public void ShowTeklaMaterialMappingDialog(ITortetraExchangeSynchronization synchronization) { }
+            public void ShowTortetraMaterialMappingDialog() { }
+            public IEnumerable<MaterialMap> GetAllMaterialMaps() => new MaterialMap[0];
+            public void ShowMappingDatabases() { }
+
+            public CrossSection MapTeklaSection(string teklaSectionName, ProfileShape profileShape, IEnumerable<ModelDataParameter> parameters, List<Ralnelix.Structural.ModelData.Geometry.Point> points, Material material)
+            {
+                var section = new CrossSection(1, teklaSectionName) { ProfileShape = profileShape, FEMSectionName = teklaSectionName, BIMSectionName = teklaSectionName };
+                section.Parameters.Add("Material", new ModelDataParameter(1, "Material", material));
+                return section;
+            }
+
+            public void UpdateTeklaSection(CrossSection teklaSection) { }
+            public CrossSection MapTortetraSection(CrossSection tortetraSection) => tortetraSection;
+            public void AssignTeklaSectionName(CrossSection section) => section.BIMSectionName = section.FEMSectionName;
+            public void ShowTeklaSectionMappingDialog() { }
+            public void ShowTortetraSectionMappingDialog() { }
+            public void ShowParameterMappingDatabases() { }
+            public IEnumerable<SectionMap> GetAllSectionMaps() => new SectionMap[0];
+        }
+
+        private class Settings : ISettingsProvider
+        {
+            public ExchangeSettings ExchangeSettings { get; } = new ExchangeSettings();
+            public ProjectSettings ProjectSettings { get; } = new ProjectSettings();
+            public void SaveSettings() { }
+            public void SaveToRegistry(string key, string value) { }
+            public string GetFromRegistry(string name) => null;
+        }
+
+        private class Notifications : INotificationService
+        {
+            public event EventHandler<NotificationDataArgs> NotificationReceived;
+            public event EventHandler<ProgressInfoArgs> ProgressChanged;
+            public void Notify(ProgressInfoArgs args) { }
+            public void Notify(NotificationDataArgs args) { }
+        }
+
+        private class Services : IComponentProvider
+        {
+            public readonly Dictionary<Type, object> Items = new Dictionary<Type, object>();
+            public T Resolve<T>() => Items.TryGetValue(typeof(T), out var item) ? (T)item : default(T);
+        }
+
+        private readonly Settings _settings = new Settings();
+
+        public CoreTests()
+        {
+            Locations.BasePath = _folder;
+            var output = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (var file in Directory.GetFiles(Path.Combine(output, "Data"), "*", SearchOption.AllDirectories))
+            {
+                var target = Path.Combine(_folder, file.Substring(output.Length).TrimStart(Path.DirectorySeparatorChar));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+
+            new Tekla.Structures.Model.Model().GetInfo().ModelPath = Path.Combine(_folder, "Model");
+            _settings.ExchangeSettings.TortetraVersion = new TortetraVersion { Version = "21.1.0", BasePath = Directory.CreateDirectory(Path.Combine(_folder, "Program")).FullName };
+            _settings.ExchangeSettings.IgnoreEndReactions = true;
+            _services.Items[typeof(ISettingsProvider)] = _settings;
+            _services.Items[typeof(INotificationService)] = new Notifications();
+            _services.Items[typeof(ITeklaCore)] = new TeklaCore(_services);
+        }
+
+        private Reporter UseReporter()
+        {
+            var reporter = new Reporter();
+            _services.Items[typeof(IStatusReporterService)] = reporter;
+            _services.Items[typeof(ICrossSectionMapper)] = _services.Items[typeof(IMaterialMapper)] = new Mapper();
+            return reporter;
+        }
+
+        public void Dispose()
+        {
+            Locations.BasePath = null;
+            Directory.Delete(_folder, true);
+        }
+
+        [WpfFact]
+        public void UpdateFileThenGetModelGivesTheFileBackThroughTheBridge()
+        {
+            var output = AppDomain.CurrentDomain.BaseDirectory;
+            var bridge = Directory.CreateDirectory(Path.Combine(Locations.GetTortetraInteropAssembliesPath(), "x86")).FullName;
+            File.Copy(Path.Combine(output, "TORTETRAEngineerInterop.exe"), Path.Combine(bridge, "TORTETRAEngineerInterop.exe"));
+            Directory.CreateDirectory(Locations.GetTortetraTemplatesFolder("21.1.0"));
+            File.WriteAllText(Path.Combine(Locations.GetTortetraTemplatesFolder("21.1.0"), "EC-EN.alrilixpt"), "template");
+            Directory.CreateDirectory(Locations.GetTdxFolder());
+            File.WriteAllText(Locations.GetTDXFile(), "tdx");
+            var exchangeFile = Path.Combine(_folder, "model.t2s");
+            File.WriteAllText(exchangeFile, "<exchange/>");
+
+            var reporter = UseReporter();
+            var engineer = new TortetraEngineer(_services);
+            Assert.True(engineer.UpdateFile(exchangeFile, null));
+            Assert.True(engineer.IsProjectFileExist(exchangeFile));
+            var pulled = Path.Combine(_folder, "pulled.t2s");
+            engineer.GetModel(pulled);
+
+            Assert.Equal("<exchange/>", File.ReadAllText(pulled));
+            // Without the program's folder the bridge answers Failed.
+            _settings.ExchangeSettings.TortetraVersion.BasePath = Path.Combine(_folder, "missing");
+            Assert.Throws<TortetraEngineerInteropException>(() => engineer.GetModel(pulled));
+            Assert.Contains(reporter.Calls, x => x.StartsWith("ReportError: Failed"));
+        }
+
+        [Fact]
+        public void BackupWrittenAfterAnExportGivesTheSameNamesForTheSameGuids()
+        {
+            var guid = Guid.NewGuid();
+            var project = new Project();
+            var node1 = new Node(1, "N1", 0, 0, 0);
+            var node2 = new Node(2, "N2", 6, 0, 0);
+            project.Nodes.Add(node1);
+            project.Nodes.Add(node2);
+            var section = new CrossSection(1, "HEA200");
+            section.Parameters.Add("Material", new ModelDataParameter(1, "Material", new Material(1, "S235")));
+            var member = new Member { Id = 1, Name = "B7", StartNode = node1, EndNode = node2, CrossSection = section };
+            project.Members.Add(member);
+
+            var synchronization = new TortetraExchangeSynchronization(_services);
+            synchronization.LoadDataFromBackup(new Project(), ActionType.Export);
+            synchronization.AddDetail(member, guid.ToString());
+            synchronization.WriteBackupData(project);
+
+            var next = new TortetraExchangeSynchronization(_services);
+            var nodes = new Project();
+            next.LoadDataFromBackup(nodes, ActionType.Export);
+            Assert.Equal("B7", next.GetMemberName(guid));
+            Assert.Equal(guid.ToString(), next.GetMemberGuid("B7"));
+            Assert.Equal(new[] { "N1", "N2" }, nodes.Nodes.Keys.OrderBy(x => x));
+            Assert.Null(next.GetMemberName(Guid.NewGuid()));
+        }
+
+        [WpfFact]
+        public void ExportBuildsMembersNodesSupportsAndRigidArmsFromTheCadModelAndWritesThem()
+        {
+            UseReporter();
+            var name = "Export " + Guid.NewGuid().ToString("N");
+            new AnalysisModel { AnalysisModelName = name }.Insert();
+            _settings.ExchangeSettings.AnalysisModelName = name;
+            AnalysisNode Node(double x, double y, double z)
+            {
+                var node = new AnalysisNode { AnalysisModelName = name, Position = new Vector(x, y, z) };
+                node.Support.Support = Enumerable.Repeat(AnalysisSupport.SupportEnum.SUPPORT_FREE, 6).ToArray();
+                node.Insert();
+                return node;
+            }
+
+            Beam Part(Beam.BeamTypeEnum type, AnalysisNode start, AnalysisNode end)
+            {
+                var beam = new Beam(type) { StartPoint = start.Position, EndPoint = end.Position, Profile = { ProfileString = "HEA200" }, Material = { MaterialString = "S235JR" } };
+                beam.Insert();
+                var part = new AnalysisPart { AnalysisModelName = name, PartID = beam.Identifier, Material = { Name = "S235JR", MaterialType = AnalysisMaterial.MaterialTypeEnum.Steel } };
+                part.Profile.Name = "HEA200";
+                part.Profile.AnalysisSubSections.Add(new AnalysisSubSection { Type = AnalysisSubSection.AnalysisSubSectionTypeEnum.I_SECTION });
+                part.AnalysisBars.Add(new AnalysisBar { Positions = { new AnalysisPosition { Node = start }, new AnalysisPosition { Node = end } } });
+                part.Insert();
+                return beam;
+            }
+
+            var a = Node(0, 0, 3000);
+            var b = Node(6000, 0, 3000);
+            var c = Node(0, 6000, 3000);
+            var d = Node(6000, 6000, 3000);
+            var foot = Node(0, 0, 0);
+            foot.Support.Support = Enumerable.Repeat(AnalysisSupport.SupportEnum.SUPPORT_FIXED, 6).ToArray();
+            foot.Modify();
+            var parts = new[] { Part(Beam.BeamTypeEnum.BEAM, a, b), Part(Beam.BeamTypeEnum.BEAM, c, d), Part(Beam.BeamTypeEnum.COLUMN, foot, a) };
+            new AnalysisNodeLink { AnalysisModelName = name, StartNode = b, EndNode = d }.Insert();
+            try
+            {
+                var project = new Project();
+                var synchronization = new TortetraExchangeSynchronization(_services);
+                synchronization.LoadDataFromBackup(project, ActionType.Export);
+                Core.TeklaModel.TeklaModel.Instance.Clear();
+                Core.TeklaModel.TeklaAnalysis.Instance.Clear();
+                foreach (var builder in new ModelBuilderBase[] { new MembersBuilder(_services, synchronization), new NodesBuilder(_services, synchronization), new RegidArmsBuilder(_services, synchronization) })
+                {
+                    builder.ResetCache();
+                    builder.Populate(project, 0, 1);
+                }
+
+                Assert.Equal(new[] { "B" + parts[0].Identifier.ID, "B" + parts[1].Identifier.ID, "B" + parts[2].Identifier.ID }, project.Members.Values.Select(x => x.Name));
+                Assert.Equal(5, project.Nodes.Count);
+                var support = project.NodalSupports.Values.Single();
+                Assert.Equal(0, support.Node.Z);
+                Assert.Equal(SupportCoordinateType.Rigid, support.X);
+                var arm = project.RigidArms.Values.Single();
+                Assert.Equal(new[] { 6.0, 6.0 }, new[] { arm.MasterNode.X, arm.SlaveNode.X });
+
+                var file = Path.Combine(_folder, "export.t2s");
+                new TortetraFileGenerator(new TortetraSettings(_services)).GenerateFile(project, file);
+                var read = new TortetraFileParser(new TortetraSettings(_services)).ParseFile(file, null);
+                Assert.Equal(project.Members.Keys.OrderBy(x => x), read.Members.Keys.OrderBy(x => x));
+                Assert.Single(read.NodalSupports);
+            }
+            finally
+            {
+                foreach (var part in parts)
+                {
+                    part.Delete();
+                }
+            }
+        }
+    }
+}
