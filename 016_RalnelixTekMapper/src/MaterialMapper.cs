@@ -80,7 +80,7 @@ namespace Ralnelix.Tek.Mapper
                                 ActionType = ActionType.ToTortetra,
                                 Material = material,
                                 TeklaMaterialName = material.Name,
-                                NationalCode = this.SettingsProvider.ExchangeSettings.NationalCode.ToString()
+                                NationalCode = this.SettingsProvider.ExchangeSettings.NationalCode.ToDisplayName()
                             };
             model.TeklaMaterialType = materialType;
             model.TortetraMaterialType = materialType;

@@ -69,6 +69,9 @@ namespace Ralnelix.Tek.Tests
             Assert.Same(section, mapper.MapTeklaSection("PD114.3*5", ProfileShape.Unknown, new List<ModelDataParameter>(), new List<Point>(), new Material(1, "S235JR", 235, "Steel")));
             mapper.MapTeklaSection("WQ300*20", ProfileShape.Unknown, new List<ModelDataParameter>(), new List<Point>(), new Material(1, "S235JR", 235, "Steel"));
             Assert.Null(mapper.SectionMapping["wq300*20#S235JR"].SelectedMapping);
+
+            // A name of the general mapping file takes its mapped section.
+            Assert.Equal("HEA200", mapper.MapTeklaSection("HE200A", ProfileShape.Unknown, new List<ModelDataParameter>(), new List<Point>(), new Material(1, "S235JR", 235, "Steel")).FEMSectionName);
         }
 
         [Fact]
@@ -183,6 +186,28 @@ namespace Ralnelix.Tek.Tests
             Assert.Equal("S 235", mapper.MaterialMapping["s235jr"].Material.Name);
             Assert.Equal("Unknown_Concrete", mapper.MaterialMapping["timber c24"].Material.Name);
             Assert.False(File.Exists(Locations.GetUserMaterialMappingFile()));
+        }
+
+        [Fact]
+        public void MappingTableDeletesAUserMapping()
+        {
+            var database = (ICrossSectionDatabase)_components.Items[typeof(ICrossSectionDatabase)];
+            database.SaveUserMappings(new List<CrossSectionMapping>
+            {
+                new CrossSectionMapping { TeklaSectionName = "HE200A", SeptSectionName = "HEA200", SeptCatalogId = 1 },
+                new CrossSectionMapping { TeklaSectionName = "HE200B", SeptSectionName = "HEB200", SeptCatalogId = 1 }
+            });
+            var table = new CrossSectionMappingsTableViewModel(MapEntity.CrossSectionMap, database);
+            var closed = false;
+            table.CloseWindow += (sender, args) => closed = true;
+
+            table.SelectedMapping = table.UserMappings.First();
+            table.DeleteCommand.Execute(null);
+            table.SaveCommand.Execute(null);
+
+            Assert.True(closed);
+            Assert.Equal("HE200B", new CrossSectionDatabase(_components).GetUserMappings().Single().TeklaSectionName);
+            Assert.Contains(new MaterialMappingsTableViewModel((IMaterialDatabase)_components.Items[typeof(IMaterialDatabase)], null).GeneralMappings, x => x.SeptMaterial == "S 235");
         }
 
         /// <summary>
