@@ -18,8 +18,11 @@ using Ralnelix.Tek.Core.Services;
 using Ralnelix.Tek.Core.TortetraExchange;
 using Ralnelix.Tek.Core.Builders.ModelData;
 using Ralnelix.Tek.Core.Builders.ModelData.BaseClasses;
+using Ralnelix.Tek.Core.Builders.Tekla;
+using Ralnelix.Tek.Core.Builders.Tekla.BaseClasses;
 using Ralnelix.Tek.Interfaces;
 using Tekla.Structures.Analysis;
+using Tekla.Structures.Catalogs;
 using Tekla.Structures.Model;
 using Ralnelix.Tek.Utilities;
 using Xunit;
@@ -243,7 +246,7 @@ namespace Ralnelix.Tek.Tests
                     builder.Populate(project, 0, 1);
                 }
 
-                Assert.Equal(new[] { "B" + parts[0].Identifier.ID, "B" + parts[1].Identifier.ID, "B" + parts[2].Identifier.ID }, project.Members.Values.Select(x => x.Name));
+                Assert.Equal(parts.Select(x => "B" + x.Identifier.ID).OrderBy(x => x), project.Members.Values.Select(x => x.Name).OrderBy(x => x));
                 Assert.Equal(5, project.Nodes.Count);
                 var support = project.NodalSupports.Values.Single();
                 Assert.Equal(0, support.Node.Z);
@@ -264,6 +267,117 @@ namespace Ralnelix.Tek.Tests
                     part.Delete();
                 }
             }
+        }
+
+        [WpfFact]
+        public void ImportPutsBeamsSupportsAndRigidArmsOfAFileIntoTheCadModel()
+        {
+            var reporter = UseReporter();
+            _settings.ExchangeSettings.AnalysisModelName = "Import " + Guid.NewGuid().ToString("N");
+            var project = new Project();
+            var material = new Material(1, "S235JR", 235, "Steel");
+            project.Materials.Add(material);
+            var section = new Mapper().MapTeklaSection("HEA200", ProfileShape.IShape, new ModelDataParameter[0], null, material);
+            project.CrossSections.Add(section);
+            var nodes = new[] { new Node(1, "N1", 0, 0, 3), new Node(2, "N2", 6, 0, 3), new Node(3, "N3", 6, 6, 3), new Node(4, "N4", 0, 0, 0) };
+            nodes.ToList().ForEach(project.Nodes.Add);
+            foreach (var member in new[] { new Member(1, "B1", section) { StartNode = nodes[0], EndNode = nodes[1], Role = MemberRole.Beam }, new Member(2, "C1", section) { StartNode = nodes[3], EndNode = nodes[0], Role = MemberRole.Column } })
+            {
+                member.TableOfGeometry.Add(true, member.StartNode, Member2dEdgeType.Line);
+                member.TableOfGeometry.Add(true, member.EndNode, Member2dEdgeType.Line);
+                project.Members.Add(member);
+            }
+
+            project.NodalSupports.Add(new NodalSupport(1, "NS-0001", nodes[3]) { X = SupportCoordinateType.Rigid, Y = SupportCoordinateType.Rigid, Z = SupportCoordinateType.Rigid });
+            project.RigidArms.Add(new RigidArm { Id = 1, Name = "RA1", MasterNode = nodes[1], SlaveNode = nodes[2] });
+            var file = Path.Combine(_folder, "import.t2s");
+            new TortetraFileGenerator(new TortetraSettings(_services)).GenerateFile(project, file);
+
+            var parsed = new ImportTeklaAction(_services).ParseTortetraFile(file);
+            var synchronization = new TortetraExchangeSynchronization(_services);
+            synchronization.InitializeBackupProject(ActionType.Import);
+            void Run(TeklaBuilderBase builder)
+            {
+                builder.Start();
+                builder.Build(0, 1);
+                builder.Commit();
+            }
+
+            Run(new TekAnalysisModelBuilder(_services, parsed, synchronization));
+            Run(new TekBeamsBuilder(_services, parsed, synchronization));
+            var model = Core.TeklaModel.TeklaModel.Instance;
+            model.Clear();
+            var beams = model.GetObjectsDictionary().Values.OfType<Beam>().Where(x => x.Name == "B1" || x.Name == "C1").ToList();
+            try
+            {
+                Assert.Equal(2, beams.Count);
+                Assert.Equal(3000, beams.Single(x => x.Name == "B1").StartPoint.Z);
+                // The host derives the analysis model from the parts: a node at each end, a part on them.
+                var name = _settings.ExchangeSettings.AnalysisModelName;
+                var analysisNodes = new List<AnalysisNode>();
+                AnalysisNode At(Tekla.Structures.Geometry3d.Point p)
+                {
+                    var node = analysisNodes.FirstOrDefault(x => x.Position.X == p.X && x.Position.Y == p.Y && x.Position.Z == p.Z);
+                    if (node == null)
+                    {
+                        node = new AnalysisNode { AnalysisModelName = name, Position = new Vector(p.X, p.Y, p.Z) };
+                        node.Support.Support = Enumerable.Repeat(AnalysisSupport.SupportEnum.SUPPORT_FREE, 6).ToArray();
+                        node.Insert();
+                        analysisNodes.Add(node);
+                    }
+
+                    return node;
+                }
+
+                foreach (var beam in beams)
+                {
+                    var part = new AnalysisPart { AnalysisModelName = name, PartID = beam.Identifier };
+                    part.AnalysisBars.Add(new AnalysisBar { Positions = { new AnalysisPosition { Node = At(beam.StartPoint) }, new AnalysisPosition { Node = At(beam.EndPoint) } } });
+                    part.Insert();
+                }
+
+                At(new Tekla.Structures.Geometry3d.Point(6000, 6000, 3000));
+                Run(new TekSupportsBuilder(_services, parsed, synchronization));
+                Run(new TekRigidArmsBuilder(_services, parsed, synchronization));
+
+                var analysis = Core.TeklaModel.TeklaAnalysis.Instance;
+                analysis.Clear();
+                var supported = analysis.EnumerateAnalysisNodes(name).Where(x => x.Support.Support[0] == AnalysisSupport.SupportEnum.SUPPORT_FIXED).ToList();
+                Assert.Equal(0, supported.Single().Position.Z);
+                var link = analysis.EnumerateAnalysisNodeLinks(name).Single();
+                Assert.Equal(new[] { 0.0, 6000.0 }, new[] { link.StartNode.Position.Y, link.EndNode.Position.Y }.OrderBy(x => x));
+                Assert.Contains("ReportStatus: Rigid Arm Created.", reporter.Calls);
+            }
+            finally
+            {
+                beams.ForEach(x => x.Delete());
+            }
+        }
+
+        [Fact]
+        public void CadMaterialsAndProfilesComeFromTheCatalogsAndTheProfileCacheBesideTheModel()
+        {
+            var tag = Guid.NewGuid().ToString("N").Substring(0, 8);
+            new MaterialItem { MaterialName = "S355" + tag, Type = MaterialItem.MaterialItemTypeEnum.STEEL }.Insert();
+            new MaterialItem { MaterialName = "C30" + tag, Type = MaterialItem.MaterialItemTypeEnum.CONCRETE }.Insert();
+            new MaterialItem { MaterialName = "GL24" + tag, Type = MaterialItem.MaterialItemTypeEnum.TIMBER }.Insert();
+            new RebarItem { Grade = "B500" + tag, Size = "12" }.Insert();
+            new RebarItem { Grade = "s355" + tag, Size = "12" }.Insert();
+            new LibraryProfileItem { ProfileName = "HEA" + tag, ProfileItemType = ProfileItem.ProfileItemTypeEnum.PROFILE_I }.Insert();
+            var core = new TeklaCore(_services);
+
+            var materials = core.GetTeklaMaterials();
+            Assert.Equal("Steel", materials["s355" + tag].Single().MaterialCategory);
+            Assert.Equal("Concrete", materials["c30" + tag].Single().MaterialCategory);
+            Assert.Equal("Rebar", materials["b500" + tag].Single().MaterialCategory);
+            Assert.False(materials.ContainsKey("gl24" + tag));
+
+            // The first read writes the cache beside the model; later reads take it instead of the catalog.
+            var folder = Directory.CreateDirectory(Path.Combine(core.GetCurrentModelPath(), Ralnelix.Tek.Resources.Resources.Tortetra_Engineer)).FullName;
+            Assert.Equal(ProfileShape.Ishape, core.GetProfiles()["HEA" + tag]);
+            var cache = Directory.GetFiles(folder, "Tekla_Profiles_Cache_*.txt").Single();
+            File.WriteAllText(cache, "HEA" + tag + ":PROFILE_I:Channel");
+            Assert.Equal(ProfileShape.Channel, core.GetProfiles()["HEA" + tag]);
         }
     }
 }
