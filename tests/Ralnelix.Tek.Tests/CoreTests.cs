@@ -13,6 +13,8 @@ using Ralnelix.Structural.ModelData.Enums;
 using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
 using Material = Ralnelix.Structural.ModelData.Material;
 using Vector = Tekla.Structures.Geometry3d.Vector;
+using Alignment = Ralnelix.Structural.ModelData.Enums.MemberSystemLineAlignment;
+using Position = Tekla.Structures.Model.Position;
 using Ralnelix.Tek.Core.Backup;
 using Ralnelix.Tek.Core.Services;
 using Ralnelix.Tek.Core.TortetraExchange;
@@ -378,6 +380,21 @@ namespace Ralnelix.Tek.Tests
             var cache = Directory.GetFiles(folder, "Tekla_Profiles_Cache_*.txt").Single();
             File.WriteAllText(cache, "HEA" + tag + ":PROFILE_I:Channel");
             Assert.Equal(ProfileShape.Channel, core.GetProfiles()["HEA" + tag]);
+        }
+
+        [Fact]
+        public void AnalysisLineAlignmentFollowsTheShapeTableOfTheSectionsQuarterTurn()
+        {
+            var section = new Mapper().MapTeklaSection("C200", ProfileShape.CType, new ModelDataParameter[0], null, new Material(1, "S235", 235, "Steel"));
+            var member = new Member(1, "B1", section) { StartNode = new Node(1, "N1", 0, 0, 3), EndNode = new Node(2, "N2", 6, 0, 3) };
+            Alignment Align(Position.RotationEnum rotation) => Core.Converters.MemberSystemLineAlignmentConverter.GetMemberSystemAlignment(member, new Position { Rotation = rotation },
+                AnalysisPartPositionProperties.AxisLocationEnum.UpperLeft, AnalysisModel.AxisLocationEnum.CENTROIDAL, TortetraRotation.Clockwise);
+
+            // A channel flips left and right when upright, top and bottom when turned a quarter.
+            Assert.Equal(Alignment.TopRight, Align(Position.RotationEnum.FRONT));
+            Assert.Equal(Alignment.BottomLeft, Align(Position.RotationEnum.TOP));
+            member.StartNode.Z = 9;
+            Assert.Equal(Alignment.TopLeft, Align(Position.RotationEnum.FRONT));
         }
     }
 }
