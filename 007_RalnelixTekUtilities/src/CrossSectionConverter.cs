@@ -5,6 +5,7 @@ using Ralnelix.Structural.DataExchange;
 using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 
 
 namespace Ralnelix.Tek.Utilities
@@ -116,7 +117,7 @@ namespace Ralnelix.Tek.Utilities
                 return CrossSectionCatalogConstants.GeneralSectionName;
             }
 
-            return crossSection.ProfileShape.ToString();
+            return crossSection.ProfileShape.OwnName();
 
         }
 

@@ -4,6 +4,7 @@ using System.Globalization;
 using System.Linq;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Structural.DataExchange.Utilities;
 
 namespace Ralnelix.Tek.Utilities
@@ -112,7 +113,7 @@ namespace Ralnelix.Tek.Utilities
               ? ProfileShapeDescriptionTableForSteel[profileShape]
               : ProfileShapeDescriptionTableForConcrete.ContainsKey(profileShape)
                   ? ProfileShapeDescriptionTableForConcrete[profileShape]
-                  : profileShape.ToString().ToSentenceCase();
+                  : profileShape.OwnName().ToSentenceCase();
     }
 
     public static string GetProfileShapeParamName(this ProfileShape profileShape)
@@ -215,7 +216,7 @@ namespace Ralnelix.Tek.Utilities
         profileShape = ProfileShape.Casteel;
       }
 
-      if (!Enum.TryParse(profileShape.ToString(), true, out SteelRolledShape shape))
+      if (!Enum.TryParse(profileShape.OwnName(), true, out SteelRolledShape shape))
       {
         // -1 marks a shape with no steel catalogue counterpart.
         return -1;
@@ -292,7 +293,7 @@ namespace Ralnelix.Tek.Utilities
               ? ProfileShapeDescriptionTableForSteel[profileShape]
               : ProfileShapeDescriptionTableForConcrete.ContainsKey(profileShape)
                   ? ProfileShapeDescriptionTableForConcrete[profileShape]
-                  : profileShape.ToString().ToSentenceCase();
+                  : profileShape.OwnName().ToSentenceCase();
     }
   }
 }

@@ -8,6 +8,7 @@ namespace Ralnelix.Tek.Mapper
 
     using Ralnelix.Structural.ModelData;
     using Ralnelix.Structural.ModelData.Enums;
+    using Ralnelix.Structural.ModelData.Helpers;
     using Ralnelix.Structural.ModelData.Geometry;
     using Ralnelix.Tek.Interfaces;
     using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
@@ -562,7 +563,7 @@ namespace Ralnelix.Tek.Mapper
                          {
                              BIMFamilyName = profileName,
                              BIMSectionName = profileName,
-                             FEMSectionName = $"{materialType} {profileShape}",
+                             FEMSectionName = $"{materialType} {profileShape.OwnName()}",
                              ProfileShape = profileShape
                          };
 

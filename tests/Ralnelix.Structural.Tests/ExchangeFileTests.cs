@@ -102,6 +102,26 @@ namespace Ralnelix.Structural.Tests
         }
 
         [Fact]
+        public void AliasedEnumValuesAreWrittenUnderTheirOwnNames()
+        {
+            // Rigid, Free, Circle and Ishape also carry other parts' names (aliases); the file
+            // and the steel catalogue id use the members' own names.
+            var project = BuildProject();
+            var concrete = new Material(2, "C 25/30", 25, "Concrete");
+            project.Materials.Add(concrete);
+            var round = new CrossSection(2, "R400") { FEMCatalog = "EP_CssLib.EP_ProfLib_Geometric.1", ProfileShape = ProfileShape.Circle };
+            round.Parameters.Add("Material", concrete);
+            project.CrossSections.Add(round);
+
+            var xml = File.ReadAllText(Write(project));
+
+            Assert.Contains("t=\"Rigid\"", xml);
+            Assert.Contains("t=\"Free\"", xml);
+            Assert.Contains("v=\"Circle\"", xml);
+            Assert.Equal(1, DataExchange.Converter.ProfileShapeConverter.GetSteelCatalogId(ProfileShape.Ishape));
+        }
+
+        [Fact]
         public void HeaderGivesProjectInfoAndNationalCode()
         {
             var file = Write(BuildProject(), NationalCode.IBC_Metric);

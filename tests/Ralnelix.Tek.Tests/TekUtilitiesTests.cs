@@ -161,6 +161,14 @@ namespace Ralnelix.Tek.Tests
         }
 
         [Fact]
+        public void SteelCatalogueIdsComeFromTheShapesOwnNames()
+        {
+            // Lshape and Cshape also carry the CAD link's names (L, Casteel...); Ujsteel goes as Casteel.
+            Assert.Equal(4, ProfileShapeConverters.GetSteelCatalogId(ProfileShape.Lshape));
+            Assert.Equal(5, ProfileShapeConverters.GetSteelCatalogId(ProfileShape.Ujsteel));
+        }
+
+        [Fact]
         public void EnumAndMaterialNamesOfTheCadLink()
         {
             Assert.Equal(new[] { (int)ExportMode.Full_Model, (int)ExportMode.Selected_Items, (int)ExportMode.UpdateModel }, EnumExtensions.GetEnums<ExportMode>().Select(x => (int)x));

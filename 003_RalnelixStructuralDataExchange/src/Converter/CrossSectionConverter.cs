@@ -2,6 +2,7 @@ using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using System;
 
 namespace Ralnelix.Structural.DataExchange.Converter
@@ -83,7 +84,7 @@ namespace Ralnelix.Structural.DataExchange.Converter
                 return "General Sections";
             }
 
-            return crossSection.ProfileShape.ToString();
+            return crossSection.ProfileShape.OwnName();
         }
 
         /// <summary>

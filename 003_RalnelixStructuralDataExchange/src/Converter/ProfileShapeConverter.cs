@@ -4,6 +4,7 @@ using System.Linq;
 using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 
 namespace Ralnelix.Structural.DataExchange.Converter
 {
@@ -128,7 +129,7 @@ namespace Ralnelix.Structural.DataExchange.Converter
             {
                 return ProfileShapeDescriptionTableForConcrete[profileShape];
             }
-            return profileShape.ToString().ToSentenceCase();
+            return profileShape.OwnName().ToSentenceCase();
         }
 
         /// <summary>
@@ -223,7 +224,7 @@ namespace Ralnelix.Structural.DataExchange.Converter
             }
 
             // -1 means the shape has no counterpart in SteelRolledShape.
-            return Enum.TryParse(profileShape.ToString(), true, out SteelRolledShape shape) ? (long)shape : -1;
+            return Enum.TryParse(profileShape.OwnName(), true, out SteelRolledShape shape) ? (long)shape : -1;
         }
     }
 }

@@ -10,6 +10,7 @@ using System.Windows.Input;
 using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Structural.DataExchange.Interfaces;
 using Ralnelix.Structural.DataExchange.Parser;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Interfaces.DataStructures;
 using Ralnelix.Tek.Utilities;
@@ -492,7 +493,7 @@ namespace Ralnelix.Tek.Application.ViewModel
                     string.Format(
                         Resources.Tekla_Environment_Is_Using_Difference_National_Code,
                         TeklaCore.GetTeklaEnvironmentConfiguration("XS_AD_ENVIRONMENT"),
-                        fileNationalCode.ToString()), MessageBoxButton.YesNoCancel);
+                        fileNationalCode.OwnName()), MessageBoxButton.YesNoCancel);
                 if (response == null || !response.Value)
                 {
                     return false;
@@ -675,8 +676,8 @@ namespace Ralnelix.Tek.Application.ViewModel
 
         public static string ToDisplayName(NationalCode nationalCode)
         {
-            // Underscores become " - ", so Dutch_code is shown as "Dutch - code".
-            return nationalCode.ToString().Replace("_", " - ");
+            // Underscores become " - ", so EC_EN is shown as "EC - EN".
+            return nationalCode.OwnName().Replace("_", " - ");
         }
 
         private void FillBasicInformations(string fileName, Report report, ITeklaAction teklaAction)

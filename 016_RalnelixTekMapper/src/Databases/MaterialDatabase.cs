@@ -1,4 +1,5 @@
 using Ralnelix.Structural.DataExchange.Utilities;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Interfaces;
 
 using Ralnelix.Tek.Resources;
@@ -205,7 +206,7 @@ namespace Ralnelix.Tek.Mapper.Databases
                 // A mapping matches when its code equals either the display name or the enum name
                 // of the selected code, ignoring case.
                 return code.Equals(settings?.NationalCode.ToDisplayName(), StringComparison.OrdinalIgnoreCase)
-                       || code.Equals(settings?.NationalCode.ToString(), StringComparison.OrdinalIgnoreCase);
+                       || code.Equals(settings?.NationalCode.OwnName(), StringComparison.OrdinalIgnoreCase);
             };
         }
 

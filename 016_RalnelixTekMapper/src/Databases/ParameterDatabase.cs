@@ -7,6 +7,7 @@ using System.Linq;
 using System.Xml.Linq;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Resources;
 using Ralnelix.Tek.Utilities;
@@ -79,7 +80,7 @@ namespace Ralnelix.Tek.Mapper.Databases
                 // The stored Profile text must be a ProfileShape member name; any other value
                 // makes Enum.Parse throw.
                 cs.ProfileShape = (ProfileShape)Enum.Parse(typeof(ProfileShape), pm.Profile);
-                cs.FEMSectionName = $"{cs.Material.Type} {cs.ProfileShape}";
+                cs.FEMSectionName = $"{cs.Material.Type} {cs.ProfileShape.OwnName()}";
                 cs.FEMCatalogId = CrossSectionConverter.GetCatalogId(cs);
                 // The parameter list is rebuilt after ProfileShape changes, since the parameters
                 // to map depend on the shape just set.
@@ -163,7 +164,7 @@ namespace Ralnelix.Tek.Mapper.Databases
             parameterMaps = CrossSectionParameterConverters.GetParametersToMap(crossSection);
             pm = null;
 
-            var key1 = $"{crossSection.ProfileShape}";
+            var key1 = $"{crossSection.ProfileShape.OwnName()}";
             var septProf = GetSeptProfileName(crossSection.FEMSectionName);
             // A mapping whose Profile equals the section's ProfileShape takes priority over one
             // keyed by the section name, so for one shape the first such mapping in file order

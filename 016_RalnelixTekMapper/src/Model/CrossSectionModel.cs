@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Data;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Interfaces;
 using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
 using Ralnelix.Tek.Utilities;
@@ -283,11 +284,11 @@ namespace Ralnelix.Tek.Mapper.Model
 
             if (ActionType == ActionType.ToTekla)
             {
-                TeklaSectionName = string.Format("{0} {1}", MaterialType, SelectedProfileShape.ToString());
+                TeklaSectionName = string.Format("{0} {1}", MaterialType, SelectedProfileShape.OwnName());
             }
             else
             {
-                TortetraSectionName = string.Format("{0} {1}", MaterialType, SelectedProfileShape.ToString());
+                TortetraSectionName = string.Format("{0} {1}", MaterialType, SelectedProfileShape.OwnName());
             }
         }
 

@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media.Imaging;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Interfaces;
 using ActionType = Ralnelix.Structural.DataExchange.Enums.ActionType;
 using Ralnelix.Tek.Mapper.Model;
@@ -164,7 +165,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
 			{
 				SeptProfile = GetSeptProfileName(Model),
 				TeklaProfile = Model.TeklaSectionName,
-				Profile = Model.SelectedProfileShape.ToString(),
+				Profile = Model.SelectedProfileShape.OwnName(),
 				Mappings = new List<ParameterMap>()
 			};
 
@@ -199,7 +200,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
 				// With no shape token, TortetraToTekla keeps the full Tortetra name, and other directions
 				// build "material type + selected shape".
 				return actionType != ActionType.TortetraToTekla
-					? $"{model.Material.Type} {model.SelectedProfileShape}"
+					? $"{model.Material.Type} {model.SelectedProfileShape.OwnName()}"
 					: tortetraSectionName;
 			}
 

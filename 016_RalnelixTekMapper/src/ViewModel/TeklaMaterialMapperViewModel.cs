@@ -197,7 +197,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
             TimberMaterials = new ObservableCollection<MaterialMapping>(allMaterials.Where(x => 
             x.MaterialCategory.Equals(MaterialType.Timber.ToString(), StringComparison.OrdinalIgnoreCase)));
             ReinforcementMaterials = new ObservableCollection<MaterialMapping>(allMaterials.Where(x => 
-            x.MaterialCategory.Equals(MaterialType.Reinforcement.ToString(), StringComparison.OrdinalIgnoreCase)));
+            x.MaterialCategory.Equals(nameof(MaterialType.Reinforcement), StringComparison.OrdinalIgnoreCase)));
             if (materialMappingTable != null)
             {
                 // The placeholder Ids sit just past the incoming table size, e.g. 10 entries give

@@ -156,7 +156,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
 			ConcreteMaterials = new ObservableCollection<MaterialMapping>(mappings.Where(x => x.MaterialCategory.Equals(MaterialType.Concrete.ToString(), StringComparison.OrdinalIgnoreCase)));
 			SteelMaterials = new ObservableCollection<MaterialMapping>(mappings.Where(x => x.MaterialCategory.Equals(MaterialType.Steel.ToString(), StringComparison.OrdinalIgnoreCase)));
 			TimberMaterials = new ObservableCollection<MaterialMapping>(mappings.Where(x => x.MaterialCategory.Equals(MaterialType.Timber.ToString(), StringComparison.OrdinalIgnoreCase)));
-			ReinforcementMaterials = new ObservableCollection<MaterialMapping>(mappings.Where(x => x.MaterialCategory.Equals(MaterialType.Rebar.ToString(), StringComparison.OrdinalIgnoreCase)));
+			ReinforcementMaterials = new ObservableCollection<MaterialMapping>(mappings.Where(x => x.MaterialCategory.Equals(nameof(MaterialType.Rebar), StringComparison.OrdinalIgnoreCase)));
 		}
 
 		private bool ShowAllFilter(object o)

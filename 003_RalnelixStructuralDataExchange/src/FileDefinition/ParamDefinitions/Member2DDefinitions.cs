@@ -5,6 +5,7 @@ using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase;
 using System;
 using System.Collections.Generic;
@@ -167,7 +168,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                 // A blank name becomes "Unknown_" plus the first word of the member type, and a
                 // placeholder material of unknown type is added under that name. Its id is the
                 // collection count plus one, so with three materials it gets id 4.
-                materialName = $"Unknown_{arg2.Type.ToString().Split(' ')[0]}";
+                materialName = $"Unknown_{arg2.Type.OwnName().Split(' ')[0]}";
                 MaterialCollection.Add(new Material(MaterialCollection.Count + 1, materialName, 0, Enums.MaterialType.Unknown.ToString(), Material.MaterialCode.None));
             }
 

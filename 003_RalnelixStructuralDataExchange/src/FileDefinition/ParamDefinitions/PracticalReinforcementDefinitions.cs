@@ -5,6 +5,7 @@ using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.DataExchange.Interfaces;
 using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.ModelData.Helpers;
 using System.Xml.Linq;
 
 namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
@@ -701,7 +702,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
       // The value is stored twice: its integer form as the value and its enum name as the type
       // attribute. The cast to int throws for any value that is not a boxed enum or int.
       parameterElement.SetAttributeValue(XmlConstants.ValueElement, (int)value);
-      parameterElement.SetAttributeValue(XmlConstants.EnumTypeElement, value);
+      parameterElement.SetAttributeValue(XmlConstants.EnumTypeElement, ((Enum)value).OwnName());
       return parameterElement;
     }
 

@@ -7,6 +7,7 @@ using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.Exceptions;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
 using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.ModelData.Helpers;
 
 namespace Ralnelix.Structural.DataExchange.FileDefinition.Table
 {
@@ -158,7 +159,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Table
                     // name in the type attribute; a value whose runtime type is not an enum gets
                     // 0.
                     xParam.SetAttributeValue(XmlConstants.ValueElement, isBaseEnum ? (int)propValue : 0);
-                    xParam.SetAttributeValue(XmlConstants.EnumTypeElement, propValue);
+                    xParam.SetAttributeValue(XmlConstants.EnumTypeElement, isBaseEnum ? ((Enum)propValue).OwnName() : propValue);
                     break;
                 case ParamType.Custom:
                     WriteCustomParam(xParam, propValue);
