@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Interfaces;
 
 namespace Ralnelix.Tek.Core.Backup
@@ -112,7 +113,7 @@ namespace Ralnelix.Tek.Core.Backup
                 Id = member.Id,
                 Name = member.Name,
                 Nodes = nodes,
-                Role = member.Role.ToString()
+                Role = member.Role.OwnName()
             };
         }
 
@@ -173,7 +174,7 @@ namespace Ralnelix.Tek.Core.Backup
         {
             return new MemberHingeDetail()
             {
-                Guid = $"{hinge.Member.Name}-{hinge.Position}",
+                Guid = $"{hinge.Member.Name}-{hinge.Position.OwnName()}",
                 Id = hinge.Id,
                 Name = hinge.Name,
                 Position = hinge.Position,

@@ -1,4 +1,5 @@
 using Ralnelix.Structural.DataExchange.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Tekla.Structures.Analysis;
 using Tekla.Structures.Catalogs;
 
@@ -42,7 +43,7 @@ namespace Ralnelix.Tek.Core.Converters
         {
             // The returned string is the exchange-model enum name, so Other is produced for every
             // unmapped catalog type.
-            return materialType.GetMaterialType().ToString();
+            return materialType.GetMaterialType().OwnName();
         }
     }
 }

@@ -2,6 +2,7 @@ namespace Ralnelix.Tek.Core.Converters
 {
     using Ralnelix.Structural.ModelData;
     using Ralnelix.Structural.ModelData.Enums;
+    using Ralnelix.Structural.ModelData.Helpers;
     using Ralnelix.Tek.Interfaces;
     using Ralnelix.Tek.Utilities;
 
@@ -155,7 +156,7 @@ namespace Ralnelix.Tek.Core.Converters
             ez = 0;
             MemberRole role = member.GetRoleBasedOnDimension();
             int quadrant = member.GetRotationQuadrant(null, TortetraRotation.Clockwise);
-            Func<ReferenceAlignmentTable, bool> predicate = x => x.Role.Equals(role.ToString(), StringComparison.OrdinalIgnoreCase) && x.Alignment.Equals(member.SystemLineAlignment.ToString(), StringComparison.OrdinalIgnoreCase);
+            Func<ReferenceAlignmentTable, bool> predicate = x => x.Role.Equals(role.OwnName(), StringComparison.OrdinalIgnoreCase) && x.Alignment.Equals(member.SystemLineAlignment.OwnName(), StringComparison.OrdinalIgnoreCase);
 
             var table = GetAlignmentTableForImport(member, quadrant).Where(predicate).FirstOrDefault();
 
@@ -188,7 +189,7 @@ namespace Ralnelix.Tek.Core.Converters
                 List<string> splitValues = resourceString.Split(',').Select(x => x.Trim()).ToList();
                 // Each line must contain at least two comma-separated fields, otherwise indexing
                 // the second one throws.
-                if (splitValues[1].Equals(member.SystemLineAlignment.ToString(), StringComparison.OrdinalIgnoreCase))
+                if (splitValues[1].Equals(member.SystemLineAlignment.OwnName(), StringComparison.OrdinalIgnoreCase))
                 {
                     return (TeklaPartPositionProperties.AxisLocationEnum)Enum.Parse(typeof(TeklaPartPositionProperties.AxisLocationEnum), splitValues[0], true);
                 }
@@ -446,7 +447,7 @@ namespace Ralnelix.Tek.Core.Converters
             List<ReferenceAlignmentTable> memberAlignmentTable = GetMemberSystemAlignmentTable(member, position, TortetraRotation.Clockwise);
             var role = RotationValueConverter.GetRoleBasedOnDimension(member);
             // Role, plane and depth are all compared ignoring case against the enum names.
-            return memberAlignmentTable.FirstOrDefault(table => table.Role.Equals(role.ToString(), StringComparison.OrdinalIgnoreCase) && table.Plane.Equals(position.Plane.ToString(), StringComparison.OrdinalIgnoreCase) && table.Depth.Equals(position.Depth.ToString(), StringComparison.OrdinalIgnoreCase));
+            return memberAlignmentTable.FirstOrDefault(table => table.Role.Equals(role.OwnName(), StringComparison.OrdinalIgnoreCase) && table.Plane.Equals(position.Plane.ToString(), StringComparison.OrdinalIgnoreCase) && table.Depth.Equals(position.Depth.ToString(), StringComparison.OrdinalIgnoreCase));
         }
 
         private static MemberSystemLineAlignment ReadMemberSystemLineAlignmentForReferenceAxis(
@@ -460,7 +461,7 @@ namespace Ralnelix.Tek.Core.Converters
             {
                 // The first row matching role, plane and depth wins, so duplicate rows later in a
                 // file are never used.
-                if (reference.Role.Equals(role.ToString(), StringComparison.OrdinalIgnoreCase))
+                if (reference.Role.Equals(role.OwnName(), StringComparison.OrdinalIgnoreCase))
                 {
                     if (reference.Plane.Equals(position.Plane.ToString(), StringComparison.OrdinalIgnoreCase))
                     {

@@ -5,6 +5,7 @@ using System.Linq;
 using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Utilities;
 using Tekla.Structures.Geometry3d;
@@ -368,7 +369,7 @@ namespace Ralnelix.Tek.Core.Converters
                                            ProfileShape = profileShape,
                                            Role = memberRole,
                                            Table = rotationTable,
-                                           MaterialType = materialType.ToString()
+                                           MaterialType = materialType.OwnName()
                                        });
             }
         }

@@ -2,6 +2,7 @@ namespace Ralnelix.Tek.Core.Services
 {
     using Ralnelix.Structural.ModelData;
     using Ralnelix.Structural.ModelData.Enums;
+    using Ralnelix.Structural.ModelData.Helpers;
     using Ralnelix.Tek.Core.Converters;
     using Ralnelix.Tek.Core.TortetraExchange;
     using Ralnelix.Tek.Core.TeklaModel;
@@ -175,7 +176,7 @@ namespace Ralnelix.Tek.Core.Services
                     .ToDictionary(t => t.Name.ToLowerInvariant(), t =>
                     {
                         var category = Ralnelix.Tek.Utilities.MaterialTypeConverter.GetMaterialType(t.Type);
-                        return new[] { new MaterialMapping { TeklaMaterial = t.Name, MaterialCategory = category.ToString(), NationalCode = this.SettingsProvider.ExchangeSettings.NationalCode.ToString() } };
+                        return new[] { new MaterialMapping { TeklaMaterial = t.Name, MaterialCategory = category.ToString(), NationalCode = this.SettingsProvider.ExchangeSettings.NationalCode.OwnName() } };
                     });
             }
 
@@ -193,7 +194,7 @@ namespace Ralnelix.Tek.Core.Services
                         TeklaMaterials.Add(name,
                             new[]
                             {
-                                new MaterialMapping { TeklaMaterial = x.Name, MaterialCategory = x.Type.ToString(), NationalCode = this.SettingsProvider.ExchangeSettings.NationalCode.ToString() }
+                                new MaterialMapping { TeklaMaterial = x.Name, MaterialCategory = x.Type.ToString(), NationalCode = this.SettingsProvider.ExchangeSettings.NationalCode.OwnName() }
                             });
                     }
                 });

@@ -8,6 +8,7 @@ namespace Ralnelix.Tek.Core.TortetraExchange
     using System.Resources;
     using Ralnelix.Tek.Interfaces;
     using Ralnelix.Structural.DataExchange.Enums;
+    using Ralnelix.Structural.ModelData.Helpers;
     using Ralnelix.Tek.Resources;
 
     /// <summary>
@@ -68,7 +69,7 @@ namespace Ralnelix.Tek.Core.TortetraExchange
         {
             // Underscores become hyphens, spaces are removed on both sides, and case is ignored.
             // AB_CD matches a row code "ab - cd". Returns null when no row matches.
-            var nationalCode = code.ToString().Replace("_", "-");
+            var nationalCode = code.OwnName().Replace("_", "-");
             string result = null;
             var node = _mDs.Tables["NationalCodes"].Rows.Cast<DataRow>()
                 .FirstOrDefault(x => x["NationalCode"].ToString().Replace(" ", "").Trim().Equals(nationalCode.Replace(" ", "").Trim(), StringComparison.OrdinalIgnoreCase));

@@ -5,6 +5,7 @@ using System.Linq;
 using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase;
 using Ralnelix.Tek.Core.Backup;
 using Ralnelix.Tek.Core.Builders.ModelData.BaseClasses;
@@ -176,7 +177,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 else
                 {
                     StatusReporter.ReportWarning(string.Format(Resources.Resources.Tekla_Member_Ignored_Not_Supported_Type, beam.Type, beam.Identifier.ID));
-                    NotificationService.Notify(new ExportNotificationArgs(beam.Type.GetMemberRole().ToString()));
+                    NotificationService.Notify(new ExportNotificationArgs(beam.Type.GetMemberRole().OwnName()));
                 }
             }
             else if (teklaMember.Model is PolyBeam)
@@ -195,7 +196,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 else
                 {
                     StatusReporter.ReportWarning(string.Format(Resources.Resources.Tekla_Member_Ignored_Not_Supported_Type, polyBeam.Type, polyBeam.Identifier.ID));
-                    NotificationService.Notify(new ExportNotificationArgs(polyBeam.Type.GetMemberRole().ToString()));
+                    NotificationService.Notify(new ExportNotificationArgs(polyBeam.Type.GetMemberRole().OwnName()));
                 }
             }
             //member is a slab
@@ -490,8 +491,8 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 NotifyAndSync(string.Format(
                         Resources.Resources.TORTETRA_Member_Created,
                         EntityNameToDisplayNameConverter.GetDisplayNameForEntity(beam.Type.ToString()),
-                        beam.Identifier.ID, member.Role,
-                        member.Name), member.Role.ToString(),
+                        beam.Identifier.ID, member.Role.OwnName(),
+                        member.Name), member.Role.OwnName(),
                     member,
                     beam.Identifier.ID, beam.Identifier.GUID);
 
@@ -503,7 +504,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 member = null;
                 StatusReporter.ReportError(string.Format(Resources.Resources.TORTETRA_Member_Creation_Failed,
                     Resources.Resources.Beam, beam.Identifier.ID));
-                NotificationService.Notify(new ExportNotificationArgs(beam.Type.GetMemberRole().ToString(), false));
+                NotificationService.Notify(new ExportNotificationArgs(beam.Type.GetMemberRole().OwnName(), false));
             }
 
             return member;
@@ -547,8 +548,8 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 NotifyAndSync(string.Format(
                         Resources.Resources.TORTETRA_Member_Created,
                         EntityNameToDisplayNameConverter.GetDisplayNameForEntity(polyBeam.Type.ToString()),
-                        polyBeam.Identifier.ID, member.Role,
-                        member.Name), member.Role.ToString(),
+                        polyBeam.Identifier.ID, member.Role.OwnName(),
+                        member.Name), member.Role.OwnName(),
                     member,
                     polyBeam.Identifier.ID, polyBeam.Identifier.GUID);
 
@@ -560,7 +561,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 member = null;
                 StatusReporter.ReportError(string.Format(Resources.Resources.TORTETRA_Member_Creation_Failed,
                     Resources.Resources.Beam, polyBeam.Identifier.ID));
-                NotificationService.Notify(new ExportNotificationArgs(part.PartName.GetMemberRole().ToString(), false));
+                NotificationService.Notify(new ExportNotificationArgs(part.PartName.GetMemberRole().OwnName(), false));
             }
 
             return member;
@@ -945,7 +946,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
             {
                 // New materials are numbered after the current material count, and each is passed
                 // to the mapper once, when it is first created.
-                material = new Material(project.Materials.Count + 1, materialName, 0.0, materialType.ToString(),
+                material = new Material(project.Materials.Count + 1, materialName, 0.0, materialType.OwnName(),
                     Material.MaterialCode.CustomCode);
                 MaterialMapper.MapTeklaMaterial(material);
             }

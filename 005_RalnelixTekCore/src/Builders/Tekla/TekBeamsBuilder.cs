@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Core.Builders.Tekla.BaseClasses;
 using Ralnelix.Tek.Core.Converters;
 using Ralnelix.Tek.Core.TeklaModel;
@@ -114,26 +115,26 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                     // failed insertion.
                     if (!string.IsNullOrEmpty(part.Profile.ProfileString) && part.Insert())
                     {
-                        StatusReporter.ReportStatus(string.Format(Resources.Resources.Column_Inserted, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), bimMember.Name));
-                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), true));
+                        StatusReporter.ReportStatus(string.Format(Resources.Resources.Column_Inserted, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), bimMember.Name));
+                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), true));
                     }
                     else
                     {
-                        StatusReporter.ReportError(string.Format(Resources.Resources.Column_Insertion_Failed, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), bimMember.Name));
-                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), false));
+                        StatusReporter.ReportError(string.Format(Resources.Resources.Column_Insertion_Failed, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), bimMember.Name));
+                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), false));
                     }
                 }
                 else if (modificationType == EntityState.Update) //Modify
                 {
                     if (part.Modify())
                     {
-                        StatusReporter.ReportStatus(string.Format(Resources.Resources.Column_Modified, modificationString, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), bimMember.Name));
-                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), true));
+                        StatusReporter.ReportStatus(string.Format(Resources.Resources.Column_Modified, modificationString, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), bimMember.Name));
+                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), true));
                     }
                     else
                     {
-                        StatusReporter.ReportError(string.Format(Resources.Resources.Column_Update_Failed, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), bimMember.Name));
-                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.ToString()), false));
+                        StatusReporter.ReportError(string.Format(Resources.Resources.Column_Update_Failed, EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), bimMember.Name));
+                        NotificationService.Notify(new ImportNotificationArgs(EntityNameToDisplayNameConverter.GetDisplayNameForEntity(bimMember.Role.OwnName()), false));
                     }
                 }
                 else if (part == null)
@@ -144,7 +145,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                 {
                     // This display name is the raw role, unlike the converted names used in the
                     // other branches.
-                    NotificationService.Notify(new ImportNotificationArgs(bimMember.Role.ToString(), null));
+                    NotificationService.Notify(new ImportNotificationArgs(bimMember.Role.OwnName(), null));
                 }
 
                 // The post-increment reports the count before this member is added, so the last
@@ -334,9 +335,9 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                 default:
                     StatusReporter.ReportWarning(string.Format(
                         Resources.Resources.NotSupported_BeamShape,
-                        member.Role,
+                        member.Role.OwnName(),
                         member.Name,
-                        member.Shape));
+                        member.Shape.OwnName()));
                     break;
             }
             // A true arc needs exactly three nodes: start, a middle point with an arc-point
@@ -369,7 +370,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
             RotationValueConverter.GetTeklaRotationOffset(member, nodes[0], nodes[1], out Position.RotationEnum rotation, out double rotationOffset);
             if (member.Alpha > 0)
             {
-                StatusReporter.ReportWarning(string.Format(Resources.Resources.Alpha_Rotation_Ignored, member.Role, member.Name));
+                StatusReporter.ReportWarning(string.Format(Resources.Resources.Alpha_Rotation_Ignored, member.Role.OwnName(), member.Name));
             }
             // The non-short-circuit & runs both checks so that each one can add its own entries to
             // the modifications list.

@@ -6,6 +6,7 @@ using System.Globalization;
 using ContourPlate = Tekla.Structures.Model.ContourPlate;
 using Beam = Tekla.Structures.Model.Beam;
 using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase;
 using Tekla.Structures.Geometry3d;
 using Vector = Tekla.Structures.Geometry3d.Vector;
@@ -315,7 +316,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                 // Only free-geometry 2D reinforcement is supported.
                 if (reinforcement.GeometryDefinition != Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase.GeometryDefinition.FreeGeometry)
                 {
-                    this.StatusReporter.ReportWarning(string.Format(Resources.Reinforcement_Geometry_Type_Not_Supported, reinforcement.Name, reinforcement.GeometryDefinition));
+                    this.StatusReporter.ReportWarning(string.Format(Resources.Reinforcement_Geometry_Type_Not_Supported, reinforcement.Name, reinforcement.GeometryDefinition.OwnName()));
                     this.NotificationService.Notify(new ImportNotificationArgs(Resources.Reinforcement2D));
                     continue;
                 }

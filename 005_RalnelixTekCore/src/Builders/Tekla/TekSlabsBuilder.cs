@@ -8,6 +8,7 @@ using Ralnelix.Tek.Resources;
 using Ralnelix.Tek.Utilities;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Tekla.Structures.Analysis;
 using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
@@ -168,7 +169,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                         if (Enumerable.Range(0, member.TableOfGeometry.Count).Any(x => member.TableOfGeometry.Get(x).Edge != Member2dEdgeType.esRazorNode && member.TableOfGeometry.Get(x).Edge != Member2dEdgeType.esStraight))
                         {
                             StatusReporter.ReportWarning(string.Format(Resources.Resources.Curved_Members_Are_Not_Supported, member.Name));
-                            NotificationService.Notify(new ImportNotificationArgs(member.Type.ToString(), false));
+                            NotificationService.Notify(new ImportNotificationArgs(member.Type.OwnName(), false));
                             continue;
                         }
                         var modifications = new List<string>();
@@ -195,7 +196,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
         {
             var materials = TeklaCore.GetMaterials();
 
-            string partName = EntityNameToDisplayNameConverter.GetDisplayNameForEntity(member.Type.ToString());
+            string partName = EntityNameToDisplayNameConverter.GetDisplayNameForEntity(member.Type.OwnName());
             // A generic member's display name depends on the material, matching the labels used in
             // DeleteSlabs.
             if (member.Type == Member2dType.GENERIC)
@@ -717,7 +718,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
         {
             if (member.AnalysisModel != PlateAnalysisModel.PLATE_WALL_ANALYSYS)
             {
-                StatusReporter.ReportWarning(string.Format(Resources.Resources.Non_Standard_Slab_Import, member.Name, member.AnalysisModel));
+                StatusReporter.ReportWarning(string.Format(Resources.Resources.Non_Standard_Slab_Import, member.Name, member.AnalysisModel.OwnName()));
             }
         }
     }
