@@ -20,7 +20,7 @@ namespace Ralnelix.Tek.Tests
     {
         public WpfFactAttribute()
         {
-            if (Type.GetType("System.Windows.FrameworkElement, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null)
+            if (Type.GetType("System.Windows.Window, PresentationFramework, Version=4.0.0.0, Culture=neutral, PublicKeyToken=31bf3856ad364e35") == null)
                 Skip = "needs WPF (PresentationFramework), which Mono lacks";
         }
     }

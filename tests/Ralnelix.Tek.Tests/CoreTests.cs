@@ -41,8 +41,8 @@ namespace Ralnelix.Tek.Tests
         private readonly Services _services = new Services();
 
         /// <summary>
-        /// The status reporter; its interface names a WPF type, so the tests that need it are
-        /// WpfFacts.
+        /// The status reporter; its interface names a WPF type, which the test-only
+        /// PresentationFramework shim supplies under Mono.
         /// </summary>
         private class Reporter : IStatusReporterService
         {
@@ -144,7 +144,7 @@ namespace Ralnelix.Tek.Tests
             Directory.Delete(_folder, true);
         }
 
-        [WpfFact]
+        [Fact]
         public void UpdateFileThenGetModelGivesTheFileBackThroughTheBridge()
         {
             var output = AppDomain.CurrentDomain.BaseDirectory;
@@ -199,7 +199,7 @@ namespace Ralnelix.Tek.Tests
             Assert.Null(next.GetMemberName(Guid.NewGuid()));
         }
 
-        [WpfFact]
+        [Fact]
         public void ExportBuildsMembersNodesSupportsAndRigidArmsFromTheCadModelAndWritesThem()
         {
             UseReporter();
@@ -271,7 +271,7 @@ namespace Ralnelix.Tek.Tests
             }
         }
 
-        [WpfFact]
+        [Fact]
         public void ImportPutsBeamsSupportsAndRigidArmsOfAFileIntoTheCadModel()
         {
             var reporter = UseReporter();
