@@ -5,6 +5,7 @@ using System.Linq;
 using Ralnelix.Tek.Application.BootStrap;
 using Ralnelix.Tek.Application.Services;
 using Ralnelix.Tek.Application.Settings;
+using Ralnelix.Tek.Application.ViewModel;
 using Ralnelix.Tek.Core.Services;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Utilities;
@@ -130,6 +131,43 @@ namespace Ralnelix.Tek.Tests
 
             Assert.Equal("Members", progress.Single().Description);
             Assert.Equal(true, results.Single().Result);
+        }
+
+        private class Dialogs : IDialogService
+        {
+            public string Directory;
+            public string GetFileToOpen(string fileName = "") => null;
+            public string GetFileToSave(string fileName) => null;
+            public string GetDirectory(string defaultDirectory) => Directory;
+            public void ShowMessage(string message) { }
+            public void ShowWarning(string message) { }
+            public void ShowError(string message) { }
+            public bool? PromptForContinuation(string message, System.Windows.MessageBoxButton messageBoxButton = System.Windows.MessageBoxButton.YesNoCancel) => null;
+            public bool PromptForContinuationNoCancellation(string message) => false;
+        }
+
+        [Fact]
+        public void AddVersionTakesAFolderWithTheProgramAndItsVersionFileOnce()
+        {
+            var settings = new SettingsProvider(_provider);
+            var dialogs = new Dialogs { Directory = Path.Combine(_folder, "Program") };
+            _provider.Services[typeof(ISettingsProvider)] = settings;
+            _provider.Services[typeof(IDialogService)] = dialogs;
+            var viewModel = new MainViewModel(_provider, new ExchangeSettingsViewModel(_provider));
+            Directory.CreateDirectory(dialogs.Directory);
+            File.WriteAllText(Path.Combine(dialogs.Directory, "Alrilix.exe"), "");
+
+            viewModel.AddTortetraVersionCommand.Execute(null);
+            Assert.Empty(settings.ExchangeSettings.TortetraVersionList);
+
+            File.WriteAllLines(Path.Combine(dialogs.Directory, "alrilix.ver"), new[] { "", "22.0.1" });
+            viewModel.AddTortetraVersionCommand.Execute(null);
+            viewModel.AddTortetraVersionCommand.Execute(null);
+
+            var version = Assert.Single(settings.ExchangeSettings.TortetraVersionList);
+            Assert.Equal("22.0.1", version.Version);
+            Assert.Equal(dialogs.Directory, version.BasePath);
+            Assert.Same(version, viewModel.SelectedTortetraVersion);
         }
     }
 }
