@@ -5,9 +5,7 @@ using System.IO;
 using System.Threading.Tasks;
 using CSInfrastructure.Events;
 using DraneNia.ThirdParty.Business.Implementation;
-using DraneNia.ThirdParty.Business.Implementation.Models;
 using DraneNia.ThirdParty.Business.Implementation.Models.Api;
-using DraneNia.ThirdParty.Business.Implementation.Models.EndPoint;
 using DraneNia.ThirdParty.Business.Implementation.Services.Utils;
 using DraneNia.ThirdParty.SDK.Commands;
 using DraneNia.ThirdParty.SDK.Commands.Enums;
@@ -100,17 +98,6 @@ namespace DraneNia.ThirdParty.Tests
                 Assert.Equal(1, await runner.RunAsync(settings, () => Task.FromResult<object>(null)));
                 Assert.Equal(-1, await runner.RunAsync(settings, () => Task.FromResult<object>(null)));
             }
-        }
-
-        [Fact]
-        public void LoggingConfigFiltersBySeverityAndFillsTheFormat()
-        {
-            var config = new ExternalAppLoggingConfig("log.txt") { MinimumSeverity = LogEvent.Level.Info, Format = "%severity% %method%: %message%" };
-            Assert.False(config.ShouldLog(LogEvent.Level.Debug));
-            Assert.True(config.ShouldLog(LogEvent.Level.Warning));
-            config.MinimumSeverity = LogEvent.Level.Error;
-            Assert.False(config.ShouldLog(LogEvent.Level.Warning));
-            Assert.Equal("ERROR Run: failed", config.FormatLogEvent(LogEvent.Error("failed", "Run")));
         }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for an outside (third party) application, which the connector starts as
-// `ThirdPartyApp.exe "<ThirdPartyExeInput.json>" [application id]`. It reads its input file,
+// `ThirdPartyApp.exe "<ThirdPartyExeInput.json>"`. It reads its input file,
 // registers itself through the SDK's message channel and waits for the answer, then sends one
 // command on the command channel and waits for its response. It writes both answers
 // (RegisterResponse.json, CommandResponse.json) to its working folder. It ends when answered,
@@ -28,7 +28,7 @@ namespace ThirdPartyApp
         {
             if (args.Length < 1 || !File.Exists(args[0]))
             {
-                Console.Error.WriteLine("Usage: ThirdPartyApp.exe \"<input json file>\" [application id]");
+                Console.Error.WriteLine("Usage: ThirdPartyApp.exe \"<input json file>\"");
                 return -1;
             }
 
@@ -38,8 +38,7 @@ namespace ThirdPartyApp
 
             // The connector names the working folder after the application's id.
             var workingFolder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
-            var id = args.Length > 1 ? Guid.Parse(args[1])
-                : Guid.TryParse(Path.GetFileName(workingFolder), out var folderId) ? folderId : Guid.NewGuid();
+            var id = Guid.TryParse(Path.GetFileName(workingFolder), out var folderId) ? folderId : Guid.NewGuid();
 
             var registered = new TaskCompletionSource<RegisterCommand>();
             var answered = new TaskCompletionSource<ApiResponse>();

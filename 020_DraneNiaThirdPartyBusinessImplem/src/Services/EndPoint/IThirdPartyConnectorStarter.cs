@@ -5,7 +5,6 @@ namespace DraneNia.ThirdParty.Business.Implementation.Services.EndPoint
 {
     internal interface IThirdPartyConnectorStarter
     {
-        Process Start(ApiCommunicatorSettings config, string thirdPartyDllFullPath, bool shouldHideWindow);
         Process Start(ApiCommunicatorSettings settings, string thirdPartyConnectorExecutableFolder);
     }
 }

@@ -6,7 +6,6 @@ namespace DraneNia.ThirdParty.Business.Implementation.Services.Utils
     {
         Guid ThirdPartyConnectorIdentifier { get; }
         Guid TortetraEngineerIdentifier { get; }
-        string ThirdPartyLoggingConfigFile { get; }
         string ReadFolderName { get; }
         string RootThirdPartyFolderName { get; }
         string TempFolderName { get; }
@@ -14,7 +13,6 @@ namespace DraneNia.ThirdParty.Business.Implementation.Services.Utils
         string ThirdPartyConnectorInputFileName { get; }
         string WriteFolderName { get; }
         int PollingIntervalInMillisecondsForTortetraEngineerProcessMonitor { get; }
-        string ThirdPartyConnectorAppSettingsLaunchDebugger { get; }
         string ThirdPartyConnectorAppSettingsKeyEnableExperimentalCommands { get; }
         string ThirdPartyConnectorAppSettingsKeyAutoShutdownRegisteredApplications { get; }
     }

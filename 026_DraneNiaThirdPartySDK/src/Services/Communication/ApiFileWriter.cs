@@ -13,14 +13,13 @@ namespace DraneNia.ThirdParty.SDK.Services.Communication
     {
         private static int counter;
 
-        public string Write(string tempFolder, string writeFolder, string filePrefix, string content)
+        public void Write(string tempFolder, string writeFolder, string filePrefix, string content)
         {
             var name = $"{filePrefix}{DateTime.UtcNow:yyyyMMddHHmmssfffffff}_{Interlocked.Increment(ref counter):D8}_{Guid.NewGuid():N}.json";
             var tempPath = Path.Combine(tempFolder, name + ".tmp");
             var finalPath = Path.Combine(writeFolder, name);
             File.WriteAllText(tempPath, content);
             File.Move(tempPath, finalPath);
-            return finalPath;
         }
     }
 }

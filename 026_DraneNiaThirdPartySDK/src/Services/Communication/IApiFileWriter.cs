@@ -5,7 +5,6 @@ namespace DraneNia.ThirdParty.SDK.Services.Communication
     /// </summary>
     public interface IApiFileWriter
     {
-        /// <summary>Returns the full path of the written file.</summary>
-        string Write(string tempFolder, string writeFolder, string filePrefix, string content);
+        void Write(string tempFolder, string writeFolder, string filePrefix, string content);
     }
 }
