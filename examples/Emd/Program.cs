@@ -27,7 +27,7 @@ namespace Emd.Example
                 setup.Load(stream);
             var longitudinal = setup.GetLongitudinal("Beam");
             foreach (var item in longitudinal.LongItems)
-                Console.WriteLine($"Longitudinal {item.Name}: cover {item.Cover}, type of cover {item.TypeOfCover}");
+                Console.WriteLine($"Longitudinal {item.Name}: diameter {item.Diameter}, cover {item.Cover}, type of cover {item.TypeOfCover}");
 
             longitudinal.LongItems[0].Cover = 0.05;
             longitudinal.LongItems[0].TypeOfCover = 1;

@@ -191,6 +191,7 @@ namespace XEP.Tests
             var reread = Load(new XEP_MemberDataFromSetupEmdFile(), Encoding.UTF8.GetString(stream.ToArray())).GetLongitudinal("Beam");
             Assert.Equal(new[] { "Upper", "Lower" }, reread.LongItems.Select(i => i.Name));
             Assert.Equal(0.05, reread.LongItems[0].Cover);
+            Assert.Equal(0.016, reread.LongItems[0].Diameter);
             Assert.Equal(1, reread.LongItems[0].TypeOfCover);
             Assert.Equal(0.04, reread.LongItems[1].Cover);
         }
@@ -208,7 +209,13 @@ namespace XEP.Tests
             string dir = Path.Combine(Path.GetTempPath(), "xep-tests-" + Guid.NewGuid());
             file.SaveFile(dir);
             file.SaveFile(dir);
-            string text = File.ReadAllText(Path.Combine(dir, "SectionChecks.emd")).Replace("\r\n", "\n");
+            string path = Path.Combine(dir, "SectionChecks.emd");
+            string text = File.ReadAllText(path).Replace("\r\n", "\n");
+            var loaded = new XEP_SectionCheckEmdFile();
+            using (var stream = File.OpenRead(path))
+                loaded.Load(stream);
+            loaded.SaveFile(dir);
+            Assert.Equal(text, File.ReadAllText(path).Replace("\r\n", "\n"));
             Directory.Delete(dir, true);
 
             Assert.Equal(@"(:SectionChecks

@@ -61,6 +61,7 @@ namespace XEP_AlrilixModelData.EmdFiles.Impl
             {
                 IXEP_LongitudinalItemIO item = XEP_EmdFactory.CreateLongitudinalItemIO();
                 item.Name = longItem.Name;
+                item.Diameter = GetElementNull(longItem, "Diameter")?.GetAttribute("NoNameAttribut").GetDoubleValue() ?? 0;
                 item.Cover = GetCoverValue(longItem);
                 item.TypeOfCover = GetTypeOfCoverValue(longItem);
 

@@ -70,7 +70,7 @@ namespace XEP_AlrilixModelData.EmdFiles.Impl
             // DocumentRoot.
             base.Load(stream);
             m_addData.CreateFromEmdElement(DocumentRoot);
-            m_sectionCheckData.CreateFromEmdElement(DocumentRoot);
+            m_sectionCheckData.CreateFromEmdElement(GetElement(DocumentRoot, "Checks"));
         }
 
         /// <summary>
