@@ -363,8 +363,8 @@ namespace Ralnelix.Tek.Tests
             new MaterialItem { MaterialName = "S355" + tag, Type = MaterialItem.MaterialItemTypeEnum.STEEL }.Insert();
             new MaterialItem { MaterialName = "C30" + tag, Type = MaterialItem.MaterialItemTypeEnum.CONCRETE }.Insert();
             new MaterialItem { MaterialName = "GL24" + tag, Type = MaterialItem.MaterialItemTypeEnum.TIMBER }.Insert();
-            new RebarItem { Grade = "B500" + tag, Size = "12" }.Insert();
-            new RebarItem { Grade = "s355" + tag, Size = "12" }.Insert();
+            new RebarItem { Grade = "B500" + tag }.Insert();
+            new RebarItem { Grade = "s355" + tag }.Insert();
             new LibraryProfileItem { ProfileName = "HEA" + tag, ProfileItemType = ProfileItem.ProfileItemTypeEnum.PROFILE_I }.Insert();
             var core = new TeklaCore(_services);
 

@@ -280,13 +280,5 @@ namespace Tekla.Structures.Analysis
         {
             AnalysisObjectType = AnalysisObjectEnum.ANALYSIS_LOAD_COMBINATION;
         }
-
-        public string Name { get; set; } = string.Empty;
-
-        public LoadCombinationEnum Type { get; set; }
-
-        public List<int> GroupIDs { get; set; } = new List<int>();
-
-        public List<double> PartialSafetyFactors { get; set; } = new List<double>();
     }
 }

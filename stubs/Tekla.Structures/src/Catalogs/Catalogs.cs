@@ -79,10 +79,8 @@ namespace Tekla.Structures.Catalogs
     {
         public string Grade { get; set; } = string.Empty;
 
-        public string Size { get; set; } = string.Empty;
-
-        /// <summary>Adds the rebar to the catalog; false when the grade and size are there already.</summary>
-        public bool Insert() => CatalogStore.Add(CatalogStore.Rebars, this, x => x.Grade + "|" + x.Size);
+        /// <summary>Adds the rebar to the catalog; false when the grade is there already.</summary>
+        public bool Insert() => CatalogStore.Add(CatalogStore.Rebars, this, x => x.Grade);
     }
 
     public class CatalogHandler

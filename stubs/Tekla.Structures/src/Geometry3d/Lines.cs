@@ -3,12 +3,6 @@ namespace Tekla.Structures.Geometry3d
 {
     public class Line
     {
-        public Line()
-        {
-            Origin = new Point();
-            Direction = new Vector(1, 0, 0);
-        }
-
         public Line(Point p1, Point p2)
         {
             Origin = new Point(p1);
@@ -22,12 +16,6 @@ namespace Tekla.Structures.Geometry3d
 
     public class LineSegment
     {
-        public LineSegment()
-        {
-            Point1 = new Point();
-            Point2 = new Point();
-        }
-
         public LineSegment(Point point1, Point point2)
         {
             Point1 = point1;

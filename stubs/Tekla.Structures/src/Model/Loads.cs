@@ -42,12 +42,7 @@ namespace Tekla.Structures.Model
 
         public enum Colors
         {
-            Color0 = 0,
-            Color1 = 1,
-            Color2 = 2,
-            Color3 = 3,
-            Color4 = 4,
-            Color5 = 5
+            Color0 = 0
         }
 
         public string GroupName { get; set; } = string.Empty;
@@ -116,10 +111,7 @@ namespace Tekla.Structures.Model
     {
         public enum LineLoadFormEnum
         {
-            LOAD_FORM_LINE_1 = 0,
-            LOAD_FORM_LINE_2 = 1,
-            LOAD_FORM_LINE_3 = 2,
-            LOAD_FORM_LINE_4 = 3
+            LOAD_FORM_LINE_1 = 0
         }
 
         public Vector P1 { get; set; } = new Vector();

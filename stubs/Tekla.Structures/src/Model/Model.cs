@@ -17,9 +17,6 @@ namespace Tekla.Structures.Model
         public bool CommitChanges() => true;
 
         public ModelObjectSelector GetModelObjectSelector() => new ModelObjectSelector();
-
-        /// <summary>The object with this identifier (by ID, else by GUID), or null.</summary>
-        public ModelObject SelectModelObject(Identifier identifier) => ModelStore.Find(identifier);
     }
 
     /// <summary>Name and folder of the open model (set them to point the model at a folder).</summary>
@@ -53,11 +50,9 @@ namespace Tekla.Structures.Model
         public bool MoveNext() => ++_index < _items.Count;
 
         public void Reset() => _index = -1;
-
-        public int GetSize() => _items.Count;
     }
 
-    /// <summary>The in-memory model: objects by ID, the selection, and the model's info.</summary>
+    /// <summary>The in-memory model: objects by ID and the model's info.</summary>
     internal static class ModelStore
     {
         private static readonly Dictionary<int, ModelObject> ById = new Dictionary<int, ModelObject>();
@@ -65,15 +60,12 @@ namespace Tekla.Structures.Model
 
         internal static ModelInfo Info { get; } = new ModelInfo();
 
-        internal static HashSet<int> Selected { get; } = new HashSet<int>();
-
         internal static IEnumerable<ModelObject> Objects => ById.Values;
 
-        /// <summary>Another model becomes the open one: empty, nothing selected.</summary>
+        /// <summary>Another model becomes the open one: empty.</summary>
         internal static void Open(string modelName, string modelPath)
         {
             ById.Clear();
-            Selected.Clear();
             Info.ModelName = modelName;
             Info.ModelPath = modelPath;
         }
@@ -130,7 +122,6 @@ namespace Tekla.Structures.Model
             }
 
             ById.Remove(stored.Identifier.ID);
-            Selected.Remove(stored.Identifier.ID);
             foreach (var child in ById.Values.Where(x => x.Owner != null && Find(x.Owner.Identifier) == null).ToList())
             {
                 Delete(child);

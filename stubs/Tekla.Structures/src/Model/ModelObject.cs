@@ -25,11 +25,7 @@ namespace Tekla.Structures.Model
         /// <summary>The object's local system; the global one for objects without geometry.</summary>
         public virtual CoordinateSystem GetCoordinateSystem() => new CoordinateSystem();
 
-        public bool SetUserProperty(string name, string value) => SetUserPropertyValue(name, value);
-
         public bool SetUserProperty(string name, double value) => SetUserPropertyValue(name, value);
-
-        public bool SetUserProperty(string name, int value) => SetUserPropertyValue(name, value);
 
         /// <summary>The object this one belongs to (father of a cut or a rebar); null otherwise.</summary>
         internal virtual ModelObject Owner => null;

@@ -82,11 +82,6 @@ namespace Tekla.Structures.Model
             COLUMN = 4
         }
 
-        public Beam()
-            : this(BeamTypeEnum.BEAM)
-        {
-        }
-
         public Beam(BeamTypeEnum beamType)
         {
             Type = beamType;
@@ -110,11 +105,6 @@ namespace Tekla.Structures.Model
             PANEL = 1,
             STRIP_FOOTING = 2,
             COLUMN = 4
-        }
-
-        public PolyBeam()
-            : this(PolyBeamTypeEnum.BEAM)
-        {
         }
 
         public PolyBeam(PolyBeamTypeEnum polyBeamType)
@@ -166,45 +156,25 @@ namespace Tekla.Structures.Model
         public ArrayList ContourPoints { get; set; } = new ArrayList();
     }
 
+    /// <summary>A contour point; its chamfer is not drawn.</summary>
     public class ContourPoint : Point
     {
-        public ContourPoint()
-        {
-        }
-
         public ContourPoint(Point point, Chamfer chamfer)
             : base(point)
         {
-            Chamfer = chamfer;
         }
-
-        public Chamfer Chamfer { get; set; }
     }
 
     public class Chamfer
     {
         public enum ChamferTypeEnum
         {
-            CHAMFER_NONE = 0,
             CHAMFER_ARC_POINT = 6
-        }
-
-        public Chamfer()
-        {
         }
 
         public Chamfer(double x, double y, ChamferTypeEnum type)
         {
-            X = x;
-            Y = y;
-            Type = type;
         }
-
-        public double X { get; set; }
-
-        public double Y { get; set; }
-
-        public ChamferTypeEnum Type { get; set; }
     }
 
     public class Polygon

@@ -74,7 +74,6 @@ namespace Tekla.Structures.Model
         public enum RebarHookShapeEnum
         {
             NO_HOOK = 0,
-            HOOK_90_DEGREES = 1,
             CUSTOM_HOOK = 4
         }
 
@@ -92,7 +91,6 @@ namespace Tekla.Structures.Model
         public enum RebarGroupSpacingTypeEnum
         {
             SPACING_TYPE_UNDEFINED = 0,
-            SPACING_TYPE_EXACT_SPACINGS = 1,
             SPACING_TYPE_EXACT_NUMBER = 2,
             SPACING_TYPE_TARGET_SPACE = 3
         }
@@ -106,9 +104,7 @@ namespace Tekla.Structures.Model
         public enum ExcludeTypeEnum
         {
             EXCLUDE_TYPE_NONE = 0,
-            EXCLUDE_TYPE_FIRST = 1,
-            EXCLUDE_TYPE_LAST = 2,
-            EXCLUDE_TYPE_BOTH = 3
+            EXCLUDE_TYPE_FIRST = 1
         }
 
         public string Size { get; set; } = string.Empty;
@@ -165,12 +161,7 @@ namespace Tekla.Structures.Model
                 }
             }
 
-            if ((ExcludeType == ExcludeTypeEnum.EXCLUDE_TYPE_LAST || ExcludeType == ExcludeTypeEnum.EXCLUDE_TYPE_BOTH) && bars.Count > 0)
-            {
-                bars.RemoveAt(bars.Count - 1);
-            }
-
-            if ((ExcludeType == ExcludeTypeEnum.EXCLUDE_TYPE_FIRST || ExcludeType == ExcludeTypeEnum.EXCLUDE_TYPE_BOTH) && bars.Count > 0)
+            if (ExcludeType == ExcludeTypeEnum.EXCLUDE_TYPE_FIRST && bars.Count > 0)
             {
                 bars.RemoveAt(0);
             }
@@ -227,14 +218,12 @@ namespace Tekla.Structures.Model
         public enum RebarMeshTypeEnum
         {
             RECTANGULAR_MESH = 0,
-            POLYGON_MESH = 1,
-            BENT_MESH = 2
+            POLYGON_MESH = 1
         }
 
         public enum RebarMeshSpacingMethodEnum
         {
-            SPACING_TYPE_SAME_DISTANCE = 0,
-            SPACING_TYPE_EXACT = 1
+            SPACING_TYPE_SAME_DISTANCE = 0
         }
 
         public enum RebarMeshCrossBarLocationEnum

@@ -5,11 +5,6 @@ namespace Tekla.Structures.Model
 {
     public class TransformationPlane
     {
-        public TransformationPlane()
-            : this(new CoordinateSystem())
-        {
-        }
-
         public TransformationPlane(CoordinateSystem coordinateSystem)
         {
             TransformationMatrixToLocal = Matrix.ToLocal(coordinateSystem);
