@@ -14,8 +14,8 @@ using Xunit;
 namespace Ralnelix.Tek.Tests
 {
     /// <summary>
-    /// A fact that needs WPF (PresentationFramework): classes that implement IStatusReporterService
-    /// or IDialogService, or that the container inspects, don't load without it (Mono).
+    /// A fact that needs WPF itself (PresentationFramework's Application, windows, views), which
+    /// Mono lacks; the test-only shim holds only the types that the service interfaces name.
     /// </summary>
     public sealed class WpfFactAttribute : FactAttribute
     {
@@ -68,23 +68,33 @@ namespace Ralnelix.Tek.Tests
             Assert.Equal("/projects/a.alrilix", again.ProjectSettings.TortetraFilePath);
         }
 
-        [Fact]
-        public void SettingsFallBackToDefaultsWithoutAFile()
+        private class Reporter : IStatusReporterService
         {
+            public readonly List<string> Errors = new List<string>();
+            public System.Windows.FrameworkElement StatusReporterViewElement => null;
+            public IEnumerable<LogMessage> GetMessages() => Enumerable.Empty<LogMessage>();
+            public void ReportStatus(string statusMessage) { }
+            public void ReportWarning(string statusMessage) { }
+            public void ReportError(string statusMessage) => Errors.Add(statusMessage);
+            public void LogStatus(string statusMessage) { }
+            public void LogError(string statusMessage) { }
+            public void Clear() { }
+        }
+
+        [Fact]
+        public void SettingsFallBackToDefaultsOnAMissingOrBrokenFile()
+        {
+            var reporter = new Reporter();
+            _provider.Services[typeof(IStatusReporterService)] = reporter;
             var settings = new SettingsProvider(_provider).ExchangeSettings;
             Assert.False(settings.IgnoreWalls);
             Assert.Empty(settings.TortetraVersionList);
-        }
 
-        [WpfFact]
-        public void BrokenSettingsFileGivesDefaultsAndAnError()
-        {
-            var reporter = new StatusReporterService();
-            _provider.Services[typeof(IStatusReporterService)] = reporter;
-            File.WriteAllText(Path.Combine(Locations.GetLocalAppDataBasePath(), "Settings.xml"), "<ExchangeSettings><Ignore");
-
-            Assert.False(new SettingsProvider(_provider).ExchangeSettings.IgnoreWalls);
-            Assert.Contains(reporter.GetMessages(), m => m.MessageType == MessageType.ErrorMessage);
+            File.WriteAllText(Path.Combine(Locations.GetLocalAppDataBasePath(), "Settings.xml"), "<ExchangeSettings><IgnoreWalls>true</IgnoreWalls><Ignore");
+            settings = new SettingsProvider(_provider).ExchangeSettings;
+            Assert.False(settings.IgnoreWalls);
+            Assert.Empty(settings.TortetraVersionList);
+            Assert.Single(reporter.Errors);
         }
 
         [WpfFact]
@@ -102,7 +112,7 @@ namespace Ralnelix.Tek.Tests
             Assert.Empty(reporter.GetMessages());
         }
 
-        [WpfFact]
+        [Fact]
         public void BootStrapperResolvesTheRealServices()
         {
             var componentProvider = BootStrapper.RegisterInstances();

@@ -19,7 +19,8 @@ namespace Ralnelix.Tek.Application.Services
                 CheckPathExists = true,
                 DefaultExt = "s2t",
                 FileName = fileName,
-                Filter = Resources.Resources.AllFilesFilter
+                // The text "All Files (*)" alone is no filter (the dialog throws): its pattern joins it.
+                Filter = Resources.Resources.AllFilesFilter + "|*"
             };
 
             if (openFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) return openFileDialog.FileName;
