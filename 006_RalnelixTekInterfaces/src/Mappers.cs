@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
@@ -54,8 +53,6 @@ namespace Ralnelix.Tek.Interfaces
     {
         void Clear();
         IEnumerable<CrossSectionMapping> GetMappings();
-        IDictionary<string, CrossSectionMapping> GetMappings(Predicate<CrossSectionMapping> filter, Func<CrossSectionMapping, string> getKey);
-        IEnumerable<CrossSectionMapping> GetMappings(string filePath);
         IDictionary<string, CrossSectionMapping> GetTeklaDictionary();
         IDictionary<string, CrossSectionMapping> GetTortetraDictionary();
         IDictionary<string, CrossSectionMapping> GetTortetraSections();
@@ -72,11 +69,8 @@ namespace Ralnelix.Tek.Interfaces
     /// </summary>
     public interface IMaterialDatabase
     {
-        string ProjectMappingPath { get; }
         void Clear();
         IEnumerable<MaterialMapping> GetMappings();
-        IDictionary<string, MaterialMapping[]> GetMappings(Predicate<MaterialMapping> filter, Func<MaterialMapping, string> getKey);
-        IEnumerable<MaterialMapping> GetMappings(string filePath);
         IDictionary<string, MaterialMapping[]> GetTeklaDictionary();
         IDictionary<string, MaterialMapping[]> GetTortetraDictionary();
         IDictionary<string, MaterialMapping[]> GetTortetraMaterials();
@@ -97,6 +91,5 @@ namespace Ralnelix.Tek.Interfaces
         void SaveMappings(List<ParameterMapping> mappings);
         List<ParameterMap> GetTortetraMappedParameters(CrossSection cs, List<ModelDataParameter> parameters);
         List<ParameterMap> GetTeklaMappedParameters(CrossSection crossSection);
-        void AssignTeklaSectionName(CrossSection crossSection);
     }
 }

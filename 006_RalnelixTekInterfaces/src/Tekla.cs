@@ -57,7 +57,6 @@ namespace Ralnelix.Tek.Interfaces
         void AddCrossSection(CrossSection crossSection);
         void AddMaterial(Material material, string teklaMaterial, string tortetraMaterial);
         IEnumerable<T> GetOldObjects<T>() where T : Detail;
-        string GetGuid(string name);
         string GetNewMemberGuid(string name);
         string GetMemberGuid(string name);
         string GetMember2DGuid(string name);

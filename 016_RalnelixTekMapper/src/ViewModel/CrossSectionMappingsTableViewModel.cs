@@ -13,13 +13,11 @@ namespace Ralnelix.Tek.Mapper.ViewModel
     {
         public CrossSectionMappingsTableViewModel(MapEntity mapEntity, ICrossSectionDatabase crossSectionDatabase)
         {
-            MapEntity = mapEntity;
             CrossSectionDatabase = crossSectionDatabase;
             UserMappings = new ObservableCollection<CrossSectionMapping>(crossSectionDatabase.GetUserMappings());
             GeneralMappings = crossSectionDatabase.GetMappings().Where(x => x.MappingSource != MappingSource.User).ToList();
         }
 
-        public MapEntity MapEntity { get; }
         public ICrossSectionDatabase CrossSectionDatabase { get; }
         public override string Title => Resources.Resources.CrossSection_Mapping_Tables;
 

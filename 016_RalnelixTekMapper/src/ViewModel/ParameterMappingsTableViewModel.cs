@@ -11,14 +11,12 @@ namespace Ralnelix.Tek.Mapper.ViewModel
     {
         public ParameterMappingsTableViewModel(MapEntity mapEntity, IParameterDatabase parameterDatabase, IStatusReporterService statusReporter)
         {
-            MapEntity = mapEntity;
             ParameterDatabase = parameterDatabase;
             StatusReporter = statusReporter;
             UserMappings = new ObservableCollection<ParameterMapping>(parameterDatabase.GetMappings());
             GeneralMappings = new List<ParameterMapping>();
         }
 
-        public MapEntity MapEntity { get; }
         public IParameterDatabase ParameterDatabase { get; }
         public IStatusReporterService StatusReporter { get; }
         public override string Title => Resources.Resources.Parameter_Mapping;
