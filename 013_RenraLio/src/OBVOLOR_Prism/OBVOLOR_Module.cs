@@ -15,7 +15,6 @@ namespace OBVOLOR_Prism.Implementation
         protected OBVOLOR_Module(IUnityContainer container, IRegionManager regionManager)
         {
             Container = container;
-            RegionManager = regionManager;
             // Types take IXEP_Resolver<T> to create T on demand, for any T.
             Container.RegisterType(typeof(IXEP_Resolver<>), typeof(OBVOLOR_Resolver<>));
         }
@@ -42,7 +41,5 @@ namespace OBVOLOR_Prism.Implementation
         }
 
         protected IUnityContainer Container { get; }
-
-        protected IRegionManager RegionManager { get; }
     }
 }
