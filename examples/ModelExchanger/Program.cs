@@ -109,10 +109,10 @@ namespace ModelExchanger.Example
                 CoordinateSystem = CoordinateSystem.Global, Origin = Origin.MainAxis, Value1 = -5000, Value2 = -5000
             };
 
-            // The model came from a program that gives sections in their principal axes, so the
-            // channels are swapped on export.
+            // The model's original convention (CsysMain) is in the transformation's group two, so
+            // the channels are swapped on export.
             var model = new SenModel();
-            model.Add(new SenModelInformation { Id = Id(70), Name = "Example", OriginalLocalCoordinateSystem = LocalCoordinateSystem.CsysPrincipal });
+            model.Add(new SenModelInformation { Id = Id(70), Name = "Example", OriginalLocalCoordinateSystem = LocalCoordinateSystem.CsysMain });
             model.Add(nodes);
             model.Add(material, channel, beams[0], beams[1], hinges[0], hinges[1], slab, loadCase, load);
             return model;

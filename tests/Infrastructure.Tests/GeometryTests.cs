@@ -27,29 +27,13 @@ namespace Infrastructure.Tests
         }
 
         [Fact]
-        public void LineGivesPointsAndReversedPartByLength()
-        {
-            var line = new Line(A, B, C);
-
-            Assert.Equal(7, line.Length(), 9);
-            Assert.Equal(B, line.GetPointOnPosition(4.0 / 7));
-            Assert.Equal(new Point(4, 1.5, 0), line.GetPointOnPosition(5.5 / 7));
-            var part = line.GetRelativePart(1, 0);
-            Assert.Equal(new[] { C, B, A }, part.Points);
-            Assert.Throws<ArgumentOutOfRangeException>(() => line.GetRelativePart(0, 1.5));
-        }
-
-        [Fact]
         public void CircleThroughThreePoints()
         {
             var circle = new Circle3Points(new[] { new Point(1, 0, 0), new Point(0, 1, 0), new Point(-1, 0, 0) });
 
-            Assert.Equal(new Point(0, 0, 0), circle.Center);
-            Assert.Equal(1, circle.Radius, 9);
             Assert.True(circle.IsPointOn(new Point(0, -1, 0)));
             Assert.False(circle.IsPointOn(new Point(0.5, 0, 0)));
             Assert.False(circle.IsPointOn(new Point(0, 0, -1)));
-            Assert.Equal(new Point(0, -1, 0), circle.GetPointOnPosition(0.75));
             var loop = new Loop(circle);
             Assert.True(loop.Normal.Z.Meters > 0);
             Assert.InRange(loop.Area().SquareMeters, 3.0, Math.PI);

@@ -18,8 +18,8 @@ namespace ModelExchanger.Tests
         [Fact]
         public void ExportThenImport_SwapsBeamAndItsLoads_AndRestoresThem()
         {
-            // A Cee section in main axes (group one) has its nodes swapped.
-            var t = new TestModel(FormCode.Cee, LocalCoordinateSystem.CsysMain);
+            // A Cee section under group one (CsysPrincipal) has its nodes swapped.
+            var t = new TestModel(FormCode.Cee, LocalCoordinateSystem.CsysPrincipal);
 
             service.TransformCrossSections(t.Model, SenObjectTransformationWorkflow.Export);
 
@@ -43,11 +43,11 @@ namespace ModelExchanger.Tests
         }
 
         [Theory]
-        [InlineData(FormCode.Channel, LocalCoordinateSystem.CsysMain, CrossSectionType.Manufactured, false)]
-        [InlineData(FormCode.Channel, LocalCoordinateSystem.CsysPrincipal, CrossSectionType.Manufactured, true)]
-        [InlineData(FormCode.Zee, LocalCoordinateSystem.CsysPrincipal, CrossSectionType.Parametric, false)]
-        [InlineData(null, LocalCoordinateSystem.CsysMain, CrossSectionType.General, false)]
-        [InlineData(null, LocalCoordinateSystem.CsysPrincipal, CrossSectionType.General, true)]
+        [InlineData(FormCode.Channel, LocalCoordinateSystem.CsysMain, CrossSectionType.Manufactured, true)]
+        [InlineData(FormCode.Channel, LocalCoordinateSystem.CsysPrincipal, CrossSectionType.Manufactured, false)]
+        [InlineData(FormCode.Zee, LocalCoordinateSystem.CsysPrincipal, CrossSectionType.Parametric, true)]
+        [InlineData(null, LocalCoordinateSystem.CsysMain, CrossSectionType.General, true)]
+        [InlineData(null, LocalCoordinateSystem.CsysPrincipal, CrossSectionType.General, false)]
         public void Export_SwapsNodesOnlyWhereTheShapeAndConventionAskForIt(FormCode? formCode, LocalCoordinateSystem lcs, CrossSectionType type, bool swapped)
         {
             var t = new TestModel(formCode, lcs, type);
@@ -84,7 +84,7 @@ namespace ModelExchanger.Tests
             var crossSection = new SenStructuralCrossSection { Id = Guid.NewGuid(), Name = "CS", CrossSectionType = CrossSectionType.General };
             var rib = new SenStructuralCurveMemberRibBuilder().WithCrossSection(crossSection).WithPosition(RibShape.Left).Build();
             var model = new SenModel();
-            model.Add(new SenModelInformation { Id = Guid.NewGuid(), Name = "Info", OriginalLocalCoordinateSystem = LocalCoordinateSystem.CsysPrincipal }, rib);
+            model.Add(new SenModelInformation { Id = Guid.NewGuid(), Name = "Info", OriginalLocalCoordinateSystem = LocalCoordinateSystem.CsysMain }, rib);
             var left = rib.WidthLeftForCheck;
             var right = rib.WidthRightForCheck;
 

@@ -30,7 +30,7 @@ namespace Infrastructure.Geometry.Curves
         /// <summary>
         /// Distance in metres within which a point counts as on the curve.
         /// </summary>
-        public double Precision { get; set; } = 1e-5;
+        public double Precision { get; } = 1e-5;
 
         public abstract int GetSegmentCount();
 
@@ -50,24 +50,20 @@ namespace Infrastructure.Geometry.Curves
             return Enumerable.Range(0, count + 1).Select(i => (double)i / count).ToList();
         }
 
+        /// <summary>
+        /// With <see cref="PositionControl.IncludeFirst"/> (the only control the callers use): the
+        /// approximation positions from the first on, without the last.
+        /// </summary>
         public IEnumerable<double> GetPositionsByApproximation(PositionControl positionControl)
         {
             var positions = GetApproximationPositions();
-            var includeFirst = positionControl == PositionControl.IncludeFirst || positionControl == PositionControl.IncludeBoth;
-            var includeLast = positionControl == PositionControl.IncludeLast || positionControl == PositionControl.IncludeBoth;
-
-            return positions.Where((position, index) =>
-                (index != 0 || includeFirst) && (index != positions.Count - 1 || includeLast)).ToList();
+            return positions.Take(positions.Count - 1).ToList();
         }
 
         /// <summary>
-        /// The part of the curve between two relative positions; it runs backwards when
-        /// <paramref name="to"/> is less than <paramref name="from"/>.
-        /// </summary>
-        public Curve GetRelativePart(double from, double to) => DetermineRelativePart(from, to);
-
-        /// <summary>
-        /// The part as a <see cref="Line"/> through the approximation points between the two positions.
+        /// The part of the curve between two relative positions, as a <see cref="Line"/> through the
+        /// approximation points between them; it runs backwards when <paramref name="to"/> is less
+        /// than <paramref name="from"/>.
         /// </summary>
         protected virtual Curve DetermineRelativePart(double from, double to)
         {

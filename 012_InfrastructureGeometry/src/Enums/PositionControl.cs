@@ -5,9 +5,6 @@ namespace Infrastructure.Geometry.Enums
     /// </summary>
     public enum PositionControl
     {
-        IncludeFirst,
-        IncludeLast,
-        IncludeBoth,
-        IncludeNone
+        IncludeFirst
     }
 }

@@ -6,7 +6,7 @@ namespace ModelExchanger.Tortetra.DataAccess.Contracts
 {
     /// <summary>
     /// The fluent configuration of one Sen object type: its class identifier and its configured
-    /// properties (its type and dependencies come from <see cref="IObjectConfiguration"/>).
+    /// properties (its type comes from <see cref="IObjectConfiguration"/>).
     /// </summary>
     public interface ISenObjectConfiguration : IObjectConfiguration
     {

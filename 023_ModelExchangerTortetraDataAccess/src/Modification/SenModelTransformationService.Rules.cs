@@ -32,10 +32,11 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Modification
             };
             transformations = all.ToDictionary(transformation => transformation.TargetType);
 
-            // Group one: sections described in their main (geometric) axes; group two: in their
-            // principal axes.
-            lcsGroupOne = new[] { LocalCoordinateSystem.CsysMain };
-            lcsGroupTwo = new[] { LocalCoordinateSystem.CsysPrincipal };
+            // General sections keep their orientation under group one and are swapped under every
+            // other convention, the default (no recorded convention, CsysMain) included: so the
+            // default is in group two.
+            lcsGroupOne = new[] { LocalCoordinateSystem.CsysPrincipal };
+            lcsGroupTwo = new[] { LocalCoordinateSystem.CsysMain };
         }
 
         /// <summary>

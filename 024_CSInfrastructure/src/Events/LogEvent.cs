@@ -23,8 +23,7 @@ namespace CSInfrastructure.Events
             Severity = severity;
             Message = message ?? string.Empty;
             SourceMethod = sourceMethod ?? string.Empty;
-            SourceFile = sourceFile ?? string.Empty;
-            Source = FileNameWithoutExtension(SourceFile);
+            Source = FileNameWithoutExtension(sourceFile ?? string.Empty);
             SourceLineNumber = sourceLineNumber;
         }
 
@@ -36,8 +35,6 @@ namespace CSInfrastructure.Events
         /// The name of the source file without folder and extension (as a rule the class name).
         /// </summary>
         public string Source { get; }
-
-        public string SourceFile { get; }
 
         public string SourceMethod { get; }
 
@@ -64,8 +61,6 @@ namespace CSInfrastructure.Events
         public static LogEvent Error(string message, [CallerMemberName] string sourceMethod = null,
             [CallerFilePath] string sourceFile = null, [CallerLineNumber] int sourceLineNumber = -1) =>
             new LogEvent(Level.Error, message, sourceMethod, sourceFile, sourceLineNumber);
-
-        public override string ToString() => $"{Timestamp:yyyy-MM-dd HH:mm:ss} [{Severity}] {Source}.{SourceMethod}:{SourceLineNumber} {Message}";
 
         // Caller paths may come from either platform, so both separators are split here.
         private static string FileNameWithoutExtension(string path)

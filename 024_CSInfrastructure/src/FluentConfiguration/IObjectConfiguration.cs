@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace CSInfrastructure.FluentConfiguration
 {
@@ -9,7 +8,5 @@ namespace CSInfrastructure.FluentConfiguration
     public interface IObjectConfiguration
     {
         Type ConfiguredType { get; }
-
-        IEnumerable<Type> Dependencies { get; }
     }
 }

@@ -23,8 +23,6 @@ namespace CSInfrastructure.FluentConfiguration
 
         public IEnumerable<TPropertyConfiguration> Properties => ConfiguredProperties;
 
-        public IEnumerable<Type> Dependencies => dependencies;
-
         protected IList<TPropertyConfiguration> ConfiguredProperties { get; } = new List<TPropertyConfiguration>();
 
         /// <summary>
