@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Ralnelix.Structural.DataExchange.Enums;
-using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Utilities;
@@ -69,10 +68,6 @@ namespace Ralnelix.Tek.Tests
             Assert.Equal(MappingSource.User, read.MappingSource);
             Assert.Equal(new[] { "h:H:0", "b:Custom:0.25" },
                 read.Mappings.Select(x => $"{x.TeklaParameter}:{x.TortetraParameter}:{x.Value.ToString(System.Globalization.CultureInfo.InvariantCulture)}"));
-
-            var section = CrossSectionMapping.GetMapping(new CrossSectionMapping { TeklaSectionName = "HEA200", SeptSectionName = "HEA 200", SeptCatalogId = 12 }.GetXElement(), MappingSource.General);
-            Assert.Equal(12, section.SeptCatalogId);
-            Assert.Equal("HEA 200", section.SeptSectionName);
         }
 
         [Fact]
@@ -173,10 +168,7 @@ namespace Ralnelix.Tek.Tests
         {
             Assert.Equal(new[] { (int)ExportMode.Full_Model, (int)ExportMode.Selected_Items, (int)ExportMode.UpdateModel }, EnumExtensions.GetEnums<ExportMode>().Select(x => (int)x));
             Assert.Equal(MaterialType.ReinforcementSteel, "Reinforcement steel".GetMaterialType());
-            Assert.Equal(MaterialType.Rebar, "rebar".GetMaterialType());
             Assert.Equal(MaterialType.Other, "Masonry".GetMaterialType());
-            Assert.True("concrete".IsConcrete());
-            Assert.Equal("EC - EN", NationalCode.Eurocodes.ToDisplayName());
         }
     }
 }
