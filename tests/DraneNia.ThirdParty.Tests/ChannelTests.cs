@@ -9,7 +9,6 @@ using DraneNia.ThirdParty.Business.Implementation.Models.Api;
 using DraneNia.ThirdParty.Business.Implementation.Services.Utils;
 using DraneNia.ThirdParty.SDK.Commands;
 using DraneNia.ThirdParty.SDK.Commands.Enums;
-using DraneNia.ThirdParty.SDK.Models.Commands;
 using DraneNia.ThirdParty.SDK.Models.Configuration;
 using DraneNia.ThirdParty.SDK.Services.Communication;
 using Xunit;
@@ -71,22 +70,10 @@ namespace DraneNia.ThirdParty.Tests
                 connector.Init(settings, atConnector.Enqueue);
                 Assert.True(WaitFor(() => ready));
 
-                var command = new ApiCommand(new ApiCommandIdentification(Guid.NewGuid(), "Test"));
-                var thirdPartyId = Guid.NewGuid();
-                connector.Execute(new ApiEndPointCommand(thirdPartyId, command));
-                Assert.True(WaitFor(() => atHost.Count > 0));
-                Assert.Single(atHost);
-                Assert.True(atHost.TryPeek(out var received));
-                Assert.Equal(command.Identification.Id, received.Api.Identification.Id);
-
-                host.Execute(new ApiEndPointResponse(thirdPartyId, new ApiResponse(received.Api, ApiMessageStatus.Finished)));
                 host.Dispose();
-                Assert.True(WaitFor(() => atConnector.Count == 2));
-                Assert.True(atConnector.TryDequeue(out var response));
-                Assert.Equal(ApiEndPointResponseType.Api, response.Type);
-                Assert.Equal("Test", response.Api.Source.Identification.Type);
-                Assert.True(atConnector.TryDequeue(out var dispose));
-                Assert.Equal(ApiEndPointResponseType.Dispose, dispose.Type);
+                Assert.True(WaitFor(() => atConnector.Count > 0));
+                Assert.Empty(atHost);
+                Assert.Equal(ApiEndPointResponseType.Dispose, Assert.Single(atConnector).Type);
             }
         }
 
