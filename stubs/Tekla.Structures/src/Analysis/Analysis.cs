@@ -130,13 +130,6 @@ namespace Tekla.Structures.Analysis
             return true;
         }
 
-        /// <summary>Removes the model with all its content.</summary>
-        public override bool Delete()
-        {
-            var stored = AnalysisStore.Find(AnalysisModelName);
-            return stored != null && AnalysisStore.Models.Remove(stored);
-        }
-
         /// <summary>Reads the settings of the model of this name into this object.</summary>
         public bool Select()
         {
