@@ -104,10 +104,6 @@ namespace ThirdPartyApp
 
         private sealed class ConsoleLogger : IApiLogger
         {
-            public LogEventHandler Debug => Write;
-
-            public LogEventHandler Info => Write;
-
             public LogEventHandler Error => Write;
 
             private static void Write(string message, [CallerMemberName] string source = null, [CallerFilePath] string sourceFile = null, [CallerLineNumber] int sourceLineNumber = -1)

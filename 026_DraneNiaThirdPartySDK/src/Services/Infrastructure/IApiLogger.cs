@@ -10,10 +10,6 @@ namespace DraneNia.ThirdParty.SDK.Services.Infrastructure
     /// </summary>
     public interface IApiLogger
     {
-        LogEventHandler Debug { get; }
-
-        LogEventHandler Info { get; }
-
         LogEventHandler Error { get; }
     }
 }
