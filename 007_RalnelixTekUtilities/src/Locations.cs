@@ -10,7 +10,7 @@ namespace Ralnelix.Tek.Utilities
     /// </summary>
     public static class Locations
     {
-        public const string BasePathVariable = "RALNELIX_TEK_HOME";
+        private const string BasePathVariable = "RALNELIX_TEK_HOME";
 
         /// <summary>
         /// The setting that points the base folder elsewhere (null: environment variable or the
@@ -18,7 +18,7 @@ namespace Ralnelix.Tek.Utilities
         /// </summary>
         public static string BasePath { get; set; }
 
-        public static string GetBasePath()
+        private static string GetBasePath()
         {
             if (!string.IsNullOrEmpty(BasePath))
                 return BasePath;
