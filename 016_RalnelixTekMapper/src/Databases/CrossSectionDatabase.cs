@@ -7,6 +7,7 @@ using System.Linq;
 using System.Collections;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Helpers;
 using Ralnelix.Tek.Utilities;
 
 namespace Ralnelix.Tek.Mapper.Databases
@@ -403,11 +404,10 @@ namespace Ralnelix.Tek.Mapper.Databases
             // This shape is mapped to the light channel name before the enum lookup.
             if (profileShape == ProfileShape.TVB_CHANNEL_V_FLANGES)
                 profileShape = ProfileShape.TVB_LIGHT_CHANNEL_V_FLANGES;
-            SteelRolledShape result = SteelRolledShape.Unknown;
-            // The match is by enum name, ignoring case; a shape value carries several names, so
-            // each of its names is tried. The numeric value of the matched steel shape is the
-            // catalog id, and -1 means no match.
-            if (!Enum.GetNames(typeof(ProfileShape)).Any(name => (ProfileShape)Enum.Parse(typeof(ProfileShape), name) == profileShape && Enum.TryParse(name, true, out result)))
+            SteelRolledShape result;
+            // The match is by enum name, ignoring case. The numeric value of the matched steel
+            // shape is the catalog id, and -1 means no match.
+            if (!Enum.TryParse(profileShape.OwnName(), true, out result))
                 return -1;
             return (int)result;
         }
