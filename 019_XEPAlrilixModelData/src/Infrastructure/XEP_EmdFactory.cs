@@ -1,3 +1,4 @@
+using System.Globalization;
 using XEP_AlrilixModelData.EmdData.Impl;
 using XEP_AlrilixModelData.EmdData.Inputs;
 using XEP_AlrilixModelData.EmdData.Inputs.Abstract;
@@ -22,6 +23,11 @@ namespace XEP_AlrilixModelData.Infrastructure
         public static IXEP_EmdElement CreateEmdElement() => new XEP_EmdElement();
         public static IXEP_EmdAttribute CreateEmdAttribute() => new XEP_EmdAttribute();
         public static IXEP_EmdAttribute CreateEmdAttribute(string name, string value) => new XEP_EmdAttribute(name, value);
+
+        /// <summary>
+        /// A number attribute, written so that GetDoubleValue reads back the same double.
+        /// </summary>
+        public static IXEP_EmdAttribute CreateEmdAttribute(string name, double value) => new XEP_EmdAttribute(name, value.ToString("R", CultureInfo.InvariantCulture));
 
         public static IXEP_ElemChecker CreateElemChecker(XEP_eElemCheckerType checkerType)
         {

@@ -1,4 +1,3 @@
-using System.Globalization;
 using System.Windows;
 using XEP_AlrilixModelData.EmdData.Interface;
 using XEP_AlrilixModelData.EmdElemCheckers;
@@ -32,8 +31,8 @@ namespace XEP_AlrilixModelData.EmdData.Impl
         {
             IXEP_EmdElement elem = XEP_EmdFactory.CreateEmdElement();
             elem.Name = XEP_EmdNames.c_keyLcs;
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallY, Y.ToString("R", CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallZ, Z.ToString("R", CultureInfo.InvariantCulture)));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallY, Y));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keysmallZ, Z));
             return elem;
         }
 

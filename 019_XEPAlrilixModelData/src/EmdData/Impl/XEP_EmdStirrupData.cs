@@ -23,12 +23,12 @@ namespace XEP_AlrilixModelData.EmdData.Impl
         {
             IXEP_EmdElement elem = XEP_EmdFactory.CreateEmdElement();
             elem.Name = XEP_EmdNames.c_keyStirrup;
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDX, DX.ToString("R", CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupD, D.ToString("R", CultureInfo.InvariantCulture)));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDX, DX));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupD, D));
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupMultiply, Multiply.ToString(CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDsL, DsL.ToString("R", CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDsR, DsR.ToString("R", CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDss, Dss.ToString("R", CultureInfo.InvariantCulture)));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDsL, DsL));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDsR, DsR));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupDss, Dss));
             return elem;
         }
 

@@ -40,9 +40,9 @@ namespace XEP_AlrilixModelData.EmdData.Impl
             elem.Name = XEP_EmdNames.c_keyStirrupZone;
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneID, ZoneID.ToString(CultureInfo.InvariantCulture)));
             elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneMaterial, Material));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneZoneBeg, ZoneBeg.ToString("R", CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneZoneEnd, ZoneEnd.ToString("R", CultureInfo.InvariantCulture)));
-            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneCoef, Coeff.ToString("R", CultureInfo.InvariantCulture)));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneZoneBeg, ZoneBeg));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneZoneEnd, ZoneEnd));
+            elem.AddAttribute(XEP_EmdFactory.CreateEmdAttribute(XEP_EmdNames.c_keyStirrupZoneCoef, Coeff));
             return elem;
         }
 
