@@ -5,8 +5,9 @@ namespace Ralnelix.Tek.Core
 
     /// <summary>
     /// The alignment tables (Resource1.resx): the reference-line tables per rotation quadrant
-    /// (Table0-3, ImportTable0-3; "_" for members whose nodes are reversed) and the analysis-line
-    /// tables (HorizontalFlip, VerticalFlip).
+    /// (Table0-3, ImportTable0-3; "_" for members whose nodes are reversed; the resx links the
+    /// Data/Mappings/Alignments files the converter reads) and the analysis-line tables
+    /// (HorizontalFlip, VerticalFlip).
     /// </summary>
     internal static class Resource1
     {
