@@ -27,10 +27,7 @@ namespace OBVOLOR_Prism.Implementation
         /// <summary>
         /// initializes the module
         /// </summary>
-        public virtual void Initialize()
-        {
-            InitializeOnlyTypes();
-        }
+        public abstract void Initialize();
 
         /// <summary>
         /// maps TFrom to TTo, a new TTo on each resolve
