@@ -15,8 +15,8 @@ namespace Ralnelix.Structural.DataExchange.Enums
         File_Exchange,
 
         // The CAD link's names (aliases; XmlIgnore keeps the stored name).
-        [XmlIgnore, Description("Direct Exchange")] DirectExchange = Direct_Exchange,
-        [XmlIgnore, Description("Direct Exchange")] TortetraEngineerAPI = Direct_Exchange,
-        [XmlIgnore, Description("File Exchange")] FileExchange = File_Exchange
+        [XmlIgnore] DirectExchange = Direct_Exchange,
+        [XmlIgnore] TortetraEngineerAPI = Direct_Exchange,
+        [XmlIgnore] FileExchange = File_Exchange
     }
 }

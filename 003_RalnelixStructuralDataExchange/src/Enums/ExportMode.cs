@@ -21,9 +21,9 @@ namespace Ralnelix.Structural.DataExchange.Enums
         UpdateModel,
 
         // The CAD link's names (aliases; XmlIgnore keeps the stored name).
-        [XmlIgnore, Description("Full Model")] All = Full_Model,
-        [XmlIgnore, Description("Selected Items")] Selected = Selected_Items,
-        [XmlIgnore, Description("Selected Items")] SelectedAndMembers = Selected_Items,
-        [XmlIgnore, Description("Selected Items")] AllSelectedItems = Selected_Items
+        [XmlIgnore] All = Full_Model,
+        [XmlIgnore] Selected = Selected_Items,
+        [XmlIgnore] SelectedAndMembers = Selected_Items,
+        [XmlIgnore] AllSelectedItems = Selected_Items
     }
 }

@@ -23,7 +23,7 @@ namespace Ralnelix.Structural.DataExchange.Enums
         NEN,
 
         // The CAD link's names (aliases; XmlIgnore keeps the stored name).
-        [XmlIgnore, Description("EC - EN")] Eurocodes = EC_EN,
-        [XmlIgnore, Description("NEN")] Dutch_code = NEN
+        [XmlIgnore] Eurocodes = EC_EN,
+        [XmlIgnore] Dutch_code = NEN
     }
 }

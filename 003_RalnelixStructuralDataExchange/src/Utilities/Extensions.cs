@@ -7,6 +7,7 @@ using System.Text.RegularExpressions;
 using System.Xml.Linq;
 using Ralnelix.Structural.DataExchange.Enums;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
+using Ralnelix.Structural.ModelData.Helpers;
 
 namespace Ralnelix.Structural.DataExchange.Utilities
 {
@@ -43,10 +44,10 @@ namespace Ralnelix.Structural.DataExchange.Utilities
         /// </summary>
         public static string ToDisplayName(this NationalCode nationalCode)
         {
-            var field = typeof(NationalCode).GetField(nationalCode.ToString());
+            var field = typeof(NationalCode).GetField(nationalCode.OwnName());
             var description = field?.GetCustomAttributes(typeof(DescriptionAttribute), false)
                 .OfType<DescriptionAttribute>().FirstOrDefault();
-            return description?.Description ?? nationalCode.ToString();
+            return description?.Description ?? nationalCode.OwnName();
         }
     }
 
