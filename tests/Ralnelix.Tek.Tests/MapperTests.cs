@@ -16,9 +16,6 @@ using Ralnelix.Tek.Mapper.ViewModel;
 using Ralnelix.Tek.Utilities;
 using Xunit;
 
-// Locations.BasePath is one static setting that tests of several classes point at their own folders.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Ralnelix.Tek.Tests
 {
     /// <summary>

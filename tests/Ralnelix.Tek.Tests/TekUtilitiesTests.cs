@@ -10,6 +10,7 @@ using Xunit;
 
 namespace Ralnelix.Tek.Tests
 {
+    [Collection("Locations")]
     public class TekUtilitiesTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "tek-tests-" + Guid.NewGuid().ToString("N"));
