@@ -1,6 +1,5 @@
 // Stand-in for the CAD host's Open API: Tekla.Structures.Catalogs (material, profile and rebar catalogs). The catalogs
 // hold what was put into them with Insert; CatalogHandler enumerates them.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -95,28 +94,7 @@ namespace Tekla.Structures.Catalogs
         public RebarItemEnumerator GetRebarItems() => new RebarItemEnumerator(CatalogStore.Rebars.ToList());
     }
 
-    public abstract class CatalogEnumerator<T> : IEnumerator
-    {
-        private readonly List<T> _items;
-        private int _index = -1;
-
-        internal CatalogEnumerator(List<T> items)
-        {
-            _items = items;
-        }
-
-        public T Current => _index >= 0 && _index < _items.Count ? _items[_index] : default(T);
-
-        object IEnumerator.Current => Current;
-
-        public bool MoveNext() => ++_index < _items.Count;
-
-        public void Reset() => _index = -1;
-
-        public int GetSize() => _items.Count;
-    }
-
-    public class MaterialItemEnumerator : CatalogEnumerator<MaterialItem>
+    public class MaterialItemEnumerator : ListEnumerator<MaterialItem>
     {
         internal MaterialItemEnumerator(List<MaterialItem> items)
             : base(items)
@@ -124,15 +102,17 @@ namespace Tekla.Structures.Catalogs
         }
     }
 
-    public class ProfileItemEnumerator : CatalogEnumerator<ProfileItem>
+    public class ProfileItemEnumerator : ListEnumerator<ProfileItem>
     {
         internal ProfileItemEnumerator(List<ProfileItem> items)
             : base(items)
         {
         }
+
+        public int GetSize() => Count;
     }
 
-    public class RebarItemEnumerator : CatalogEnumerator<RebarItem>
+    public class RebarItemEnumerator : ListEnumerator<RebarItem>
     {
         internal RebarItemEnumerator(List<RebarItem> items)
             : base(items)

@@ -1,5 +1,4 @@
 // Stand-in for the CAD host's Open API: Tekla.Structures.Model.UI View, ViewHandler, ModelViewEnumerator (the host's model views, in memory).
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Tekla.Structures.Geometry3d;
@@ -74,23 +73,12 @@ namespace Tekla.Structures.Model.UI
         }
     }
 
-    public class ModelViewEnumerator : IEnumerator
+    public class ModelViewEnumerator : ListEnumerator<View>
     {
-        private readonly List<View> _views;
-        private int _index = -1;
-
         internal ModelViewEnumerator(List<View> views)
+            : base(views)
         {
-            _views = views;
         }
-
-        public View Current => _index >= 0 && _index < _views.Count ? _views[_index] : null;
-
-        object IEnumerator.Current => Current;
-
-        public bool MoveNext() => ++_index < _views.Count;
-
-        public void Reset() => _index = -1;
     }
 
     internal static class ViewStore

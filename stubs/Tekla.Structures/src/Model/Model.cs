@@ -1,6 +1,5 @@
 // Stand-in for the CAD host's Open API: Tekla.Structures.Model.Model, ModelInfo, ModelObjectSelector, ModelObjectEnumerator.
 // The host's model is held in memory (ModelStore); every Model instance sees the same one.
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -33,23 +32,12 @@ namespace Tekla.Structures.Model
         public ModelObjectEnumerator GetAllObjects() => new ModelObjectEnumerator(ModelStore.Objects.ToList());
     }
 
-    public class ModelObjectEnumerator : IEnumerator
+    public class ModelObjectEnumerator : ListEnumerator<ModelObject>
     {
-        private readonly List<ModelObject> _items;
-        private int _index = -1;
-
         internal ModelObjectEnumerator(List<ModelObject> items)
+            : base(items)
         {
-            _items = items;
         }
-
-        public ModelObject Current => _index >= 0 && _index < _items.Count ? _items[_index] : null;
-
-        object IEnumerator.Current => Current;
-
-        public bool MoveNext() => ++_index < _items.Count;
-
-        public void Reset() => _index = -1;
     }
 
     /// <summary>The in-memory model: objects by ID and the model's info.</summary>

@@ -1,7 +1,6 @@
 // Stand-in for the CAD host's Open API: Tekla.Structures.Solid (Solid, Face, Loop and their enumerators). The solid of a
 // part is computed from its geometry and profile: a box along each straight member piece (profile "h*w", or "d" for both),
 // or a plate's outline extruded by its thickness (the profile's first number), centred on the reference line or plane.
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
@@ -120,27 +119,7 @@ namespace Tekla.Structures.Solid
         public VertexEnumerator GetVertexEnumerator() => new VertexEnumerator(_vertices);
     }
 
-    public abstract class SolidEnumerator<T> : IEnumerator
-        where T : class
-    {
-        private readonly List<T> _items;
-        private int _index = -1;
-
-        internal SolidEnumerator(List<T> items)
-        {
-            _items = items;
-        }
-
-        public T Current => _index >= 0 && _index < _items.Count ? _items[_index] : null;
-
-        object IEnumerator.Current => Current;
-
-        public bool MoveNext() => ++_index < _items.Count;
-
-        public void Reset() => _index = -1;
-    }
-
-    public class FaceEnumerator : SolidEnumerator<Face>
+    public class FaceEnumerator : ListEnumerator<Face>
     {
         internal FaceEnumerator(List<Face> faces)
             : base(faces)
@@ -148,7 +127,7 @@ namespace Tekla.Structures.Solid
         }
     }
 
-    public class LoopEnumerator : SolidEnumerator<Loop>
+    public class LoopEnumerator : ListEnumerator<Loop>
     {
         internal LoopEnumerator(List<Loop> loops)
             : base(loops)
@@ -156,7 +135,7 @@ namespace Tekla.Structures.Solid
         }
     }
 
-    public class VertexEnumerator : SolidEnumerator<Point>
+    public class VertexEnumerator : ListEnumerator<Point>
     {
         internal VertexEnumerator(List<Point> vertices)
             : base(vertices)
