@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using MathNet.Spatial.Euclidean;
 
 namespace Infrastructure.Geometry.Curves
 {
@@ -22,24 +23,18 @@ namespace Infrastructure.Geometry.Curves
             var second = Points.ElementAt(1);
             var last = Points.Last();
 
-            // Centre of the circle through three points: with a = first − last and b = second − last,
-            // centre = last + ((|a|²·b − |b|²·a) × (a × b)) / (2·|a × b|²).
-            var a = first - last;
-            var b = second - last;
-            var normal = a * b;
-            var squaredNormal = normal | normal;
-            if (squaredNormal < 1e-18)
+            var normal = (first - last) * (second - last);
+            if ((normal | normal) < 1e-18)
                 throw new ArgumentException("The points of a circle must not lie on one line.", nameof(points));
 
-            var centerOffset = ((b * (a | a) - a * (b | b)) * normal) / (2 * squaredNormal);
-            Center = last + centerOffset;
-            Radius = ~(first - Center);
+            var circle = Circle3D.FromPoints((Point3D)first.GetUnderlyingObject(), (Point3D)second.GetUnderlyingObject(), (Point3D)last.GetUnderlyingObject());
+            Center = new Point(circle.CenterPoint.X, circle.CenterPoint.Y, circle.CenterPoint.Z);
+            Radius = circle.Radius;
 
-            // The plane's axes: X towards the first point, Y a quarter turn further in the
-            // direction of the second point.
-            var zAxis = ((second - first) * (last - first)).UnitVector;
+            // The plane's axes: X towards the first point, Y a quarter turn further (about the
+            // circle's axis, first → second → last) in the direction of the second point.
             this.axisX = (first - Center).UnitVector;
-            this.axisY = (zAxis * this.axisX).UnitVector;
+            this.axisY = ((Vector)circle.Axis.ToVector3D() * this.axisX).UnitVector;
             CenterAngle = AngleOf(last);
         }
 
