@@ -30,20 +30,14 @@ namespace Ralnelix.Tek.Tests
     public class ApplicationTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "tek-app-tests-" + Guid.NewGuid().ToString("N"));
-        private readonly Provider _provider = new Provider();
-
-        private class Provider : IComponentProvider
-        {
-            public readonly Dictionary<Type, object> Services = new Dictionary<Type, object>();
-            public T Resolve<T>() => Services.TryGetValue(typeof(T), out var service) ? (T)service : default(T);
-        }
+        private readonly Components _provider = new Components();
 
         public ApplicationTests()
         {
             Locations.BasePath = _folder;
             Directory.CreateDirectory(Path.Combine(_folder, "Model", Ralnelix.Tek.Resources.Resources.Tortetra_Engineer));
             new Tekla.Structures.Model.Model().GetInfo().ModelPath = Path.Combine(_folder, "Model");
-            _provider.Services[typeof(ITeklaCore)] = new TeklaCore(_provider);
+            _provider.Items[typeof(ITeklaCore)] = new TeklaCore(_provider);
         }
 
         public void Dispose()
@@ -85,7 +79,7 @@ namespace Ralnelix.Tek.Tests
         public void SettingsFallBackToDefaultsOnAMissingOrBrokenFile()
         {
             var reporter = new Reporter();
-            _provider.Services[typeof(IStatusReporterService)] = reporter;
+            _provider.Items[typeof(IStatusReporterService)] = reporter;
             var settings = new SettingsProvider(_provider).ExchangeSettings;
             Assert.False(settings.IgnoreWalls);
             Assert.Empty(settings.TortetraVersionList);
@@ -161,8 +155,8 @@ namespace Ralnelix.Tek.Tests
         {
             var settings = new SettingsProvider(_provider);
             var dialogs = new Dialogs { Directory = Path.Combine(_folder, "Program") };
-            _provider.Services[typeof(ISettingsProvider)] = settings;
-            _provider.Services[typeof(IDialogService)] = dialogs;
+            _provider.Items[typeof(ISettingsProvider)] = settings;
+            _provider.Items[typeof(IDialogService)] = dialogs;
             var viewModel = new MainViewModel(_provider, new ExchangeSettingsViewModel(_provider));
             Directory.CreateDirectory(dialogs.Directory);
             File.WriteAllText(Path.Combine(dialogs.Directory, "Alrilix.exe"), "");

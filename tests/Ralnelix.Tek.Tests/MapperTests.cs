@@ -19,6 +19,15 @@ using Xunit;
 namespace Ralnelix.Tek.Tests
 {
     /// <summary>
+    /// The services a test hands to the code under test, by type; an unset one resolves to null.
+    /// </summary>
+    internal class Components : IComponentProvider
+    {
+        public readonly Dictionary<Type, object> Items = new Dictionary<Type, object>();
+        public T Resolve<T>() => Items.TryGetValue(typeof(T), out var item) ? (T)item : default(T);
+    }
+
+    /// <summary>
     /// The mapper (016) on the mapping data it ships (copied under a temporary Locations base, so
     /// the user files the tests write stay there).
     /// </summary>
@@ -231,12 +240,6 @@ namespace Ralnelix.Tek.Tests
                 Directory.CreateDirectory(Path.GetDirectoryName(target));
                 File.Copy(file, target);
             }
-        }
-
-        private class Components : IComponentProvider
-        {
-            public readonly Dictionary<Type, object> Items = new Dictionary<Type, object>();
-            public T Resolve<T>() => Items.TryGetValue(typeof(T), out var item) ? (T)item : default(T);
         }
 
         private class FakeSettings : ISettingsProvider
