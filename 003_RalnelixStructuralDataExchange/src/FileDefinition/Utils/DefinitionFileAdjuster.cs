@@ -17,7 +17,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Utils
     {
         private readonly string _defFile;
         private readonly XElement _defaultDefinition;
-        private Dictionary<string, XElement> _defaultTables;
+        private IDictionary<string, XElement> _defaultTables;
         private XNamespace _defaultNameSpace;
 
         private DefinitionFileAdjuster(string defFile)
@@ -150,8 +150,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Utils
         private XElement GetDefaultTable(string key, IXmlConstants xmlConstants)
         {
             if (_defaultTables == null)
-                _defaultTables = new Dictionary<string, XElement>(
-                    GetTablesInDefinitionFile(_defaultDefinition, xmlConstants, out _defaultNameSpace));
+                _defaultTables = GetTablesInDefinitionFile(_defaultDefinition, xmlConstants, out _defaultNameSpace);
             return _defaultTables.TryGetValue(key, out var table) ? table : null;
         }
 
