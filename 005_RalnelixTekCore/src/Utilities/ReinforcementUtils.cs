@@ -34,7 +34,7 @@ namespace Ralnelix.Tek.Core.Utilities
             }
 
             var vector = GetDrivingVector(rebarGroup.StartPoint, rebarGroup.EndPoint);
-            return Length(vector) > 0 ? vector : null;
+            return vector.GetLength() > 0 ? vector : null;
         }
 
         /// <summary>
@@ -42,7 +42,7 @@ namespace Ralnelix.Tek.Core.Utilities
         /// </summary>
         public static Vector GetDrivingVector(Point start, Point end)
         {
-            return Normalize(end - start);
+            return new Vector(end - start).GetNormal();
         }
 
         /// <summary>
@@ -50,8 +50,7 @@ namespace Ralnelix.Tek.Core.Utilities
         /// </summary>
         public static Point OffsetPoint(Point point, Point direction, double distance)
         {
-            var unit = Normalize(direction);
-            return new Point(point.X + unit.X * distance, point.Y + unit.Y * distance, point.Z + unit.Z * distance);
+            return point + new Vector(direction).GetNormal() * distance;
         }
 
         /// <summary>
@@ -65,8 +64,7 @@ namespace Ralnelix.Tek.Core.Utilities
             while (faces.MoveNext())
             {
                 var face = faces.Current;
-                var normal = Normalize(face.Normal);
-                if (Dot(normal, drivingVector) < -1 + 1e-6)
+                if (Vector.Dot(face.Normal.GetNormal(), drivingVector) < -1 + 1e-6)
                 {
                     var vertices = new List<Point>();
                     var loops = face.GetLoopEnumerator();
@@ -146,16 +144,6 @@ namespace Ralnelix.Tek.Core.Utilities
             var parameter = crossSection?.Parameters?.Values.Cast<ModelDataParameter>()
                 .FirstOrDefault(x => x.Name.Equals(name, StringComparison.OrdinalIgnoreCase));
             return parameter == null ? 0.0 : Convert.ToDouble(parameter.ParameterValue);
-        }
-
-        private static double Length(Point p) => Math.Sqrt(p.X * p.X + p.Y * p.Y + p.Z * p.Z);
-
-        private static double Dot(Point a, Point b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
-
-        private static Vector Normalize(Point p)
-        {
-            var length = Length(p);
-            return length > 0 ? new Vector(p.X / length, p.Y / length, p.Z / length) : new Vector(0, 0, 0);
         }
     }
 }

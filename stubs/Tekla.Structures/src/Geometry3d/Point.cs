@@ -59,16 +59,16 @@ namespace Tekla.Structures.Geometry3d
         {
         }
 
-        internal double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
+        public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
 
         /// <summary>Unit vector in the same direction; a zero vector stays zero.</summary>
-        internal Vector GetNormal()
+        public Vector GetNormal()
         {
             var length = GetLength();
             return length > 0 ? new Vector(X / length, Y / length, Z / length) : new Vector(0, 0, 0);
         }
 
-        internal static double Dot(Vector a, Vector b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
+        public static double Dot(Vector a, Vector b) => a.X * b.X + a.Y * b.Y + a.Z * b.Z;
 
         internal static Vector Cross(Vector a, Vector b) =>
             new Vector(a.Y * b.Z - a.Z * b.Y, a.Z * b.X - a.X * b.Z, a.X * b.Y - a.Y * b.X);
