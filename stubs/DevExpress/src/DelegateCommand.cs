@@ -5,28 +5,17 @@ using System.Windows.Input;
 
 namespace DevExpress.Xpf.Mvvm
 {
-    public class DelegateCommand : ICommand
+    /// <summary>
+    /// The parameterless form: the command parameter is ignored.
+    /// </summary>
+    public class DelegateCommand : DelegateCommand<object>
     {
-        private readonly Action _execute;
-        private readonly bool _useCommandManager;
-
         public DelegateCommand(Action execute) : this(execute, true) { }
 
         public DelegateCommand(Action execute, bool useCommandManager)
+            : base(execute == null ? null : new Action<object>(_ => execute()), useCommandManager)
         {
-            _execute = execute ?? throw new ArgumentNullException(nameof(execute));
-            _useCommandManager = useCommandManager;
         }
-
-        public event EventHandler CanExecuteChanged
-        {
-            add { if (_useCommandManager) CommandManager.RequerySuggested += value; }
-            remove { if (_useCommandManager) CommandManager.RequerySuggested -= value; }
-        }
-
-        public bool CanExecute(object parameter) => true;
-
-        public void Execute(object parameter) => _execute();
     }
 
     public class DelegateCommand<T> : ICommand
