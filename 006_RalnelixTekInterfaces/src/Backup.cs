@@ -28,6 +28,8 @@ namespace Ralnelix.Tek.Interfaces
             return other != null && other.GetType() == GetType() && string.Equals(Name, other.Name);
         }
 
+        protected static bool SameNode(NodeDetail node, NodeDetail other) => node == null ? other == null : node.IsEqual(other);
+
         protected static bool SameNodes(List<NodeDetail> nodes, List<NodeDetail> others)
         {
             if (nodes == null || others == null)
@@ -97,7 +99,7 @@ namespace Ralnelix.Tek.Interfaces
             base.IsEqual(other) && other is SupportDetail o && X == o.X && Y == o.Y && Z == o.Z && RX == o.RX && RY == o.RY && RZ == o.RZ
             && StiffnessX == o.StiffnessX && StiffnessY == o.StiffnessY && StiffnessZ == o.StiffnessZ
             && StiffnessRX == o.StiffnessRX && StiffnessRY == o.StiffnessRY && StiffnessRZ == o.StiffnessRZ
-            && (Node == null ? o.Node == null : Node.IsEqual(o.Node));
+            && SameNode(Node, o.Node);
     }
 
     public class MemberHingeDetail : Detail
@@ -133,8 +135,8 @@ namespace Ralnelix.Tek.Interfaces
 
         public override bool IsEqual(Detail other) =>
             base.IsEqual(other) && other is RigidArmDetail o
-            && (MasterGuid == null ? o.MasterGuid == null : MasterGuid.IsEqual(o.MasterGuid))
-            && (SlaveGuid == null ? o.SlaveGuid == null : SlaveGuid.IsEqual(o.SlaveGuid));
+            && SameNode(MasterGuid, o.MasterGuid)
+            && SameNode(SlaveGuid, o.SlaveGuid);
     }
 
     public class OpeningDetail : Detail
