@@ -12,25 +12,18 @@ using DraneNia.ThirdParty.SDK.Commands.Enums;
 using DraneNia.ThirdParty.SDK.Models.Configuration;
 using DraneNia.ThirdParty.SDK.Services.Communication;
 using Xunit;
-using static DraneNia.ThirdParty.Tests.ConnectorTests;
 
 namespace DraneNia.ThirdParty.Tests
 {
     /// <summary>The file channels and the runner inside this process.</summary>
-    public sealed class ChannelTests : IDisposable
+    public sealed class ChannelTests : TempFolderTests
     {
-        private readonly string temp = Path.Combine(Path.GetTempPath(), "ThirdPartyTests_" + Guid.NewGuid().ToString("N"));
         private readonly EventService events = new EventService();
         private readonly ApiCommunicatorSettings settings;
 
         public ChannelTests()
         {
-            settings = new ApiCommunicatorSettings(Path.Combine(temp, "Read"), Path.Combine(temp, "Write"), Path.Combine(temp, "Temp"), Process.GetCurrentProcess().Id);
-        }
-
-        public void Dispose()
-        {
-            try { Directory.Delete(temp, true); } catch (IOException) { }
+            settings = Settings(Process.GetCurrentProcess().Id);
         }
 
         private FolderMonitor Monitor() => new FolderMonitor(new ApiLoggerForIEventService(events));

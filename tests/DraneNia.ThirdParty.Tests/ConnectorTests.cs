@@ -17,29 +17,9 @@ using Xunit;
 namespace DraneNia.ThirdParty.Tests
 {
     /// <summary>Host, connector program and stand-in application as separate processes.</summary>
-    public sealed class ConnectorTests : IDisposable
+    public sealed class ConnectorTests : TempFolderTests
     {
-        internal static readonly string BinFolder = Path.GetDirectoryName(new Uri(typeof(ConnectorTests).Assembly.CodeBase).LocalPath);
-        private readonly string temp = Path.Combine(Path.GetTempPath(), "ThirdPartyTests_" + Guid.NewGuid().ToString("N"));
-
-        public ConnectorTests() => Directory.CreateDirectory(temp);
-
-        public void Dispose()
-        {
-            try { Directory.Delete(temp, true); } catch (IOException) { }
-        }
-
-        internal static bool WaitFor(Func<bool> condition, int seconds = 20)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.Elapsed < TimeSpan.FromSeconds(seconds))
-            {
-                if (condition())
-                    return true;
-                Thread.Sleep(50);
-            }
-            return condition();
-        }
+        private static readonly string BinFolder = Path.GetDirectoryName(new Uri(typeof(ConnectorTests).Assembly.CodeBase).LocalPath);
 
         [Fact]
         public void HostStartsConnectorAndApplicationAndBothChannelsPassBothWays()
@@ -90,7 +70,7 @@ namespace DraneNia.ThirdParty.Tests
             Process connector = null;
             try
             {
-                var settings = new ApiCommunicatorSettings(Path.Combine(temp, "Read"), Path.Combine(temp, "Write"), Path.Combine(temp, "Temp"), host.Id);
+                var settings = Settings(host.Id);
                 var settingsFile = Path.Combine(temp, "settings.json");
                 new JsonService().WriteJson(settingsFile, settings);
                 connector = Process.Start(new ProcessStartInfo(Path.Combine(BinFolder, "DraneNia.ThirdParty.Business.ThirdPartyConnector.exe"), "\"" + settingsFile + "\"") { UseShellExecute = false });
