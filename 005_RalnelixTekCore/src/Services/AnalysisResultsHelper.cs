@@ -50,8 +50,9 @@ namespace Ralnelix.Tek.Core.Services
         /// </summary>
         public Dictionary<string, double> GetResult(Member member)
         {
-            var memberResult = GetResultCollection().Values.FirstOrDefault(x => x.MemberName == member.Name)
-                               ?? GetResultCollection().Values.FirstOrDefault(x => x.MemberId == member.Id);
+            var memberResults = GetResultCollection().Values;
+            var memberResult = memberResults.FirstOrDefault(x => x.MemberName == member.Name)
+                               ?? memberResults.FirstOrDefault(x => x.MemberId == member.Id);
             var result = memberResult?.ResultsCollection;
             if (result == null || !result.Fx.Any())
             {
