@@ -1,4 +1,3 @@
-using System.ComponentModel.DataAnnotations;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -41,13 +40,9 @@ namespace Ralnelix.Tek.Application.View
                 Bind(new RadioButton { Content = Strings.Update_Project, GroupName = "Project" }, ToggleButtonIsChecked, "MainViewModel.UpdateTortetraProject")));
             settings.Children.Add(new TextBlock { Text = Strings.Ignore_Following, Margin = new Thickness(0, 5, 0, 0) });
             // One check box per option that ExchangeSettingsViewModel names with a Display attribute.
-            foreach (var property in typeof(ExchangeSettingsViewModel).GetProperties())
-            {
-                var display = property.GetCustomAttributes(typeof(DisplayAttribute), true).OfType<DisplayAttribute>().FirstOrDefault();
-                if (display != null)
-                    settings.Children.Add(Bind(new CheckBox { Content = display.GetName(), ToolTip = display.GetDescription() },
-                        ToggleButtonIsChecked, "ExchangeSettingsViewModel." + property.Name));
-            }
+            foreach (var option in ExchangeSettingsViewModel.Options)
+                settings.Children.Add(Bind(new CheckBox { Content = option.Display.GetName(), ToolTip = option.Display.GetDescription() },
+                    ToggleButtonIsChecked, "ExchangeSettingsViewModel." + option.Property.Name));
             settings.Children.Add(Row(Strings.Actions,
                 CommandButton(Strings.Export, "MainViewModel.ExportCommand"),
                 CommandButton(Strings.Import, "MainViewModel.ImportCommand")));

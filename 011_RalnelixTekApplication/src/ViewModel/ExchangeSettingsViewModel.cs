@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using System.Reflection;
 using Ralnelix.Tek.Interfaces;
 using DevExpress.Xpf.Mvvm;
 
@@ -95,16 +96,24 @@ namespace Ralnelix.Tek.Application.ViewModel
         }
 
         /// <summary>
+        /// The options: each property named by a Display attribute, with that attribute.
+        /// </summary>
+        public static IEnumerable<(PropertyInfo Property, DisplayAttribute Display)> Options =>
+            from property in typeof(ExchangeSettingsViewModel).GetProperties()
+            let display = property.GetCustomAttributes(typeof(DisplayAttribute), true).OfType<DisplayAttribute>().FirstOrDefault()
+            where display != null
+            select (property, display);
+
+        /// <summary>
         /// One pair per option: its display name and its value as a member of T, false being
         /// T's 0 and true its 1 (for YesNo: "No"/"Yes").
         /// </summary>
         public IEnumerable<KeyValuePair<string, string>> GetPropertyDisplayNameValuesOfType<T>() where T : struct
         {
-            return from property in GetType().GetProperties()
-                   let display = property.GetCustomAttributes(typeof(DisplayAttribute), true).OfType<DisplayAttribute>().FirstOrDefault()
-                   where display != null && property.PropertyType == typeof(bool)
-                   select new KeyValuePair<string, string>(display.GetName(),
-                       Enum.ToObject(typeof(T), (bool)property.GetValue(this) ? 1 : 0).ToString());
+            return from option in Options
+                   where option.Property.PropertyType == typeof(bool)
+                   select new KeyValuePair<string, string>(option.Display.GetName(),
+                       Enum.ToObject(typeof(T), (bool)option.Property.GetValue(this) ? 1 : 0).ToString());
         }
 
         /// <summary>
