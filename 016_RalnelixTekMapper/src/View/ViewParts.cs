@@ -1,3 +1,4 @@
+using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
@@ -84,6 +85,27 @@ namespace Ralnelix.Tek.Mapper.View
             button.SetBinding(System.Windows.Controls.Primitives.ButtonBase.CommandProperty, new Binding("DataContext." + windowCommandPath) { RelativeSource = new RelativeSource(RelativeSourceMode.FindAncestor, typeof(Window), 1) });
             button.SetBinding(System.Windows.Controls.Primitives.ButtonBase.CommandParameterProperty, new Binding());
             return new DataGridTemplateColumn { Header = header, CellTemplate = new DataTemplate { VisualTree = button }, CanUserSort = false };
+        }
+
+        /// <summary>
+        /// Shows a TWindow modally over the main window, on the application's thread, with the
+        /// view model as its DataContext; closeOn is handed the window's Close to hook to the view
+        /// model's closing event. Without a running WPF application nothing is shown.
+        /// </summary>
+        public static void ShowModal<TWindow>(object viewModel, Action<Action> closeOn) where TWindow : Window, new()
+        {
+            var application = Application.Current;
+            if (application == null)
+            {
+                return;
+            }
+
+            application.Dispatcher.Invoke(() =>
+            {
+                var window = new TWindow { DataContext = viewModel, Owner = application.MainWindow };
+                closeOn(window.Close);
+                window.ShowDialog();
+            });
         }
 
         public static DataGrid Grid(string itemsPath, bool autoColumns = false, string selectedPath = null)

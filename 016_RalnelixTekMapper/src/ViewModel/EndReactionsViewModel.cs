@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows;
 using System.Windows.Input;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Mapper.View;
@@ -66,18 +65,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
         /// </summary>
         public void SetEndReaction()
         {
-            var application = Application.Current;
-            if (application == null)
-            {
-                return;
-            }
-
-            application.Dispatcher.Invoke(() =>
-            {
-                var window = new EndReactionsWindow { DataContext = this, Owner = application.MainWindow };
-                CloseWindow += (sender, args) => window.Close();
-                window.ShowDialog();
-            });
+            ViewParts.ShowModal<EndReactionsWindow>(this, close => CloseWindow += (sender, args) => close());
         }
 
         private void OnOk()

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using System.Windows;
 using System.Windows.Input;
 using Ralnelix.Tek.Mapper.View;
 using DevExpress.Xpf.Mvvm;
@@ -48,18 +47,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
         /// </summary>
         public void ShowWindow()
         {
-            var application = Application.Current;
-            if (application == null)
-            {
-                return;
-            }
-
-            application.Dispatcher.Invoke(() =>
-            {
-                var window = new MappingsTableWindow { DataContext = this, Owner = application.MainWindow };
-                CloseWindow += (sender, args) => window.Close();
-                window.ShowDialog();
-            });
+            ViewParts.ShowModal<MappingsTableWindow>(this, close => CloseWindow += (sender, args) => close());
         }
 
         protected abstract void SaveMappings(List<TMapping> mappings);
