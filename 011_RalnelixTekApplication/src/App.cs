@@ -8,6 +8,9 @@ using Ralnelix.Tek.Application.ViewModel;
 using Ralnelix.Tek.Interfaces;
 using Ralnelix.Tek.Utilities;
 
+// Shown in the main window's Version row (TortetraExchangeViewModel.Version).
+[assembly: System.Reflection.AssemblyFileVersion("1.0.0.0")]
+
 namespace Ralnelix.Tek.Application
 {
     /// <summary>

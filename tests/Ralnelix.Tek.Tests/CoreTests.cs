@@ -215,11 +215,20 @@ namespace Ralnelix.Tek.Tests
             {
                 var beam = new Beam(type) { StartPoint = start.Position, EndPoint = end.Position, Profile = { ProfileString = "HEA200" }, Material = { MaterialString = "S235JR" } };
                 beam.Insert();
-                var part = new AnalysisPart { AnalysisModelName = name, PartID = beam.Identifier, Material = { Name = "S235JR", MaterialType = AnalysisMaterial.MaterialTypeEnum.Steel } };
-                part.Profile.Name = "HEA200";
-                part.Profile.AnalysisSubSections.Add(new AnalysisSubSection { Type = AnalysisSubSection.AnalysisSubSectionTypeEnum.I_SECTION });
-                part.AnalysisBars.Add(new AnalysisBar { Positions = { new AnalysisPosition { Node = start }, new AnalysisPosition { Node = end } } });
-                part.Insert();
+                // The host put the beam into the analysis model on the nodes at its ends; the part's section is set here.
+                var analysisParts = new Analysis().GetAnalysisObjectSelector().GetAllObjectsWithType(AnalysisObject.AnalysisObjectEnum.ANALYSIS_PART, name);
+                while (analysisParts.MoveNext())
+                {
+                    var part = (AnalysisPart)analysisParts.Current;
+                    if (part.PartID.ID == beam.Identifier.ID)
+                    {
+                        part.Material = new AnalysisMaterial { Name = "S235JR", MaterialType = AnalysisMaterial.MaterialTypeEnum.Steel };
+                        part.Profile.Name = "HEA200";
+                        part.Profile.AnalysisSubSections.Add(new AnalysisSubSection { Type = AnalysisSubSection.AnalysisSubSectionTypeEnum.I_SECTION });
+                        part.Modify();
+                    }
+                }
+
                 return beam;
             }
 
@@ -278,9 +287,9 @@ namespace Ralnelix.Tek.Tests
             project.Materials.Add(material);
             var section = new Mapper().MapTeklaSection("HEA200", ProfileShape.IShape, new ModelDataParameter[0], null, material);
             project.CrossSections.Add(section);
-            var nodes = new[] { new Node(1, "N1", 0, 0, 3), new Node(2, "N2", 6, 0, 3), new Node(3, "N3", 6, 6, 3), new Node(4, "N4", 0, 0, 0) };
+            var nodes = new[] { new Node(1, "N1", 0, 0, 3), new Node(2, "N2", 6, 0, 3), new Node(3, "N3", 6, 6, 3), new Node(4, "N4", 6, 6, 0) };
             nodes.ToList().ForEach(project.Nodes.Add);
-            foreach (var member in new[] { new Member(1, "B1", section) { StartNode = nodes[0], EndNode = nodes[1], Role = MemberRole.Beam }, new Member(2, "C1", section) { StartNode = nodes[3], EndNode = nodes[0], Role = MemberRole.Column } })
+            foreach (var member in new[] { new Member(1, "B1", section) { StartNode = nodes[0], EndNode = nodes[1], Role = MemberRole.Beam }, new Member(2, "C1", section) { StartNode = nodes[3], EndNode = nodes[2], Role = MemberRole.Column } })
             {
                 member.TableOfGeometry.Add(true, member.StartNode, Member2dEdgeType.Line);
                 member.TableOfGeometry.Add(true, member.EndNode, Member2dEdgeType.Line);
@@ -292,18 +301,8 @@ namespace Ralnelix.Tek.Tests
             var file = Path.Combine(_folder, "import.t2s");
             new TortetraFileGenerator(new TortetraSettings(_services)).GenerateFile(project, file);
 
-            var parsed = new ImportTeklaAction(_services).ParseTortetraFile(file);
-            var synchronization = new TortetraExchangeSynchronization(_services);
-            synchronization.InitializeBackupProject(ActionType.Import);
-            void Run(TeklaBuilderBase builder)
-            {
-                builder.Start();
-                builder.Build(0, 1);
-                builder.Commit();
-            }
+            new ImportTeklaAction(_services).Execute(file);
 
-            Run(new TekAnalysisModelBuilder(_services, parsed, synchronization));
-            Run(new TekBeamsBuilder(_services, parsed, synchronization));
             var model = Core.TeklaModel.TeklaModel.Instance;
             model.Clear();
             var beams = model.GetObjectsDictionary().Values.OfType<Beam>().Where(x => x.Name == "B1" || x.Name == "C1").ToList();
@@ -311,38 +310,11 @@ namespace Ralnelix.Tek.Tests
             {
                 Assert.Equal(2, beams.Count);
                 Assert.Equal(3000, beams.Single(x => x.Name == "B1").StartPoint.Z);
-                // The host derives the analysis model from the parts: a node at each end, a part on them.
                 var name = _settings.ExchangeSettings.AnalysisModelName;
-                var analysisNodes = new List<AnalysisNode>();
-                AnalysisNode At(Tekla.Structures.Geometry3d.Point p)
-                {
-                    var node = analysisNodes.FirstOrDefault(x => x.Position.X == p.X && x.Position.Y == p.Y && x.Position.Z == p.Z);
-                    if (node == null)
-                    {
-                        node = new AnalysisNode { AnalysisModelName = name, Position = new Vector(p.X, p.Y, p.Z) };
-                        node.Support.Support = Enumerable.Repeat(AnalysisSupport.SupportEnum.SUPPORT_FREE, 6).ToArray();
-                        node.Insert();
-                        analysisNodes.Add(node);
-                    }
-
-                    return node;
-                }
-
-                foreach (var beam in beams)
-                {
-                    var part = new AnalysisPart { AnalysisModelName = name, PartID = beam.Identifier };
-                    part.AnalysisBars.Add(new AnalysisBar { Positions = { new AnalysisPosition { Node = At(beam.StartPoint) }, new AnalysisPosition { Node = At(beam.EndPoint) } } });
-                    part.Insert();
-                }
-
-                At(new Tekla.Structures.Geometry3d.Point(6000, 6000, 3000));
-                Run(new TekSupportsBuilder(_services, parsed, synchronization));
-                Run(new TekRigidArmsBuilder(_services, parsed, synchronization));
-
                 var analysis = Core.TeklaModel.TeklaAnalysis.Instance;
                 analysis.Clear();
                 var supported = analysis.EnumerateAnalysisNodes(name).Where(x => x.Support.Support[0] == AnalysisSupport.SupportEnum.SUPPORT_FIXED).ToList();
-                Assert.Equal(0, supported.Single().Position.Z);
+                Assert.Equal(new[] { 6000.0, 6000.0, 0.0 }, new[] { supported.Single().Position.X, supported.Single().Position.Y, supported.Single().Position.Z });
                 var link = analysis.EnumerateAnalysisNodeLinks(name).Single();
                 Assert.Equal(new[] { 0.0, 6000.0 }, new[] { link.StartNode.Position.Y, link.EndNode.Position.Y }.OrderBy(x => x));
                 Assert.Contains("ReportStatus: Rigid Arm Created.", reporter.Calls);

@@ -13,7 +13,7 @@ namespace Ralnelix.Tek.Core.TeklaLibrary
     /// Reads the CAD host's parametric profiles from "profitab.inp" in its profile database folder
     /// (the XS_PROFDB option). One profile per line, fields separated by '|':
     /// display name | prefix | profile shape | parameter string | image | parameters as
-    /// name=default;name=default. Example: "Rectangular|P|Rectangular|[h]*[b]|p.bmp|h=300;b=200".
+    /// name=default;name=default. Example: "Rectangular|P|Rectangular|h*b|p.bmp|h=300;b=200".
     /// Blank lines and lines starting with '#' are skipped.
     /// </summary>
     public class TeklaProfilesInpFileParser

@@ -61,14 +61,14 @@ namespace Ralnelix.Tek.Application.View
 
         /// <summary>
         /// The summary of a run: progress, counts per entity, status messages, Close and Open
-        /// report. Shown while IsProcessing.
+        /// report (enabled once the run is over). Shown while IsProcessing.
         /// </summary>
         private static FrameworkElement SummaryPanel()
         {
             var summary = new StackPanel();
             Bind(summary, DataContextProperty, "MainViewModel.SummaryViewModel");
             var shown = new Border { Child = summary, Margin = new Thickness(0, 10, 0, 0) };
-            Bind(shown, VisibilityProperty, "IsProcessing", new BooleanToVisibilityConverter());
+            Bind(shown, VisibilityProperty, "IsProcessing", new VisibilityConverter());
             summary.Children.Add(Bind(new TextBlock(), TextBlock.TextProperty, "ProgressText"));
             summary.Children.Add(Bind(new ProgressBar { Height = 16, Maximum = 100 }, System.Windows.Controls.Primitives.RangeBase.ValueProperty, "ProgressValue"));
             var grid = Bind(new DataGrid { AutoGenerateColumns = false, IsReadOnly = true, Margin = new Thickness(0, 5, 0, 5) }, ItemsControl.ItemsSourceProperty, "Collection");
@@ -82,8 +82,8 @@ namespace Ralnelix.Tek.Application.View
             summary.Children.Add(grid);
             summary.Children.Add(Bind(new ContentControl(), ContentProperty, "StatusWindow"));
             summary.Children.Add(Row(Strings.Summary,
-                CommandButton(Strings.OpenReport, "OpenReportCommand"),
-                CommandButton(Strings.Close, "CloseCommand")));
+                Bind(CommandButton(Strings.OpenReport, "OpenReportCommand"), IsEnabledProperty, "IsProcessing", new BooleanFlipConverter()),
+                Bind(CommandButton(Strings.Close, "CloseCommand"), IsEnabledProperty, "IsProcessing", new BooleanFlipConverter())));
             return shown;
         }
 

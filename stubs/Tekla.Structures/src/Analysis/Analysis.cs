@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using Tekla.Structures.Geometry3d;
 using Tekla.Structures.Model;
 
 namespace Tekla.Structures.Analysis
@@ -254,6 +255,36 @@ namespace Tekla.Structures.Analysis
 
             var model = Find(analysisModelName);
             return model == null ? null : Models[model];
+        }
+
+        /// <summary>
+        /// Adds the part to each analysis model: an analysis part whose bar runs through a node at each point,
+        /// the model's node at that position when there is one, else a new free node.
+        /// </summary>
+        internal static bool AddPart(Identifier partId, params Point[] points)
+        {
+            foreach (var model in Models.Keys.ToList())
+            {
+                var bar = new AnalysisBar();
+                foreach (var point in points)
+                {
+                    var node = Models[model].OfType<AnalysisNode>().FirstOrDefault(x => x.Position.X == point.X && x.Position.Y == point.Y && x.Position.Z == point.Z);
+                    if (node == null)
+                    {
+                        node = new AnalysisNode { AnalysisModelName = model.AnalysisModelName, Position = new Vector(point) };
+                        node.Support.Support = Enumerable.Repeat(AnalysisSupport.SupportEnum.SUPPORT_FREE, 6).ToArray();
+                        node.Insert();
+                    }
+
+                    bar.Positions.Add(new AnalysisPosition { Node = node });
+                }
+
+                var part = new AnalysisPart { AnalysisModelName = model.AnalysisModelName, PartID = partId };
+                part.AnalysisBars.Add(bar);
+                part.Insert();
+            }
+
+            return true;
         }
     }
 }

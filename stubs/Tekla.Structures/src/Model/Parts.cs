@@ -93,6 +93,9 @@ namespace Tekla.Structures.Model
 
         public Point EndPoint { get; set; } = new Point();
 
+        /// <summary>As the host does, a beam put into the model goes into each analysis model too, with a node at either end.</summary>
+        public override bool Insert() => base.Insert() && Analysis.AnalysisStore.AddPart(Identifier, StartPoint, EndPoint);
+
         /// <summary>Origin at the start point, X along the member, Y towards global Z (global X for a vertical member).</summary>
         public override CoordinateSystem GetCoordinateSystem() => Axes.AlongMember(StartPoint, EndPoint);
     }
