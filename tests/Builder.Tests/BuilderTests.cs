@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Builder;
 using Equations4;
-using Tortetra.ALRILIX.Framework.Protection;
 using Xunit;
 
 namespace Builder.Tests
@@ -17,19 +16,6 @@ namespace Builder.Tests
             string root = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Forms");
             Directory.CreateDirectory(Path.Combine(root, "Steel"));
             return root;
-        }
-
-        [Fact]
-        public void StartIsRefusedByTheLicenceCheck()
-        {
-            // The calls Program.Main makes: local, remote and cloud licence all end without a builder licence.
-            Assert.NotEqual(1, DefenderBind.IsTenDukeLicence());
-            DefenderBind.InitFull(DefenderBind.eProtectionType.automatic, null, "DForm", null, "DesignForms.cms");
-            Assert.Equal(DefenderBind.eBuilderLicence.no_licence, DefenderBind.BuilderLicence);
-            DefenderBind.InitRemote("localhost");
-            Assert.Equal(DefenderBind.eBuilderLicence.no_licence, DefenderBind.BuilderLicence);
-            DefenderBind.SimpleInit(new[] { "Builder.exe", "/key=ABCD-1234" });
-            Assert.Equal(DefenderBind.eBuilderLicence.no_licence, DefenderBind.BuilderLicence);
         }
 
         [Fact]

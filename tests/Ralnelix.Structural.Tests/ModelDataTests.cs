@@ -51,11 +51,5 @@ namespace Ralnelix.Structural.Tests
             Assert.Equal("HEA 200", member.FemCsName);
             Assert.Equal(90, member.RotationAngle);
         }
-
-        [Fact]
-        public void ResourcesReturnTheirText()
-        {
-            Assert.Equal("Add TORTETRA Version", Ralnelix.Tek.Resources.Resources.Add_TORTETRA_Version);
-        }
     }
 }

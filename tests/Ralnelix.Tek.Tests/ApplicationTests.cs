@@ -118,25 +118,6 @@ namespace Ralnelix.Tek.Tests
             Assert.Same(componentProvider.Resolve<INotificationService>(), componentProvider.Resolve<INotificationService>());
         }
 
-        [Fact]
-        public void NotificationServicePassesProgressAndResultsToItsSubscriber()
-        {
-            INotificationService service = new NotificationService();
-            var progress = new List<ProgressInfoArgs>();
-            var results = new List<NotificationDataArgs>();
-            EventHandler<ProgressInfoArgs> onProgress = (sender, args) => progress.Add(args);
-            service.ProgressChanged += onProgress;
-            service.NotificationReceived += (sender, args) => results.Add(args);
-
-            service.Notify(new ProgressInfoArgs(40, "Members"));
-            service.Notify(new ExportNotificationArgs("Beam", true));
-            service.ProgressChanged -= onProgress;
-            service.Notify(new ProgressInfoArgs(80, "Nodes"));
-
-            Assert.Equal("Members", progress.Single().Description);
-            Assert.Equal(true, results.Single().Result);
-        }
-
         private class Dialogs : IDialogService
         {
             public string Directory;

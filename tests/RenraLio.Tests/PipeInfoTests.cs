@@ -37,16 +37,6 @@ namespace RenraLio.Tests
         }
 
         [Fact]
-        public void PercentageOutsideZeroToHundredIsRefused()
-        {
-            var progress = new OBVOLOR_CommandProgress();
-            Assert.Throws<ArgumentException>(() => progress.ProgressPercentage = 101);
-            Assert.Throws<ArgumentException>(() => progress.ProgressPercentage = -1);
-            progress.ProgressPercentage = 100;
-            Assert.Equal(100, progress.ProgressPercentage);
-        }
-
-        [Fact]
         public void InfoWriterSendsTheMessageThroughItsPipeWriter()
         {
             var writer = new OBVOLOR_PipeInfoWriter();

@@ -166,7 +166,7 @@ namespace RenraLio.Concrete.Pipe
                 string readStr = message.ReadString();
                 //результат выполнения 
                 OBVOLOR_eAppCommandResultsAsync result = OBVOLOR_eAppCommandResultsAsync.Unknown;
-                if ( !string.IsNullOrEmpty(readStr) ||(m_callBack != null))
+                if ( !string.IsNullOrEmpty(readStr) &&(m_callBack != null))
                 {
                     result = m_callBack();
                 }
