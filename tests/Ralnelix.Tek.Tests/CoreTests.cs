@@ -216,19 +216,13 @@ namespace Ralnelix.Tek.Tests
                 var beam = new Beam(type) { StartPoint = start.Position, EndPoint = end.Position, Profile = { ProfileString = "HEA200" }, Material = { MaterialString = "S235JR" } };
                 beam.Insert();
                 // The host put the beam into the analysis model on the nodes at its ends; the part's section is set here.
-                var analysisParts = new Analysis().GetAnalysisObjectSelector().GetAllObjectsWithType(AnalysisObject.AnalysisObjectEnum.ANALYSIS_PART, name);
-                while (analysisParts.MoveNext())
-                {
-                    var part = (AnalysisPart)analysisParts.Current;
-                    if (part.PartID.ID == beam.Identifier.ID)
-                    {
-                        part.Material = new AnalysisMaterial { Name = "S235JR", MaterialType = AnalysisMaterial.MaterialTypeEnum.Steel };
-                        part.Profile.Name = "HEA200";
-                        part.Profile.AnalysisSubSections.Add(new AnalysisSubSection { Type = AnalysisSubSection.AnalysisSubSectionTypeEnum.I_SECTION });
-                        part.Modify();
-                    }
-                }
-
+                var analysis = Core.TeklaModel.TeklaAnalysis.Instance;
+                analysis.Clear();
+                var part = analysis.EnumerateAnalysisParts(name).Single(x => x.PartID.ID == beam.Identifier.ID);
+                part.Material = new AnalysisMaterial { Name = "S235JR", MaterialType = AnalysisMaterial.MaterialTypeEnum.Steel };
+                part.Profile.Name = "HEA200";
+                part.Profile.AnalysisSubSections.Add(new AnalysisSubSection { Type = AnalysisSubSection.AnalysisSubSectionTypeEnum.I_SECTION });
+                part.Modify();
                 return beam;
             }
 
