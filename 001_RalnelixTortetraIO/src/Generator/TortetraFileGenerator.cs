@@ -57,10 +57,10 @@ namespace Ralnelix.Tortetra.IO.Generator
             obj.SetAttributeValue("id", "1");
             // When no settings or version are available this is null and the header reads "TORTETRA
             // Engineer " with an empty version.
-            var version = SettingsProvider?.ExchangeSettings.TortetraVersion?.Version;
+            var version = SettingsProvider?.ExchangeSettings?.TortetraVersion?.Version;
             // Falls back to "EC - EN" when the settings provider or the national code is missing.
             // For example, a code named EC_EN is displayed as "EC - EN".
-            var nationalCode = ToDisplayName(SettingsProvider?.ExchangeSettings.NationalCode) ?? "EC - EN";
+            var nationalCode = ToDisplayName(SettingsProvider?.ExchangeSettings?.NationalCode) ?? "EC - EN";
             obj.Add(new XElement("p0", new XAttribute("v", "Unknown")));
             obj.Add(new XElement("p1", new XAttribute("v", nationalCode)));
             obj.Add(new XElement("p2", new XAttribute("v", $"TORTETRA Engineer {version}")));
