@@ -647,7 +647,7 @@ namespace Ralnelix.Tortetra.IO.Parser
                 var defaultDefinitionFileTable = this.DefaultDefinitionFileTables[progId];
 
                 //group by param name
-                var paramNameIdDict = (from def in defaultDefinitionFileTable.Descendants(defFileNameSpace + "def_property").Where(x => x.Parent != null && x.Parent.Equals(defaultDefinitionFileTable))
+                var paramNameIdDict = (from def in defaultDefinitionFileTable.Descendants(this._defaultDefFileNameSpace + "def_property").Where(x => x.Parent != null && x.Parent.Equals(defaultDefinitionFileTable))
                                        let name = def.Attributes("name").FirstOrDefault()?.Value
                                        let loweredName = name?.Trim().ToLowerInvariant()
                                        let id = def.Attributes("id").FirstOrDefault()?.Value
