@@ -82,9 +82,8 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition.ParamDefinitions
                 var linearResult = this.GetCorrespondingMemberResult(project, memberId);
                 if (linearResult != null)
                 {
-                    // The relative coordinate is read from column p2 too, the same column used as
-                    // the member key.
-                    linearResult.RelativeCoordinates.Add(GetValue(row, 2).ParseDoubleString());
+                    // The relative coordinate is read from column p4, as in the internal forces.
+                    linearResult.RelativeCoordinates.Add(GetValue(row, 4).ParseDoubleString());
                     linearResult.Ux.Add(GetValue(row, 6).ParseDoubleString());
                     linearResult.Uy.Add(GetValue(row, 7).ParseDoubleString());
                     linearResult.Uz.Add(GetValue(row, 8).ParseDoubleString());
