@@ -164,13 +164,13 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition.ParamDefinitions
             if (!(arg3 is Dictionary<int, List<Parameter>>) || !((Dictionary<int, List<Parameter>>)arg3).Any() || cs == null) { return; }
             var keyValue = ((Dictionary<int, List<Parameter>>)arg3).First();
             var points = new ArrayList();
-            // Id 2 rows are the points. Each is read as X, Y, Z from the first three values, so a
-            // row with fewer values throws.
+            // Id 2 rows are the points. The first value is the start flag, and X and Y are read
+            // from the second and third values, so a row with fewer values throws.
             keyValue.Value.Where(x => x.Id == 2).ToList().ForEach(x =>
             {
                 if (x.Value is List<string> val)
                 {
-                    points.Add(new Point() { X = val[0].ParseDoubleString(), Y = val[1].ParseDoubleString(), Z = val[2].ParseDoubleString() });
+                    points.Add(new Point() { X = val[1].ParseDoubleString(), Y = val[2].ParseDoubleString() });
                 };
             });
             Parameter materialParam = keyValue.Value.FirstOrDefault(x => x.Id == 3);
