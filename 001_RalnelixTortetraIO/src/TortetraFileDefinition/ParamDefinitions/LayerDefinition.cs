@@ -32,7 +32,7 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition.ParamDefinitions
                                            , p=>p?.Name
                                            , (proj,pObj,val)=>pObj.Name=(val.ToString())),
 
-                    new ParamDefinition<Layer>(0
+                    new ParamDefinition<Layer>(1
                                             , "Comment"
                                             , ParamType.String
                                             , p=>p?.Comment
