@@ -135,15 +135,15 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition.ParamDefinitions
         }
 
         /// <summary>
-        /// Builds one row per geometry entry, with row ids counting up from zero. TableOfGeometry
-        /// must not be null here, or reading Count throws.
+        /// Builds one row per geometry entry, with row ids counting up from zero. A null
+        /// TableOfGeometry gives no rows.
         /// </summary>
         private static SubTable<Member> GetGeometryTableForMember(Member member)
         {
             var rows = new List<Row<Member>>();
             var id = 0;
             var geometries = member.TableOfGeometry;
-            var count = geometries.Count;
+            var count = geometries?.Count ?? 0;
             for (var i = 0; i < count; i++)
             {
                 var geometry = geometries.Get(i);
