@@ -86,10 +86,10 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition.ParamDefinitions
                         // list without a "t" attribute, leaves the edge at 0. The match on "t"
                         // ignores case.
                         var param = (val is List<CustomAttribute> ) ? attributes.FirstOrDefault(x=> x.AttributeName.Equals("t", StringComparison.OrdinalIgnoreCase))?.Value : null; 
-                        // The writer stores the edge in "v" and the edge plus one in "t", yet this
-                        // reads "t" back, so an edge written as 2 carries "t" = 3 and comes back
-                        // as 3. int.Parse throws if "t" holds text that is not a whole number.
-                        pObj.Edge = param != null ? int.Parse(param) : 0;
+                        // The writer stores the edge in "v" and the edge plus one in "t", so this
+                        // reads "t" back and subtracts one: an edge written as 2 carries "t" = 3 and
+                        // comes back as 2. int.Parse throws if "t" holds text that is not a whole number.
+                        pObj.Edge = param != null ? int.Parse(param) - 1 : 0;
                     }  ),
                 }
             };
