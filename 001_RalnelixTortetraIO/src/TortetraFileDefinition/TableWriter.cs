@@ -136,9 +136,9 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition
                     }
                     break;
                 case ParamType.Int32:
-                    bool isEnum = propValue.GetType().IsEnum;
+                    bool isEnum = propValue?.GetType().IsEnum == true;
                     // For Int32, "v" holds the enum's numeric value and "t" its text; a non-enum
-                    // value writes 0 to "v". A null value throws before this point.
+                    // value writes 0 to "v". A null value is omitted like any other null parameter.
                     xParam.SetAttributeValue("v", isEnum ? (int)propValue : 0);
                     xParam.SetAttributeValue("t", propValue);
                     break;
