@@ -75,7 +75,7 @@ namespace Ralnelix.Tortetra.IO.TortetraInterop
             // Each value is quoted and followed by a space, then the trailing space is trimmed,
             // e.g. ["C:\S", "a.tdx"] gives: export "C:\S"  "a.tdx".
             string processParameters = parameters
-                .Aggregate(LoadTortetraFileCommand, (x, y) => x + " \"" + y + "\" ")
+                .Aggregate(LoadTortetraFileCommand, (x, y) => x + " " + QuoteArgument(y) + " ")
                 .TrimEnd();
 
             return RunProcess(processParameters, exePath);
@@ -84,10 +84,17 @@ namespace Ralnelix.Tortetra.IO.TortetraInterop
         private int RunExport(List<string> parameters, string exePath)
         {
             string processParameters = parameters
-                .Aggregate(GetTortetraModelCommand, (x, y) => x + " \"" + y + "\" ")
+                .Aggregate(GetTortetraModelCommand, (x, y) => x + " " + QuoteArgument(y) + " ")
                 .TrimEnd();
 
             return RunProcess(processParameters, exePath);
+        }
+
+        private static string QuoteArgument(string value)
+        {
+            value = value ?? string.Empty;
+            int trailing = value.Length - value.TrimEnd('\\').Length;
+            return "\"" + value + new string('\\', trailing) + "\"";
         }
 
         private int RunProcess(string parameters, string exePath)
