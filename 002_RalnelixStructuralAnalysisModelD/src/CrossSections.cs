@@ -62,7 +62,7 @@ namespace Ralnelix.Structural.Analysis.ModelData
                 // e.g. "7-3".
                 if (isUpdate)
                     base.Add(id.ToString(), cs);
-                else base.Add(id + "-" + cs.Material.Id , cs);
+                else base.Add(id + "-" + (cs.Material != null ? cs.Material.Id.ToString() : "") , cs);
             }
             catch
             {}
