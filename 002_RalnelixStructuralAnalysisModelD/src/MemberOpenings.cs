@@ -11,9 +11,14 @@ namespace Ralnelix.Structural.Analysis.ModelData
 
         public MemberOpening Add(Member member, Double b, Double h, Double d, Double xDistance)
         {
-            // Id is taken from the current count, for example 3 stored openings give Id 4; after
-            // removals this can repeat an Id that is still in use.
-            Int32 id = this.Count + 1;
+            // Id is one more than the highest Id among the stored openings, so it does not
+            // repeat an Id that is still in use.
+            Int32 id = 1;
+            foreach (MemberOpening opening in this)
+            {
+                if (opening.Id >= id)
+                    id = opening.Id + 1;
+            }
             MemberOpening memOpening = new MemberOpening(id);
 
             memOpening.Member = member;
