@@ -41,7 +41,8 @@ namespace Ralnelix.Structural.Analysis.ModelData
 			Point[] innerNodes = new Point[0];
 
 			Member member = Add(id, crossSection, startNode, endNode, innerNodes, systemLineAlignment,
-				eccentricityY, eccentricityZ, lcsRotation, femType, role, shape.ToString());
+				eccentricityY, eccentricityZ, lcsRotation, femType, role,
+				shape == BeamShapeType.Spline ? "curve" : shape.ToString());
 			return member;
 		}
 
