@@ -126,9 +126,14 @@ namespace Ralnelix.Structural.Analysis.ModelData
             SurfaceMeshResult returnRes = surfaceNodeResults.Values.FirstOrDefault(
                 res => res.Node.X == X && res.Node.Y == Y && res.Node.Z == Z);
             // A new node is named after the current count, e.g. "3" when 3 entries exist; if that
-            // name was already used for other coordinates, the existing entry comes back instead.
+            // name is already used, the next unused number is taken instead.
             if (returnRes == null)
-                returnRes = GetSurfaceNodeResult(surfaceNodeResults.Count.ToString(), X, Y, Z);
+            {
+                int nextId = surfaceNodeResults.Count;
+                while (surfaceNodeResults.ContainsKey(nextId.ToString()))
+                    nextId++;
+                returnRes = GetSurfaceNodeResult(nextId.ToString(), X, Y, Z);
+            }
             return returnRes;
         }
 
@@ -156,7 +161,12 @@ namespace Ralnelix.Structural.Analysis.ModelData
             SurfaceMeshResult returnRes = surfaceNodeReactions.Values.FirstOrDefault(
                 res => res.Node.X == X && res.Node.Y == Y && res.Node.Z == Z);
             if (returnRes == null)
-                returnRes = GetSurfaceNodeReactions(surfaceNodeReactions.Count.ToString(), X, Y, Z);
+            {
+                int nextId = surfaceNodeReactions.Count;
+                while (surfaceNodeReactions.ContainsKey(nextId.ToString()))
+                    nextId++;
+                returnRes = GetSurfaceNodeReactions(nextId.ToString(), X, Y, Z);
+            }
             return returnRes;
         }
 
