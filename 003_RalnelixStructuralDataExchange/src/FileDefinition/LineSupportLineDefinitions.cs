@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
@@ -83,16 +84,16 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition
                                                      (project, pObj, val) => pObj.RX = GeneralDefinitions.ParseSupportCoordinationType(val)),
 
                     new ParamDefinition<LineSupport>(10, "Stiffness X", ParamType.Real, (pObj) => pObj?.StiffnessX,
-                                                     (project, pObj, val) => pObj.StiffnessX = double.Parse(val.ToString())),
+                                                     (project, pObj, val) => pObj.StiffnessX = Convert.ToDouble(val, CultureInfo.InvariantCulture)),
 
                     new ParamDefinition<LineSupport>(11, "Stiffness Y", ParamType.Real, (pObj) => pObj?.StiffnessY,
-                                                     (project, pObj, val) => pObj.StiffnessY = double.Parse(val.ToString())),
+                                                     (project, pObj, val) => pObj.StiffnessY = Convert.ToDouble(val, CultureInfo.InvariantCulture)),
 
                     new ParamDefinition<LineSupport>(12, "Stiffness Z", ParamType.Real, (pObj) => pObj?.StiffnessZ,
-                                                     (project, pObj, val) => pObj.StiffnessZ = double.Parse(val.ToString())),
+                                                     (project, pObj, val) => pObj.StiffnessZ = Convert.ToDouble(val, CultureInfo.InvariantCulture)),
 
                     new ParamDefinition<LineSupport>(13, "Stiffness Rx", ParamType.Real, (pObj) => pObj?.StiffnessRX,
-                                                     (project, pObj, val) => pObj.StiffnessRX = double.Parse(val.ToString())),
+                                                     (project, pObj, val) => pObj.StiffnessRX = Convert.ToDouble(val, CultureInfo.InvariantCulture)),
                 }
             };
 
