@@ -737,7 +737,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         var linResult = memberResult.GetLinearReaction(loadCase);
 
                         // Retrieve data from row.
-                        var value = double.Parse(GetValue(row, 1));
+                        var value = double.Parse(GetValue(row, 2));
                         AddPosition(value, linResult, member);
                         linResult.ReactionRx.Add(double.Parse(GetValue(row, 3)));
                         linResult.ReactionRy.Add(double.Parse(GetValue(row, 4)));
@@ -804,7 +804,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                             // it is.
                             var snodeIdText = surfResult.SurfaceNodeReactions.Count
                                 .ToString();
-                            var supRelPos = double.Parse(GetValue(row, 1));
+                            var supRelPos = double.Parse(GetValue(row, 2));
                             var dx = geom1.Node.X - geom0.Node.X;
                             var dy = geom1.Node.Y - geom0.Node.Y;
                             var dz = geom1.Node.Z - geom0.Node.Z;
@@ -853,7 +853,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     var result = memberResult.GetLinearResult(loadCase);
 
                     // Retrieve data from row.
-                    var value = double.Parse(GetValue(row, 2));
+                    var value = double.Parse(GetValue(row, 4));
                     AddPosition(value, result, member);
 
                     result.Ux.Add(double.Parse(GetValue(row, 6)));
@@ -1080,8 +1080,8 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     continue;
                 }
 
-                // The relative coordinate is read from the same column as the member name, p2.
-                memberResult.RelativeCoordinates.Add(GetValue(row, 2).ParseDoubleString());
+                // The relative coordinate is read from p4.
+                memberResult.RelativeCoordinates.Add(GetValue(row, 4).ParseDoubleString());
                 memberResult.Ux.Add(GetValue(row, 6).ParseDoubleString());
                 memberResult.Uy.Add(GetValue(row, 7).ParseDoubleString());
                 memberResult.Uz.Add(GetValue(row, 8).ParseDoubleString());
