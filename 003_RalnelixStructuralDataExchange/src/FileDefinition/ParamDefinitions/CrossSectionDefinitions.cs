@@ -289,17 +289,16 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             // Only the first row is read. Further polygons in the sub-table are ignored.
             var rows = slabSections.First();
             var points = new ArrayList();
-            // Each point parameter is expected to hold at least three strings: X, Y and Z in that
-            // order. Values of any other type are skipped.
+            // Each point parameter is expected to hold at least three strings: the start flag, X
+            // and Y in that order. Values of any other type are skipped.
             rows.Value.Where(x => x.Id == 2).ToList().ForEach(x =>
             {
                 if (x.Value is List<string> keyVal)
                 {
                     points.Add(new Point
                     {
-                        X = double.Parse(keyVal[0]),
-                        Y = double.Parse(keyVal[1]),
-                        Z = double.Parse(keyVal[2])
+                        X = double.Parse(keyVal[1], System.Globalization.CultureInfo.InvariantCulture),
+                        Y = double.Parse(keyVal[2], System.Globalization.CultureInfo.InvariantCulture)
                     });
                 }
             });
@@ -358,7 +357,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             var parsedParameters = new List<CrossSectionParameter>();
             var matCount = 0;
 
-            for (int i = 0; i < parameters.Count; i++)
+            for (int i = 0; i + 1 < parameters.Count; i++)
             {
                 var paramKey = parameters[i].Value.ToString();
                 // When the entry after a name has id 0 or less, the name is skipped and the scan
@@ -412,7 +411,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         {
                             crossSection.Parameters.Add(paramKey,iValue);
                         }
-                        else if (double.TryParse(paramValue, out var dValue))
+                        else if (double.TryParse(paramValue, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out var dValue))
                         {
                             crossSection.Parameters.Add(paramKey,dValue);
                         }
