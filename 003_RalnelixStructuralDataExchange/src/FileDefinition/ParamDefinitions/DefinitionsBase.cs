@@ -111,8 +111,11 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         protected Member2dGeometries GetTableOfGeometry(XElement element, XNamespace nameSpace, Project project)
         {
             var tableOfNodes = new Member2dGeometries();
-            // Any failure, such as a bad number, ends the read without an error. Rows processed
-            // before the failure stay in the result and in project.Nodes.
+            // A missing geometry table gives an empty geometry.
+            if (element == null)
+                return tableOfNodes;
+            // Any failure, such as a bad number, ends the read and is passed on to the caller.
+            // Nodes added before the failure stay in project.Nodes.
             try
             {
                 var rows = XmlHelpers.GetRows(element, nameSpace, XmlConstants);
@@ -146,7 +149,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                                           "6");
                 foreach (var row in rows)
                 {
-                    // A missing cell reads as "0". The text is then converted with the current
+                    // A missing cell reads as "0". The text is then converted with the invariant
                     // culture.
                     var xV = row.Elements.FirstOrDefault(x => x.Name.LocalName.Equals($"p{xIndex}"))
                                  ?.Attributes(XmlConstants.ValueElement)
@@ -162,8 +165,8 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                                     .FirstOrDefault()?.Value ?? "Line";
                     // The id is the node count plus one. The name appends "1" to the count, so a
                     // project with 12 nodes produces id 13 and the name "RN-121".
-                    var node = new Node(project.Nodes.Count + 1, $"RN-{project.Nodes.Count}1", x: System.Convert.ToDouble(xV),
-                        y: System.Convert.ToDouble(yV), z: System.Convert.ToDouble(zV));
+                    var node = new Node(project.Nodes.Count + 1, $"RN-{project.Nodes.Count}1", x: System.Convert.ToDouble(xV, System.Globalization.CultureInfo.InvariantCulture),
+                        y: System.Convert.ToDouble(yV, System.Globalization.CultureInfo.InvariantCulture), z: System.Convert.ToDouble(zV, System.Globalization.CultureInfo.InvariantCulture));
                     // The node is added before the next row is read, so the count used for ids
                     // grows with each row.
                     project.Nodes.Add(node);
@@ -180,6 +183,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             }
             catch
             {
+                throw;
             }
 
             return tableOfNodes;
