@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;
@@ -204,6 +205,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             // The flag is declared outside the loop, so a row without parameter 0 reuses the
             // previous row's flag instead of resetting to false.
             var flag = false;
+            var addedNodeCount = 0;
             foreach (var item in typedVal)
             {
                 var flagParam = item.Value.FirstOrDefault(x => x.Id == 0);
@@ -233,15 +235,17 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         var coordinates = value.TrimStart('[').TrimEnd(']').Split(';');
                         if (coordinates.Length == 3)
                         {
-                            // double.Parse uses the current culture, so the decimal separator in
-                            // the file must match it.
-                            var x = double.Parse(coordinates[0]);
-                            var y = double.Parse(coordinates[1]);
-                            var z = double.Parse(coordinates[2]);
+                            // double.Parse uses the invariant culture, so a dot is the decimal
+                            // separator.
+                            var x = double.Parse(coordinates[0], CultureInfo.InvariantCulture);
+                            var y = double.Parse(coordinates[1], CultureInfo.InvariantCulture);
+                            var z = double.Parse(coordinates[2], CultureInfo.InvariantCulture);
                             // The new node is only passed to the geometry table and is not added
-                            // to project.Nodes, so Count stays the same and later rows produce the
-                            // same id and name.
-                            node = new Node(project.Nodes.Count + 1, string.Format("AN-{0}", project.Nodes.Count + 1), x, y, z);
+                            // to project.Nodes, so nodes created earlier in this table are counted
+                            // separately to give each one its own id and name.
+                            addedNodeCount++;
+                            var newNodeId = project.Nodes.Count + addedNodeCount;
+                            node = new Node(newNodeId, string.Format("AN-{0}", newNodeId), x, y, z);
                         }
                     }
                 }
