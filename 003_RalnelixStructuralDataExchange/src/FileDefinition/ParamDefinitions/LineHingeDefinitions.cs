@@ -164,7 +164,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 							var edgeValue = v?.FirstOrDefault(x => x.AttributeName.Equals(XmlConstants.EnumTypeElement, StringComparison.OrdinalIgnoreCase))?.Value;
 							// A missing attribute list or a missing EnumTypeElement entry sets
 							// Edge to 0.
-							pObj.Edge = edgeValue != null ? int.Parse(edgeValue) : 0;
+							pObj.Edge = edgeValue != null ? int.Parse(edgeValue) - 1 : 0;
 						})
 				}
 			};
