@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;
@@ -147,21 +148,21 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
             // Only Real parameters are kept, so the first three reals of row 0 are taken as X, Y,
             // Z in file order; the string and custom columns are skipped. Values are parsed with
-            // double.Parse under the current culture.
-            var coords = list[0].Where(x => x.ParamType == DataStructures.ParamType.Real).Select(x => double.Parse(x.Value.ToString())).ToList();
+            // double.Parse under the invariant culture.
+            var coords = list[0].Where(x => x.ParamType == DataStructures.ParamType.Real).Select(x => double.Parse(x.Value.ToString(), CultureInfo.InvariantCulture)).ToList();
 
-            // Node ids come from the current node count plus one, so the start node is added to
-            // project.Nodes before the end id is computed; with 4 existing nodes the start becomes
-            // 5 ("N-5") and the end 6 ("N-6").
-            var nodeId = project.Nodes.Count + 1;
+            // Node ids come from the highest existing node id plus one, so the start node is added
+            // to project.Nodes before the end id is computed; with a highest id of 4 the start
+            // becomes 5 ("N-5") and the end 6 ("N-6").
+            var nodeId = project.Nodes.Select(x => x.Value.Id).DefaultIfEmpty(0).Max() + 1;
             var line = load as LineLoadFree;
             line.Start = new Node(nodeId, "N-" + nodeId, coords[0], coords[1], coords[2]);
             project.Nodes.Add(line.Start);
 
             // Row 1 is read the same way for the end point; it needs at least three Real values
             // just like row 0.
-            coords = list[1].Where(x => x.ParamType == DataStructures.ParamType.Real).Select(x => double.Parse(x.Value.ToString())).ToList();
-            nodeId = project.Nodes.Count + 1;
+            coords = list[1].Where(x => x.ParamType == DataStructures.ParamType.Real).Select(x => double.Parse(x.Value.ToString(), CultureInfo.InvariantCulture)).ToList();
+            nodeId = project.Nodes.Select(x => x.Value.Id).DefaultIfEmpty(0).Max() + 1;
             line.End = new Node(nodeId, "N-" + nodeId, coords[0], coords[1], coords[2]);
             project.Nodes.Add(line.End);
         }
