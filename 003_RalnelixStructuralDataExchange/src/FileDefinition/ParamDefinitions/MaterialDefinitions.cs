@@ -140,7 +140,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                 // "reinforcementsteel", and for "steel" any type containing "unknown" is added
                 // too. An empty type never reaches here, because GetTable returns null for it
                 // first.
-                return material != null && (material.Type.ToLowerInvariant().Contains(t) ||
+                return material != null && (material.Type.ToLowerInvariant().Replace(" ", "").Contains(t) ||
                                              (type.Equals("steel", StringComparison.OrdinalIgnoreCase) && material.Type.ToLowerInvariant().Contains("unknown")));
             });
 
@@ -574,7 +574,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             if (pObj.Type.ToLowerInvariant().Equals("steel")) return "Steel";
             if (pObj.Name.ToLowerInvariant().Equals("unknown")) return "General material";
             if (pObj.Type.ToLowerInvariant().Equals("timber")) return "Timber";
-            if (pObj.Type.ToLowerInvariant().Equals("reinforcementsteel")) return "Reinforcement steel";
+            if (pObj.Type.ToLowerInvariant().Replace(" ", "").Equals("reinforcementsteel")) return "Reinforcement steel";
             
             return "Steel";
         }
