@@ -240,19 +240,21 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
         private void ProcessInnerNodes(Project arg1, Member arg2, object arg3)
         {
-            var customAttributes = arg3 as List<Table.CustomAttribute>;
+            // Only the value attributes hold coordinates; the element also carries its header
+            // attribute.
+            var customAttributes = (arg3 as List<Table.CustomAttribute>)?.Where(x => x.AttributeName.StartsWith(XmlConstants.ValueElement)).ToList();
             // A null or empty attribute list leaves the existing inner nodes unchanged.
             if (customAttributes == null || !customAttributes.Any())
                 return;
 
             var ePoints = new List<Point>();
 
-            for (var i = 0; i < customAttributes.Count / 3; i += 3)
+            for (var i = 0; i + 2 < customAttributes.Count; i += 3)
             {
                 double x, y, z;
-                double.TryParse(customAttributes[0].Value, out x);
-                double.TryParse(customAttributes[1].Value, out y);
-                double.TryParse(customAttributes[2].Value, out z);
+                double.TryParse(customAttributes[i].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out x);
+                double.TryParse(customAttributes[i + 1].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out y);
+                double.TryParse(customAttributes[i + 2].Value, NumberStyles.Float, CultureInfo.InvariantCulture, out z);
                 ePoints.Add(new Point
                 {
                     X = x,
@@ -286,7 +288,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             // Row ids are numbered from 0 in the same order as the geometry collection.
             var id = 0;
             var geocollection = member.TableOfGeometry;
-            var count = geocollection.Count;
+            var count = geocollection?.Count ?? 0;
             for (var idx = 0; idx < count; idx++)
             {
                 var geometry = geocollection.Get(idx);
