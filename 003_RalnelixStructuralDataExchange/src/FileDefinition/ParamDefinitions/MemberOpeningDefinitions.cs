@@ -59,9 +59,8 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             {
                 new ParamDefinition<MemberOpening>(0, "Reference Table", DataStructures.ParamType.SubTable, (pObj) =>
                 {
-                    // pObj?.Member is dereferenced without a null check, so an opening with no
-                    // Member throws here while pObj itself may be null.
-                    return GeneralDefinitions.GetBeamReferenceTable<MemberOpening>(pObj?.Member.Id, pObj?.Member.Name);
+                    // pObj and its Member may both be null; either case passes null id and name.
+                    return GeneralDefinitions.GetBeamReferenceTable<MemberOpening>(pObj?.Member?.Id, pObj?.Member?.Name);
                 }, SetParentMember),
                 new ParamDefinition<MemberOpening>(1, "Name", DataStructures.ParamType.String, (pObj) => pObj?.Name, (project, member, val) => member.Name = Convert.ToString(val)),
                 new ParamDefinition<MemberOpening>(2, "Shape", DataStructures.ParamType.Enum, (pObj) => pObj?.Shape, (project, member , val) => member.Shape = (Enums.MemberOpeningShape)val),
