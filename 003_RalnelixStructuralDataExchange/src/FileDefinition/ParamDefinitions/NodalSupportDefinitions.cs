@@ -61,9 +61,9 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         private Table<NodalSupport> GetNodalSupportsParamMap()
         {
             // Setters run with no guard, so a malformed value throws. Enum.Parse is case-sensitive
-            // and accepts only names or numbers of SupportType and SupportSystem, and Double.Parse
-            // uses the current culture, so "1.5" can fail or misread under a comma-decimal
-            // culture. The angle getter writes with the invariant culture.
+            // and accepts only names or numbers of SupportType and SupportSystem. Stiffness values
+            // are read with the invariant culture, and the angle getter writes with the invariant
+            // culture.
             return new Table<NodalSupport>()
             {
                 TableGuid = "DA8176BC-4D4A-43D0-8C62-09DC6B32E290",
@@ -115,7 +115,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         "Stiffness X",
                         ParamType.Real,
                         pObj => (pObj as Support)?.StiffnessX,
-                        (project, pObj, val) => ((Support)pObj).StiffnessX = Double.Parse( val.ToString() )),
+                        (project, pObj, val) => ((Support)pObj).StiffnessX = Convert.ToDouble( val, CultureInfo.InvariantCulture )),
                     new ParamDefinition<NodalSupport>(
                         (int)AttributeIdNodalSupports.CoordinateSystemY,
                         "Y",
@@ -127,7 +127,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         "Stiffness Y",
                         ParamType.Real,
                         pObj =>(pObj as Support)?.StiffnessY,
-                        (project, pObj, val) => ((Support)pObj).StiffnessY = Double.Parse( val.ToString() )),
+                        (project, pObj, val) => ((Support)pObj).StiffnessY = Convert.ToDouble( val, CultureInfo.InvariantCulture )),
                     new ParamDefinition<NodalSupport>(
                         (int)AttributeIdNodalSupports.CoordinateSystemZ,
                         "Z",
@@ -139,7 +139,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         "Stiffness Z",
                         ParamType.Real,
                         pObj =>(pObj as Support)?.StiffnessZ,
-                        (project, pObj, val) => ((Support)pObj).StiffnessZ = Double.Parse( val.ToString() )),
+                        (project, pObj, val) => ((Support)pObj).StiffnessZ = Convert.ToDouble( val, CultureInfo.InvariantCulture )),
                     new ParamDefinition<NodalSupport>(
                         (int)AttributeIdNodalSupports.CoordinateSystemRx,
                         "Rx",
@@ -151,7 +151,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         "Stiffness Rx",
                         ParamType.Real,
                         pObj =>(pObj as Support)?.StiffnessRX,
-                        (project, pObj, val) => ((Support)pObj).StiffnessRX = Double.Parse( val.ToString() )),
+                        (project, pObj, val) => ((Support)pObj).StiffnessRX = Convert.ToDouble( val, CultureInfo.InvariantCulture )),
                     new ParamDefinition<NodalSupport>(
                         (int)AttributeIdNodalSupports.CoordinateSystemRy,
                         "Ry",
@@ -163,7 +163,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         "Stiffness Ry",
                         ParamType.Real,
                         pObj =>(pObj as Support)?.StiffnessRY,
-                        (project, pObj, val) => ((Support)pObj).StiffnessRY = Double.Parse( val.ToString() )),
+                        (project, pObj, val) => ((Support)pObj).StiffnessRY = Convert.ToDouble( val, CultureInfo.InvariantCulture )),
                     new ParamDefinition<NodalSupport>(
                         (int)AttributeIdNodalSupports.CoordinateSystemRz,
                         "Rz",
@@ -175,7 +175,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         "Stiffness Rz",
                         ParamType.Real,
                         pObj =>(pObj as Support)?.StiffnessRZ,
-                        (project, pObj, val) => ((Support)pObj).StiffnessRZ = Double.Parse( val.ToString() )),
+                        (project, pObj, val) => ((Support)pObj).StiffnessRZ = Convert.ToDouble( val, CultureInfo.InvariantCulture )),
                     new ParamDefinition<NodalSupport>(
                         (int)AttributeIdNodalSupports.SupportSystem,
                         "System",
