@@ -71,8 +71,8 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                 {
                     new ParamDefinition<PointLoadBase>(0,"Reference Table", ParamType.SubTable, pObj =>
                         GeneralDefinitions.GetBeamReferenceTable<PointLoadBase>(
-                            (pObj as PointLoadLine)?.Member.Id,
-                            (pObj as PointLoadLine)?.Member.Name), SetParentMember),
+                            (pObj as PointLoadLine)?.Member?.Id,
+                            (pObj as PointLoadLine)?.Member?.Name), SetParentMember),
                     new ParamDefinition<PointLoadBase>(4,"Name",ParamType.String,pObj => pObj?.Name,
                         (project, pObj, val) => { pObj.Name = "M" + val; }),
                     new ParamDefinition<PointLoadBase>(5,"Load Case", ParamType.Reference, pObj => pObj?.LoadCase, 
