@@ -63,8 +63,8 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                 {
                     new ParamDefinition<PointLoadBase>(0,"Reference Table", ParamType.SubTable, pObj =>
                         GeneralDefinitions.GetStructNodeReferenceTable<PointLoadBase>(
-                            (pObj as PointLoadPoint)?.Node.Id,
-                            (pObj as PointLoadPoint)?.Node.Name), SetParentNode),
+                            (pObj as PointLoadPoint)?.Node?.Id,
+                            (pObj as PointLoadPoint)?.Node?.Name), SetParentNode),
                     new ParamDefinition<PointLoadBase>(1,"Name",ParamType.String,pObj => pObj?.Name,
                         (project, pObj, val) => { pObj.Name = "N" + val; }),
                     new ParamDefinition<PointLoadBase>(2,"Load Case", ParamType.Reference, pObj => pObj?.LoadCase,
