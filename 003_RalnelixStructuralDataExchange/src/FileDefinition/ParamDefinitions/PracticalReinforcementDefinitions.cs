@@ -191,7 +191,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
           SMax = reinfRow.GetDouble("SMax"),
           Allocation = GetAllocation(reinfRow.GetElement("Reference Table"), nameSpace, project),
           ReinfBarLayers = reinfRow.GetAllElements("ReinfBarLayers").SelectMany(x => GetReinfBarLayers(x, nameSpace, project)).ToArray(),
-          ShearLayers = GetShearLayers(reinfRow.GetElement("ShearLayers"), nameSpace, project)
+          ShearLayers = reinfRow.GetAllElements("ShearLayers").SelectMany(x => GetShearLayers(x, nameSpace, project)).ToArray()
         };
         project.PracticalReinforcements.Add(reinf);
       }
@@ -455,10 +455,10 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
       // column 3 because GetAllocation falls back to that column.
       paramElement0.Add(GetValueParam(0, "Member Type", "{ECB5D684-7357-11D4-9F6C-00104BC3B443}"));
       paramElement0.Add(GetValueParam(1, "Member Type Name", "EP_DSG_Elements.EP_Beam.1"));
-      // Allocation is dereferenced without a check, so a reinforcement loaded without a resolvable
-      // member cannot be written.
-      paramElement0.Add(GetValueParam(2, "Member Id", reinf.Allocation.Id));
-      paramElement0.Add(GetValueParam(3, "Member Name", reinf.Allocation.Name));
+      // A reinforcement loaded without a resolvable member is written without member id and name
+      // values.
+      paramElement0.Add(GetValueParam(2, "Member Id", reinf.Allocation?.Id));
+      paramElement0.Add(GetValueParam(3, "Member Name", reinf.Allocation?.Name));
       xObj.Add(GetSubTableElement(0, "Reference Table", new[] { paramElement0 }));
 
       xObj.Add(GetValueParam(1, "SMax", reinf.SMax));
@@ -472,9 +472,8 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
       // The counter restarts so shear layer sub-tables are also numbered from 0, independent of
       // how many bar layers came before.
       id = 0;
-      // Unlike the bar layers, the reader takes only one "ShearLayers" element through GetElement,
-      // so with several shear layers each written in its own sub-table, only the one GetElement
-      // returns is read back.
+      // As with the bar layers, each shear layer is written in its own sub-table and the reader
+      // gathers them back with GetAllElements.
       GetShearLayersToWrite(reinf).ToList().ForEach(x => xObj.Add(GetSubTableElement(4, "ShearLayers", new[] { x },id++)));
     }
 
@@ -653,9 +652,9 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         parameterElement.SetAttributeValue(XmlConstants.XElement, id.Value);
       }
       // Header entries are built from the direct children of the first row only, so every row
-      // passed here must share that row's parameter layout. An empty rows array throws at First(),
-      // which matters for layers with no points, spans, zones or branches.
-      var headers = rows.First().Descendants().Where(x => x.Parent == rows.First()).Select(x => new
+      // passed here must share that row's parameter layout. An empty rows array yields an empty
+      // header set, which matters for layers with no points, spans, zones or branches.
+      var headers = rows.Take(1).SelectMany(r => r.Descendants().Where(x => x.Parent == r)).Select(x => new
       {
         index = x.Name.LocalName.Replace("p", ""),
         header = x.Attributes("h").FirstOrDefault()?.Value
