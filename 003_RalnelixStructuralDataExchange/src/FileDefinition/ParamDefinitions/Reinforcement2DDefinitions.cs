@@ -24,7 +24,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
     {
       {"Reference Table", new[] {0}},
       {"Name", new[] {1}},
-      {"Geometry defined by", new[] {1}},
+      {"Geometry defined by", new[] {2}},
       {"Type", new[] {4}},
       {"Material", new[] {5}},
       {"Surface", new[] {6}},
@@ -34,8 +34,8 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
       {"Diameter (dl)", new[] {10, 15}},
       {"Concrete cover (cl,cu)", new[] {11, 16}},
       {"Bar distance (sl)", new[] {12, 17}},
-      {"Offset", new[] {12, 18}},
-      {"Reinf. area", new[] {13, 19}},
+      {"Offset", new[] {13, 18}},
+      {"Reinf. area", new[] {14, 19}},
       {"Table of geometry", new[]{21}}
     };
 
