@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.Table;
@@ -76,18 +77,23 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         /// </summary>
         private void AfterCreated(Project project, DesignInfo info, System.Xml.Linq.XElement val)
         {
-            // Every "k" in the string becomes "kip", so "12.5 k-ft" reads "12.5 kip-ft"; a value
-            // already holding "kip" would become "kipip", and a null force value throws here.
-            info.MomentBegin = info.MomentBegin.Replace("k", "kip");
-            info.MomentEnd = info.MomentEnd.Replace("k", "kip");
-            info.ShearForceBegin = info.ShearForceBegin.Replace("k", "kip");
-            info.ShearForceEnd = info.ShearForceEnd.Replace("k", "kip");
+            // A standalone "k" unit becomes "kip", so "12.5 k-ft" reads "12.5 kip-ft"; other units
+            // and null force values are left as they are.
+            info.MomentBegin = ToKip(info.MomentBegin);
+            info.MomentEnd = ToKip(info.MomentEnd);
+            info.ShearForceBegin = ToKip(info.ShearForceBegin);
+            info.ShearForceEnd = ToKip(info.ShearForceEnd);
 
             // The beam is found by name, so a missing or unmatched name leaves the info unlinked
             // rather than failing the import.
             var memb = project.Members.FirstOrDefaultWithName((info as VirtualJoistDesignInfo)?.BeamName);
             if (memb != null)
                 memb.DesignInfo = info;
+        }
+
+        private static string ToKip(string value)
+        {
+            return value == null ? null : Regex.Replace(value, @"(?<![A-Za-z])k(?![A-Za-z])", "kip");
         }
     }
 }
