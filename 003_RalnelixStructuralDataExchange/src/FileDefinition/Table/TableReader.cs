@@ -3,6 +3,7 @@ using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
 using Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Ralnelix.Structural.DataExchange.FileDefinition.Utils;
@@ -77,7 +78,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Table
                     return paramElement == null
                         ? 0.0
                         : Double.Parse(paramElement.Attributes(XmlConstants.ValueElement).FirstOrDefault()?.Value ??
-                                       "0");
+                                       "0", CultureInfo.InvariantCulture);
                 case ParamType.SubTable:
                     return ReadSubTable(paramElement);
                 case ParamType.Custom:
@@ -160,7 +161,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Table
                             double tryDouble;
                             // A plain value that parses as a double is typed Real, otherwise
                             // String, so numeric text meant as a name is still read as Real.
-                            paramToAdd.ParamType = double.TryParse(simpleVal.Value, out tryDouble)
+                            paramToAdd.ParamType = double.TryParse(simpleVal.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tryDouble)
                                 ? ParamType.Real
                                 : ParamType.String;
                         }
