@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Ralnelix.Structural.DataExchange.FileDefinition.Exceptions;
@@ -88,9 +89,9 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Utils
         public double GetDouble(string name)
         {
             var val = FirstOrDefaultValue(name);
-            // double.Parse uses the current culture, so a decimal separator that does not match it
-            // fails or misreads the value. A missing value gives 0.
-            return double.Parse(val?.Value ?? "0");
+            // double.Parse uses the invariant culture, so a dot is the decimal separator whatever
+            // the machine culture. A missing value gives 0.
+            return double.Parse(val?.Value ?? "0", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -138,7 +139,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Utils
                 {
                     // Values that do not parse are skipped, so each array can be shorter than its
                     // row.
-                    if (double.TryParse(e.Attributes(XmlConstants.ValueElement).First()?.Value, out var num))
+                    if (double.TryParse(e.Attributes(XmlConstants.ValueElement).First()?.Value, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out var num))
                     {
                         intList.Add(num);
                     }
@@ -189,7 +190,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.Utils
                 // Only the first element of each row is read; rows that are empty or do not parse
                 // add nothing.
                 var o = x.FirstOrDefault()?.Attributes(XmlConstants.ValueElement).FirstOrDefault()?.Value;
-                if (double.TryParse(o, out double num))
+                if (double.TryParse(o, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out double num))
                 {
                     retList.Add(num);
                 }
