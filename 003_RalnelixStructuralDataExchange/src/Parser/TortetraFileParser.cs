@@ -119,7 +119,7 @@ namespace Ralnelix.Structural.DataExchange.Parser
                     if (containerFilters != null && containerFilters.Count != 0 && !containerFilters.Contains(tableType))
                         continue;
                     //def table
-                    var defTable = defTables.ContainsKey(tableType) ? defTables[tableType] : null;
+                    var defTable = defTables.ContainsKey(containerType + "-" + tableType) ? defTables[containerType + "-" + tableType] : null;
 
                     // Several results tables under one load case add to the same member result
                     // dictionary.
