@@ -181,7 +181,7 @@ namespace Ralnelix.Structural.ModelData
         public MemberHinge Copy()
         {
             // The copy has id 0 and the name "Unknown", and it has no Member. Stiffness values are
-            // not carried over, so spring stiffnesses go back to 0.
+            // carried over with the release types.
             return new MemberHinge
             {
                 Position = this.Position,
@@ -190,7 +190,13 @@ namespace Ralnelix.Structural.ModelData
                 Uz = this.Uz,
                 FiX = this.FiX,
                 FiY = this.FiY,
-                FiZ = this.FiZ
+                FiZ = this.FiZ,
+                StiffnessUx = this.StiffnessUx,
+                StiffnessUy = this.StiffnessUy,
+                StiffnessUz = this.StiffnessUz,
+                StiffnessFiX = this.StiffnessFiX,
+                StiffnessFiY = this.StiffnessFiY,
+                StiffnessFiZ = this.StiffnessFiZ
             };
         }
         #endregion
