@@ -74,7 +74,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                     var gi = loadCombination.GroupIDs[i];
                     // A load case is matched by a key that ends with the group id; group ids with
                     // no matching case are skipped silently.
-                    var loadcase = project.LoadCases.FirstOrDefaultWithKeyEndsWith(gi.ToString());
+                    var loadcase = project.LoadCases.FirstOrDefaultWithKeyEndsWith($"_{gi}");
                     if (loadcase != null)
                     {
                         prloadCombination.LoadCases.Add(loadcase);
@@ -102,7 +102,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
             {
                 if (loadCase != null)
                 {
-                    int index = loadCase.Name.IndexOf('_');
+                    int index = loadCase.Name.LastIndexOf('_');
                     // Drops the "_id" suffix added in AddLoadCases, so "Dead_42" becomes "Dead"; a
                     // name that starts with '_' or has none stays as it is.
                     loadCase.Name = index > 0 ? loadCase.Name.Substring(0, index) : loadCase.Name;
