@@ -164,7 +164,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
         {
             var beam = teklaMember.Model as Beam;
             //member is a tekla beam
-            if (beam != null && !ExchangeSettings.Ignore1DMembers)
+            if (beam != null && (!ExchangeSettings.Ignore1DMembers || beam.Type == Beam.BeamTypeEnum.PANEL))
             {
                 if (beam.Type == Beam.BeamTypeEnum.PANEL)
                 {
@@ -420,7 +420,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 if (!IsAnalysisLineDeviatedForWall(analysisPart, analysisArea))
                 {
                     GenerateGeometryTable(project, analysisArea, wall);
-                    AddOpenings(analysisPart, part, project, wall);
+                    AddOpenings(analysisPart, new[] { analysisArea }, part, project, wall);
                     AddLineHinges(analysisArea, part, project, wall);
                     walls.Add(wall);
                     NotifyAndSync(
@@ -613,15 +613,20 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 
         private void AddOpenings(AnalysisPart part, Part plate, Project project, Member2d member2D)
         {
+            AddOpenings(part, part.AnalysisAreas, plate, project, member2D);
+        }
+
+        private void AddOpenings(AnalysisPart part, IEnumerable<AnalysisArea> analysisAreas, Part plate,
+            Project project, Member2d member2D)
+        {
             if (ExchangeSettings.IgnoreOpenings) return;
 
             Dictionary<BooleanPart, List<Point>> openingPartPoints = GetBooleanParts(plate);
 
-            foreach (var analysisArea in part.AnalysisAreas)
+            foreach (var analysisArea in analysisAreas)
             {
-                // Holes from every analysis area of the part are added to this one member. For
-                // walls this runs once per exported area, so a wall part with several areas adds
-                // its holes again for each area.
+                // Holes from every given analysis area are added to this one member. Walls pass
+                // only the area of the exported member, so each wall gets its own holes.
                 if (analysisArea.AreaHoles.Count > 0)
                 {
                     foreach (var areaHole in analysisArea.AreaHoles)
