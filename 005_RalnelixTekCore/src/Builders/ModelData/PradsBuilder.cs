@@ -1,3 +1,4 @@
+using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Tek.Core.Converters;
@@ -43,10 +44,10 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 			{
 				var beam = beamReinforcements.First().Father as Beam;
 
-				// The member is found by name suffix; a shorter ID can also match a longer one
-				// ending in the same digits.
-				var member = project.Members.Values.FirstOrDefault(x => x.Name.EndsWith(beamReinforcements.Key.ToString()));
-				if (member != null)
+				// The member is found by name suffix; the suffix must not be preceded by another
+				// digit.
+				var member = project.Members.FirstOrDefaultWithNameEndsWith(beamReinforcements.Key.ToString());
+				if (member != null && beam != null)
 				{
 					var pradId = member.Id;
 					var pradName = $"PRAD{member.Id}";
@@ -177,7 +178,9 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 		{
 			var shearLayersCollection = new List<ShearLayer>();
 			// The layer template takes diameter, grade and spacing limits from the first shear
-			// group only; an empty list throws here.
+			// group only; an empty list gives no layer.
+			if (!shearBars.Any())
+				return shearLayersCollection;
 			var shearLayer = CreateShearLayer(project, shearBars.First(), beam, member, 0);
 
 			var span = shearLayer.SpansData[0];
@@ -278,9 +281,10 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 
 				firstSpacing = spacing;
 				// A spacing change means the last bar of the old run starts the new run, so it is
-				// dropped from the closed group to avoid counting it twice. Example: spacings
-				// 150,150,200 give groups {b0,b1,b2} and {b2,b3}.
-				groupedRebarGeometries.Add(group.Take(group.Count - 1).ToList());
+				// dropped from the closed group to avoid counting it twice, unless the closed group
+				// has only two bars. Example: spacings 150,150,200 give groups {b0,b1} and {b2,b3};
+				// spacings 150,200 give {b0,b1} and {b1,b2}.
+				groupedRebarGeometries.Add(group.Count > 2 ? group.Take(group.Count - 1).ToList() : group);
 				group = new List<RebarGeometry> { prevBar, currentBar };
 			}
 
@@ -453,7 +457,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 					Torsional = true,
 					ReinfLayerType = GetReinfLayerType(barDistance, beamLength),
 					LayerIndex = barIndex,
-					Diameter = double.Parse(bar is RebarGroup ? ((RebarGroup)bar).Size : ((SingleRebar)bar).Size).ToTortetraLength(),
+					Diameter = double.Parse(bar is BaseRebarGroup ? ((BaseRebarGroup)bar).Size : ((SingleRebar)bar).Size).ToTortetraLength(),
 					NoOfBars = bar.GetNumberOfRebars(),
 					StartPos = (barStartPoint.X / beamLength) * beamLength.ToTortetraLength(),
 					EndPos = (barEndPoint.X / beamLength) * beamLength.ToTortetraLength(),
@@ -499,7 +503,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 					Torsional = true,
 					ReinfLayerType = GetReinfLayerType(barLength, beamLength),
 					LayerIndex = barIndex,
-					Diameter = double.Parse(bar is RebarGroup ? ((RebarGroup)bar).Size : ((SingleRebar)bar).Size).ToTortetraLength(),
+					Diameter = double.Parse(bar is BaseRebarGroup ? ((BaseRebarGroup)bar).Size : ((SingleRebar)bar).Size).ToTortetraLength(),
 					NoOfBars = bar.GetNumberOfRebars(),
 					StartPos = (barStartPoint.X / beamLength) * beamLength.ToTortetraLength(),
 					EndPos = (barEndPoint.X / beamLength) * beamLength.ToTortetraLength(),
