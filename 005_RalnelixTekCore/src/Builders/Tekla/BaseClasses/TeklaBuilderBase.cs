@@ -280,10 +280,12 @@ namespace Ralnelix.Tek.Core.Builders.Tekla.BaseClasses
             }
             catch (Exception ex)
             {
-                // Only interop exceptions are reported. Any other exception is swallowed, and the
-                // caches may be left partly filled.
+                // Interop exceptions report their inner exception; any other exception is reported
+                // as is. The caches may be left partly filled.
                 if (ex is TeklaStructuresInteropException)
                     StatusReporter.ReportError(((TeklaStructuresInteropException)ex).Exception.ToString());
+                else
+                    StatusReporter.ReportError(ex.ToString());
             }
         }
 
@@ -343,23 +345,22 @@ namespace Ralnelix.Tek.Core.Builders.Tekla.BaseClasses
             // Find beam from model having specified node as its start or end node.
             Member parentBeam = project.Members.FirstOrDefaultWithCondition(member => member.StartNode.Equals(node) || member.EndNode.Equals(node));
             // Only the first member touching the node is used. A member whose name has no beam
-            // gives null, and so does a model with no beams, where the dictionary itself is null
-            // and would throw.
-            if (parentBeam == null || !BeamNamesDictionary.ContainsKey(parentBeam.Name)) return null;
+            // gives null, and so does a model with no beams, where the dictionary itself is null.
+            if (parentBeam == null || BeamNamesDictionary == null || !BeamNamesDictionary.ContainsKey(parentBeam.Name)) return null;
             return BeamNamesDictionary[parentBeam.Name];
         }
 
         protected TsModel.Beam FindParent(Member parentMember)
         {
             // Find beam from model corresponding to specified parent member.
-            if (parentMember == null || !BeamNamesDictionary.ContainsKey(parentMember.Name)) return null;
+            if (parentMember == null || BeamNamesDictionary == null || !BeamNamesDictionary.ContainsKey(parentMember.Name)) return null;
             return BeamNamesDictionary[parentMember.Name];
         }
 
         protected TsModel.Beam FindParent(string memberName)
         {
             // Find beam from model corresponding to specified parent member.
-            if (!BeamNamesDictionary.ContainsKey(memberName)) return null;
+            if (BeamNamesDictionary == null || !BeamNamesDictionary.ContainsKey(memberName)) return null;
             return BeamNamesDictionary[memberName];
         }
 
