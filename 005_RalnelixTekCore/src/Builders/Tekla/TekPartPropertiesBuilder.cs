@@ -140,6 +140,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
             if (string.IsNullOrEmpty(Synchronization.GetMemberName(modelItem.Identifier.GUID) ??
                                      Synchronization.GetMember2DName(modelItem.Identifier.GUID)))
             {
+                var storedAxisLocation = part.AnalysisPartPositionProperties.AxisLocation;
                 // These assignments are only made in memory. If the early return below is taken,
                 // Modify is never called and they are not saved.
                 part.AnalysisPartPositionProperties.AxisLocation = AnalysisPartPositionProperties.AxisLocationEnum
@@ -151,13 +152,15 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                     : AnalysisPartAnalysisProperties.AnalysisClassEnum.BEAM;
                 // Nothing is saved when the axis location already matches and both offsets are
                 // within 0.0001 of Ey and Ez.
-                if (part.AnalysisPartPositionProperties.AxisLocation == axisLocation &&
+                if (storedAxisLocation == axisLocation &&
                     System.Math.Abs(part.AnalysisPartPositionProperties.AxisOffset.Y - member.Ey) < .0001 &&
                     System.Math.Abs(part.AnalysisPartPositionProperties.AxisOffset.Z -  member.Ez)< .0001) return;
                 // The Column role maps to the COLUMN class and every other role maps to BEAM.
                 part.AnalysisPartAnalysisProperties.AnalysisClass = analysisClass;
                 part.AnalysisPartPositionProperties.KeepAxis = AnalysisModel.KeepAxisEnum.AXIS;
                 part.AnalysisPartPositionProperties.AxisLocation = axisLocation;
+                part.AnalysisPartPositionProperties.AxisOffset.Y = member.Ey;
+                part.AnalysisPartPositionProperties.AxisOffset.Z = member.Ez;
                 part.Modify();
                 StatusReporter.ReportStatus(string.Format(RES.Tekla_Analysis_Properties_Updated_For_Member, member.Name));
             }
