@@ -522,22 +522,22 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
             var endPoint = rebarPoints[rebarPoints.Count - 1].Key;
             double leftFlangeRange, rightFlangeRange;
             var orientationVector = new Point(endPoint.X - startPoint.X, endPoint.Y - startPoint.Y, endPoint.Z - startPoint.Z);
-            // The flange range is taken on the first axis the layer changes along. The splitter,
-            // however, always compares Y.
+            // The flange range is taken on the first axis the layer changes along. The splitter
+            // compares the same axis.
             if (orientationVector.X != 0.0)
             {
-                leftFlangeRange = startPoint.X - flangeLength;
-                rightFlangeRange = endPoint.X + flangeLength;
+                leftFlangeRange = Math.Min(startPoint.X, endPoint.X) + flangeLength;
+                rightFlangeRange = Math.Max(startPoint.X, endPoint.X) - flangeLength;
             }
             else if (orientationVector.Y != 0.0)
             {
-                leftFlangeRange = startPoint.Y - flangeLength;
-                rightFlangeRange = endPoint.Y + flangeLength;
+                leftFlangeRange = Math.Min(startPoint.Y, endPoint.Y) + flangeLength;
+                rightFlangeRange = Math.Max(startPoint.Y, endPoint.Y) - flangeLength;
             }
             else
             {
-                leftFlangeRange = startPoint.Z - flangeLength;
-                rightFlangeRange = endPoint.Z + flangeLength;
+                leftFlangeRange = Math.Min(startPoint.Z, endPoint.Z) + flangeLength;
+                rightFlangeRange = Math.Max(startPoint.Z, endPoint.Z) - flangeLength;
             }
 
             return this.GetSplittedRebarPointCollection(rebarPoints, leftFlangeRange, rightFlangeRange);
@@ -558,16 +558,18 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
             var flangeRebarPoints = new List<KeyValuePair<Point, Point>>();
             var webRebarPoints = new List<KeyValuePair<Point, Point>>();
             var tolerance = 0.001;
+            var firstKey = rebarPoints[0].Key;
+            var lastKey = rebarPoints[rebarPoints.Count - 1].Key;
+            Func<Point, double> axisValue = p => firstKey.X != lastKey.X ? p.X : (firstKey.Y != lastKey.Y ? p.Y : p.Z);
 
             foreach (var point in rebarPoints)
             {
-                // If secondFlange
-                if (PositionConverters.IsGreaterThan(point.Key.Y, leftFlangeRange, tolerance))
+                // If firstFlange
+                if (!PositionConverters.IsGreaterOrEqual(axisValue(point.Key), leftFlangeRange, tolerance))
                 {
                     firstFlangeRebarPoints.Add(point);
                 }
-                else if (PositionConverters.IsLesserOrEqual(point.Key.Y, leftFlangeRange, tolerance)
-                         && PositionConverters.IsGreaterOrEqual(point.Key.Y, rightFlangeRange, tolerance))
+                else if (!PositionConverters.IsLesserOrEqual(axisValue(point.Key), rightFlangeRange, tolerance))
                 {
                     secondFlangeRebarPoints.Add(point);
                 }
@@ -1002,8 +1004,8 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                 var drivingVector = ReinforcementUtils.GetDrivingVector(beam);
                 var startHorizontalToVerticalDistance = MetricConverters.ToTeklaLength(reinf.EndPos);
 
-                // The middle index rounds up. For example, 5 points take index 3, not 2.
-                var singlepoints = new KeyValuePair<Point, Point>[] { points[0], points[(int)Math.Ceiling(points.Count / 2.0)], points[points.Count - 1] };
+                // The middle index rounds down. For example, 5 points take index 2.
+                var singlepoints = new KeyValuePair<Point, Point>[] { points[0], points[points.Count / 2], points[points.Count - 1] };
                 foreach (var point in singlepoints)
                 {
                     var sPoint = point.Key;
