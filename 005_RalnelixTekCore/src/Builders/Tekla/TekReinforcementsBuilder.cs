@@ -637,7 +637,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                 double endOffset = endOffsets.Count > i && !isAssymetric ? endOffsets[i] : 0;
                 int barNumber = barNumbers[i];
                 double distance = distances[i];
-                return (this.GetCountableRebars(reinf, barNumber) * distance.ToTeklaLength()) + startOffset + endOffset;
+                return (this.GetCountableRebars(reinf, barNumber) * distance.ToTeklaLength()) + startOffset.ToTeklaLength() + endOffset.ToTeklaLength();
             }).Sum();
 
             double beamLength = PositionConverters.FindDistance(beam.StartPoint, beam.EndPoint);
@@ -647,7 +647,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
             // offset of 100. Columns and single zones with partitions skip this step.
             if (barsLength > beamLength && beam.Type == Beam.BeamTypeEnum.BEAM && !IsSingleZoneWithPartions(reinf))
             {
-                beginOffsets[0] = (barsLength - beamLength) / 2.0;
+                beginOffsets[0] = ((barsLength - beamLength) / 2.0).ToTortetraLength();
             }
             else if (CanIgnoreStartOffset(reinf) && !IsSingleZoneWithPartions(reinf))
             {
@@ -1108,7 +1108,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                         distances.Add(zoneSpacings.Count > zonalPassageCounter ? zoneSpacings[zonalPassageCounter] : 0);
                         diameters.Add(zoneDiameters.Count > zonalPassageCounter ? zoneDiameters[zonalPassageCounter] : 0);
                         beginOffsets.Add(zoneBeginOffsets.Count > zonalPassageCounter ? zoneBeginOffsets[zonalPassageCounter] : zoneBeginOffsets.LastOrDefault());
-                        endOffsets.Add(zoneEndOffsets.Count > zonalPassageCounter ? zoneEndOffsets[zonalPassageCounter] : zoneBeginOffsets.LastOrDefault());
+                        endOffsets.Add(zoneEndOffsets.Count > zonalPassageCounter ? zoneEndOffsets[zonalPassageCounter] : zoneEndOffsets.LastOrDefault());
                         zonalPassageCounter++;
                     }
 
@@ -1128,7 +1128,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                         distances.Add(zoneSpacings.Count > zonalPassageCounter ? zoneSpacings[zonalPassageCounter] : 0);
                         diameters.Add(zoneDiameters.Count > zonalPassageCounter ? zoneDiameters[zonalPassageCounter] : 0);
                         beginOffsets.Add(zoneBeginOffsets.Count > zonalPassageCounter ? zoneBeginOffsets[zonalPassageCounter] : zoneBeginOffsets.LastOrDefault());
-                        endOffsets.Add(zoneEndOffsets.Count > zonalPassageCounter ? zoneEndOffsets[zonalPassageCounter] : zoneBeginOffsets.LastOrDefault());
+                        endOffsets.Add(zoneEndOffsets.Count > zonalPassageCounter ? zoneEndOffsets[zonalPassageCounter] : zoneEndOffsets.LastOrDefault());
 
                         barNumbers.Add(lastBarNumbers[lastPassageCounter]);
                         distances.Add(lastSpacings[lastPassageCounter]);
@@ -1136,8 +1136,11 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
 
                         zonalPassageCounter++;
                     }
-                    beginOffsets.Add(zoneBeginOffsets.Count > zonalPassageCounter ? zoneBeginOffsets[zonalPassageCounter] : zoneBeginOffsets.LastOrDefault());
-                    endOffsets.Add(zoneEndOffsets.Count > zonalPassageCounter ? zoneEndOffsets[zonalPassageCounter] : zoneBeginOffsets.LastOrDefault());
+                    if (!string.IsNullOrEmpty(part))
+                    {
+                        beginOffsets.Add(zoneBeginOffsets.Count > zonalPassageCounter ? zoneBeginOffsets[zonalPassageCounter] : zoneBeginOffsets.LastOrDefault());
+                        endOffsets.Add(zoneEndOffsets.Count > zonalPassageCounter ? zoneEndOffsets[zonalPassageCounter] : zoneEndOffsets.LastOrDefault());
+                    }
                     lastPassageCounter++;
                 }
                 // Zone entries not consumed by the parts are appended in order.
@@ -1149,7 +1152,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                         distances.Add(zoneSpacings.Count > i ? zoneSpacings[i] : 0);
                         diameters.Add(zoneDiameters.Count > i ? zoneDiameters[i] : 0);
                         beginOffsets.Add(zoneBeginOffsets.Count > i ? zoneBeginOffsets[i] : zoneBeginOffsets.LastOrDefault());
-                        endOffsets.Add(zoneEndOffsets.Count > i ? zoneEndOffsets[i] : zoneBeginOffsets.LastOrDefault());
+                        endOffsets.Add(zoneEndOffsets.Count > i ? zoneEndOffsets[i] : zoneEndOffsets.LastOrDefault());
                     }
                 }
             }
