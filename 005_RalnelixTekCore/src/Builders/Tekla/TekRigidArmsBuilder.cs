@@ -131,10 +131,11 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
 
             
             // Keyed by node label numbers, not positions as in GetRigidArms, because here nodes
-            // are found again from stored coordinates. Duplicate label pairs make ToDictionary
-            // throw.
+            // are found again from stored coordinates. Of links with the same label pair, the
+            // first one is used.
             var existingNodeLinks = TeklaAnalysis.Instance.EnumerateAnalysisNodeLinks(this.AnalysisModelName)
-                .ToDictionary(x => $"{x.StartNode.Label.Number}-{x.EndNode.Label.Number}", x => x);
+                .GroupBy(x => $"{x.StartNode.Label.Number}-{x.EndNode.Label.Number}")
+                .ToDictionary(g => g.Key, g => g.First());
 
             foreach (var rigidArmDetail in obsoleteRigidArmDetails)
             {
@@ -188,10 +189,11 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
         /// </summary>
         private  IEnumerable<Tuple<RigidArm, AnalysisNodeLink, EntityState>> GetRigidArms()
         {
-            // Keyed by start and end node positions. ToDictionary throws if two existing links
-            // share the same start and end positions, and the whole enumeration then fails.
+            // Keyed by start and end node positions. If two existing links share the same start
+            // and end positions, the first one is used.
             var nodeLinks = TeklaAnalysis.Instance.EnumerateAnalysisNodeLinks(this.AnalysisModelName)
-                .ToDictionary(x => $"{x.StartNode.Position}-{x.EndNode.Position}", x => x);
+                .GroupBy(x => $"{x.StartNode.Position}-{x.EndNode.Position}")
+                .ToDictionary(g => g.Key, g => g.First());
            
             foreach (object item in Project.RigidArms)
             {
