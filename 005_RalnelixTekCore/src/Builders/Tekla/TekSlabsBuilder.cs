@@ -199,13 +199,13 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
             string partName = EntityNameToDisplayNameConverter.GetDisplayNameForEntity(member.Type.OwnName());
             // A generic member's display name depends on the material, matching the labels used in
             // DeleteSlabs.
-            if (member.Type == Member2dType.GENERIC)
+            if (member.Type == Member2dType.GENERIC && part != null)
             {
                 var curMaterial = part.Material.MaterialString != null && materials.ContainsKey(part.Material.MaterialString) ? materials[part.Material.MaterialString] : null;
                 partName = curMaterial != null && curMaterial.Type.IsConcrete() ? Resources.Resources.ConcreteSlab : Resources.Resources.ContourPlate;
             }
 
-            if (entityState == EntityState.NewEntity)
+            if (part != null && entityState == EntityState.NewEntity)
             {
                 var result = part != null && part.Insert();
                 if (part != null && !result)
@@ -220,7 +220,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                     _parts.Add(member.Name, part);
                 }
             }
-            else if (entityState == EntityState.ModifiedEntity)
+            else if (part != null && entityState == EntityState.ModifiedEntity)
             {
                 var result = part != null && part.Modify();
                 if (part != null && !result)
@@ -294,7 +294,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
 
             var plane = MemberSystemLineAlignmentConverter.GetPlaneEnum(member.MemberSystemAlignment);
 
-            var profile = string.Format("{0}*{1}", height.ToTeklaLength(), member.Thickness.ToTeklaLength());
+            var profile = string.Format(CultureInfo.InvariantCulture, "{0}*{1}", height.ToTeklaLength(), member.Thickness.ToTeklaLength());
 
             var planeOffset = MemberSystemLineAlignmentConverter.GetMember2DPlaneEccentricity(plane, member);
 
