@@ -39,9 +39,9 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
 
                 //Only reinitialize model, if it is not the same as the currently opened model - to not lose changes
                 var currentOpenedModelPath = TeklaCore.GetCurrentModelPath();
-                // The comparison is case-sensitive, so a path that differs from the open model
-                // only in letter case still reopens the model.
-                if (!currentPath.Equals(currentOpenedModelPath))
+                // The comparison ignores letter case, so a path that differs from the open model
+                // only in letter case does not reopen the model.
+                if (!currentPath.Equals(currentOpenedModelPath, System.StringComparison.OrdinalIgnoreCase))
                 {
                     bool success;
                     // An existing model folder is opened; otherwise a single-user model is created
