@@ -169,8 +169,10 @@ namespace Ralnelix.Tek.Core.Converters
             Point intersectionPoint = Intersect(
                 new Line(new Point(x1, y1), new Point(x1 + dy1, y1 + dx1)), 
                 new Line(new Point(x2, y2), new Point(x2 + dy2, y2 + dx2)));
-            // A null result means the bisectors had no intersection; center is null and radius 0.
-            if (intersectionPoint == null)
+            // A null or non-finite result means the bisectors had no intersection; center is null and radius 0.
+            if (intersectionPoint == null
+                || double.IsNaN(intersectionPoint.X) || double.IsInfinity(intersectionPoint.X)
+                || double.IsNaN(intersectionPoint.Y) || double.IsInfinity(intersectionPoint.Y))
             {
                 center = null;
                 radius = 0;
@@ -207,7 +209,7 @@ namespace Ralnelix.Tek.Core.Converters
                 return false;
             }
 
-            // Every vertex must share the test point's Z within the class tolerance; the polygon
+            // Every vertex must share the test point's Z within the default tolerance; the polygon
             // is then treated in XY.
             if (polygonPoints.Any(x => !x.Z.IsEqualTo(vPoint.Z)))
             {
@@ -270,7 +272,10 @@ namespace Ralnelix.Tek.Core.Converters
 
         public static bool IsOverlap(this Line line1, Line line2)
         {
-            var line2Direction = new Point(line2.Direction.X, line2.Direction.Y, line2.Direction.Z);
+            var line2Direction = new Point(
+                line2.Origin.X + line2.Direction.X,
+                line2.Origin.Y + line2.Direction.Y,
+                line2.Origin.Z + line2.Direction.Z);
             return IsPointOnLine(line1, line2.Origin) && IsPointOnLine(line1, line2Direction);
         }
 
@@ -282,19 +287,21 @@ namespace Ralnelix.Tek.Core.Converters
             var distMid2 = PositionConverters.FindDistance(midPoint, p2, true);
 
             // Collinear and between the ends exactly when the two parts sum to the whole.
-            return line1Distance.IsEqualTo(distMid1 + distMid2, 0);
+            return line1Distance.IsEqualTo(distMid1 + distMid2);
         }
 
         public static bool IsPointOnLine(Line line, Point point)
         {
-            var line2Direction = new Point(line.Direction.X, line.Direction.Y, line.Direction.Z);
+            var line2Direction = new Point(
+                line.Origin.X + line.Direction.X,
+                line.Origin.Y + line.Direction.Y,
+                line.Origin.Z + line.Direction.Z);
             double distAB = line.Origin.FindDistance(line2Direction);
             double distAC = line.Origin.FindDistance(point);
             double distCB = point.FindDistance(line2Direction);
 
-            // The double.Epsilon margin needs an exact match, so rounding error alone can give
-            // false.
-            return Math.Abs(distAB - (distAC + distCB)) < double.Epsilon;
+            // Compared within the default tolerance, so rounding error alone does not give false.
+            return distAB.IsEqualTo(distAC + distCB);
         }
 
         /// <summary>
