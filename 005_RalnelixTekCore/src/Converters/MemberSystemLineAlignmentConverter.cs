@@ -86,7 +86,7 @@ namespace Ralnelix.Tek.Core.Converters
                                                 { TeklaPartPositionProperties.AxisLocationEnum.UpperLeft, Member2dAlignment.BottomLeft },
                                                 { TeklaPartPositionProperties.AxisLocationEnum.UpperRight, Member2dAlignment.Middle },
                                                 { TeklaPartPositionProperties.AxisLocationEnum.LowerMiddle, Member2dAlignment.Middle },
-                                                { TeklaPartPositionProperties.AxisLocationEnum.Middle, Member2dAlignment.BottomRight },
+                                                { TeklaPartPositionProperties.AxisLocationEnum.Middle, Member2dAlignment.Middle },
                                             };
 
         public static Dictionary<TeklaModel.Position.PlaneEnum, Member2dAlignment> PlaneMappingsFor2D = new Dictionary<TeklaModel.Position.PlaneEnum, Member2dAlignment>
