@@ -48,9 +48,8 @@ namespace Ralnelix.Tek.Core.Converters
             double p2,
             double tolerance = 1e-6)
         {
-            // Compares against the class-wide Tolerance of 0.0001, so the tolerance argument has
-            // no effect on the result here.
-            return Math.Abs(p1 - p2) < Tolerance;
+            // Compares against the supplied tolerance argument.
+            return Math.Abs(p1 - p2) < tolerance;
         }
 
         /// <summary>
