@@ -57,6 +57,7 @@ namespace Ralnelix.Tek.Core.TeklaModel
         public long GetObjectsCount(string analysisModelName, IEnumerable<string> enumerators)
         {
             TeklaAnalysisModel = GetFirstAnalysisModel(analysisModelName);
+            if (TeklaAnalysisModel == null) return 0;
             // Select fills the model object from the application before its enumerator properties
             // are read.
             TeklaAnalysisModel.Select();
