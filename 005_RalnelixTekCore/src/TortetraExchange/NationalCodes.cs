@@ -21,8 +21,8 @@ namespace Ralnelix.Tek.Core.TortetraExchange
 
         public NationalCodes(string nationalCodesDbXmlFileName)
         {
-            // Any exception thrown here, including the not-found cases below, is caught, so
-            // construction itself never throws.
+            // Any exception thrown here, including the not-found cases below, is passed on to
+            // the caller, so construction fails rather than leaving an unusable object.
             try
             {
                 _mDs = new DataSet("NationalCodesDS");
@@ -54,7 +54,7 @@ namespace Ralnelix.Tek.Core.TortetraExchange
             }
             catch (Exception)
             {
-
+                throw;
             }
         }
 
