@@ -39,7 +39,7 @@ namespace Ralnelix.Tek.Utilities
 
       // The catalogue name only has to be contained in the section's catalogue string, while the
       // id must match exactly as text. The first entry that fits wins.
-      var img = _tortetraImages.FirstOrDefault(x => CrossSectionConverter.GetCatalog(crossSection).Contains(x.CatalogName) && CrossSectionConverter.GetCatalogId(crossSection).ToString().Equals(x.CatalogId))?.CSImage;
+      var img = _tortetraImages.FirstOrDefault(x => x.CatalogName != null && CrossSectionConverter.GetCatalog(crossSection).Contains(x.CatalogName) && CrossSectionConverter.GetCatalogId(crossSection).ToString().Equals(x.CatalogId))?.CSImage;
       // Returns null when no entry matches or the entry has no image. The file itself is not
       // checked for existence here.
       return string.IsNullOrEmpty(img) ? null : new BitmapImage(new Uri(Path.Combine(GetTortetraImageBasePath(), img), UriKind.Absolute));
