@@ -44,8 +44,8 @@ namespace Ralnelix.Tek.Utilities
         if (File.Exists(filePath))
         {
           var xmlSerializer = new XmlSerializer(typeof(T));
-          using (var streamReader = new StreamReader(new FileStream(filePath, FileMode.OpenOrCreate,
-                                                                     FileAccess.ReadWrite)))
+          using (var streamReader = new StreamReader(new FileStream(filePath, FileMode.Open,
+                                                                     FileAccess.Read)))
           using (var xmlReader = XmlReader.Create(streamReader, new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null }))
           {
             return xmlSerializer.Deserialize(xmlReader) as T;
