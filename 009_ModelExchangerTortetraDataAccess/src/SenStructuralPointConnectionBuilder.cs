@@ -15,10 +15,10 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
 
         protected override SenStructuralPointConnection CreateModel()
         {
-            // Default results hold one nodal displacement named after this node; they are made on
-            // the first build only and reused after that, so later builds keep that name. Results
+            // Default results hold one nodal displacement named after this node; they are made
+            // anew for each build, so every node gets its own. Results
             // set through WithResults are kept as given.
-            this.results ??= new List<SenResult0DBase>
+            var nodeResults = this.results ?? new List<SenResult0DBase>
             {
                 SenDisplacementInNodes0DBuilder.CreateWithName(this.Name)
             };
@@ -28,7 +28,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
                 X = this.coordinateX,
                 Y = this.coordinateY,
                 Z = this.coordinateZ,
-                Results = this.results,
+                Results = nodeResults,
                 Id = this.Id
             };
 
