@@ -76,6 +76,7 @@ namespace Ralnelix.Tek.Application.Settings {
             var localPath = Locations.GetLocalAppDataBasePath();
             var file = Path.Combine(localPath, "Settings.xml");
             try {
+                var exchangeSettings = ExchangeSettings;
                 // The attributes are reset before deleting so a read-only file can still be
                 // replaced.
                 if (File.Exists(file)) {
@@ -84,9 +85,9 @@ namespace Ralnelix.Tek.Application.Settings {
                 }
                 var serializer = new XmlSerializer(typeof(ExchangeSettings));
                 using (var writer = new StreamWriter(new FileStream(file, System.IO.FileMode.OpenOrCreate, System.IO.FileAccess.ReadWrite))) {
-                    // If ExchangeSettings was never read, the field is still null and that is what
-                    // gets serialized.
-                    serializer.Serialize(writer, _exchangeSettings);
+                    // ExchangeSettings is loaded before the old file is deleted, so it is never
+                    // null here.
+                    serializer.Serialize(writer, exchangeSettings);
                 }
             } catch (Exception exception) {
                 StatusReporterService.ReportError(exception.Message);
