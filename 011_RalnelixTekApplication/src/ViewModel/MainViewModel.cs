@@ -586,6 +586,11 @@ namespace Ralnelix.Tek.Application.ViewModel
             // Processing is cleared whether or not the action task faulted. The report is still
             // written for a faulted run.
             SummaryViewModel.IsProcessing = false;
+            if (t.IsFaulted && t.Exception != null)
+            {
+                StatusReporter.ReportError(t.Exception.Message);
+                StatusReporter.LogError(t.Exception.ToString());
+            }
             try
             {
                 // Any failure while writing the report or saving settings is logged and swallowed,
@@ -608,10 +613,13 @@ namespace Ralnelix.Tek.Application.ViewModel
                         LastReport = Path.Combine(folder, Path.GetFileNameWithoutExtension(fileName) + "_" + DateTime.Now.ToString("MMM_d_yyyy_HH_mm_ss") + ".html");
                         HtmlTransformer.TransformXml(report, LastReport);
                     }
-                    // Saves the project path the action used, so a later "update project" export
-                    // can find it at OnExport.
-                    SettingsProvider.ProjectSettings.TortetraFilePath = teklaAction.TORTETRAFilePath;
-                    SettingsProvider.SaveSettings();
+                    // Saves the project path a successful action used, so a later "update project"
+                    // export can find it at OnExport.
+                    if (!t.IsFaulted)
+                    {
+                        SettingsProvider.ProjectSettings.TortetraFilePath = teklaAction.TORTETRAFilePath;
+                        SettingsProvider.SaveSettings();
+                    }
                 }
             }
             catch(Exception ex)
@@ -683,7 +691,7 @@ namespace Ralnelix.Tek.Application.ViewModel
         private void FillBasicInformations(string fileName, Report report, ITeklaAction teklaAction)
         {
             report.BasicInfo.Configurations.Add(new Configuration(Resources.NationalCode, ToDisplayName(ExchangeSettings.NationalCode)));
-            report.BasicInfo.Configurations.Add(new Configuration(Resources.TortetraEngineerVersion, ExchangeSettings.TortetraVersion.Version));
+            report.BasicInfo.Configurations.Add(new Configuration(Resources.TortetraEngineerVersion, ExchangeSettings.TortetraVersion?.Version ?? string.Empty));
             report.ConfigurationHeader = Resources.Settings;
             report.EntityNameHeader = Resources.EntityName;
             report.ExportedHeader = teklaAction.Action == ActionType.Export ? Resources.Exported : Resources.Imported;
