@@ -43,9 +43,9 @@ namespace Ralnelix.Tek.Application.ViewModel
             {
                 _isProcessing = value;
                 RaisePropertyChanged(() => IsProcessing);
-                // Clearing on every change means the status view is emptied both when a run starts
-                // and when it ends.
-                StatusReporter?.Clear();
+                // The status view is emptied only when a run starts, so the messages of a finished
+                // run stay visible.
+                if (value) StatusReporter?.Clear();
             }
         }
 
