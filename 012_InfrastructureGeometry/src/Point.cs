@@ -153,7 +153,9 @@ namespace Infrastructure.Geometry
 
         public override int GetHashCode()
         {
-            return _point3D.GetHashCode();
+            // Equality uses a tolerance and is not transitive, so no coordinate-based hash can stay
+            // consistent with it; all points share one hash code.
+            return 0;
         }
 
         public override string ToString()
