@@ -152,7 +152,7 @@ namespace Infrastructure.Geometry
                 polyeder.AddFace(new List<int> { endVertexIndex, endIndex2, endIndex });
 
                 // These two triangles form the side quad between step i and the step after it.
-                polyeder.AddFace(new List<int> { startIndex, startIndex2, endIndex });
+                polyeder.AddFace(new List<int> { startIndex2, startIndex, endIndex });
                 polyeder.AddFace(new List<int> { endIndex2, startIndex2, endIndex });
             }
         }
