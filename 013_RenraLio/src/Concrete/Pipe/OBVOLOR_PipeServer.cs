@@ -72,8 +72,19 @@ namespace RenraLio.Concrete.Pipe
                     if (m_pipeServer != null)
                     {
                         // Blocks until the client has read everything written, so the last reply
-                        // can still be read before the reference is dropped.
-                        m_pipeServer.WaitForPipeDrain();
+                        // can still be read before the stream is closed.
+                        if (m_pipeServer.IsConnected)
+                        {
+                            try
+                            {
+                                m_pipeServer.WaitForPipeDrain();
+                            }
+                            catch (IOException ex)
+                            {
+                                m_logger.Log(m_name, "WaitForPipeDrain in Dispose failed msg: " + ex.Message);
+                            }
+                        }
+                        m_pipeServer.Dispose();
                     }
                 }
                 
@@ -92,6 +103,10 @@ namespace RenraLio.Concrete.Pipe
                 m_logger.Log(m_name, "is listening on pipe: "+PipeName);
                 // A new server stream is created on every call. It allows at most two instances
                 // with the same name.
+                if (m_pipeServer != null)
+                {
+                    m_pipeServer.Dispose();
+                }
                 m_pipeServer = CreateServer();
                 m_logger.Log(m_name, "NamedPipeServerStream is created and WaitForConnection is called !");
                 // This blocks the calling thread, because the stream is created with
