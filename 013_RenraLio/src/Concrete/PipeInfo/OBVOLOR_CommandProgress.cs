@@ -88,7 +88,7 @@ namespace RenraLio.Concrete.PipeInfo
                 foreach (var sbItem in items)
                 {
                     //разделить атрибуты
-                    string[] sbValues = sbItem.Split(new string[] { OBVOLOR_PipeHelp.c_pipeAttValue }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] sbValues = sbItem.Split(new string[] { OBVOLOR_PipeHelp.c_pipeAttValue }, 2, StringSplitOptions.RemoveEmptyEntries);
                     //атрибут без значения
                     if (sbValues.Length < 2)
                     {
@@ -122,8 +122,8 @@ namespace RenraLio.Concrete.PipeInfo
                     //если дополнительная информация
                     else if (sbValues[0] == OBVOLOR_PipeHelp.c_pipeMessageAtt)
                     { 
-                        // Only the text before the first ":" of the value is kept. "MESSAGE:a:b"
-                        // gives "a".
+                        // Everything after the first ":" of the item is kept. "MESSAGE:a:b"
+                        // gives "a:b".
                         Message = sbValues[1]; 
                     }
                 }
