@@ -24,10 +24,10 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Loads
         public SenStructuralLoadCase LoadCase { get; set; }
 
         /// <summary>
-        /// When no beam member is set, the load counts as axial; when a member is set, it counts as
-        /// flexural. The result does not depend on MemberRib.
+        /// When a rib is set, the load counts as axial; when no rib is set, it counts as
+        /// flexural. The result depends on MemberRib.
         /// </summary>
-        public CurveForceAction ForceAction => Member == null ? CurveForceAction.Axial : CurveForceAction.Flexural;
+        public CurveForceAction ForceAction => MemberRib == null ? CurveForceAction.Flexural : CurveForceAction.Axial;
 
         [SenProperty("49F80185-A4E5-11D4-A43A-000000000000")]
         public TemperatureVariation Variation { get; set; }
