@@ -179,25 +179,33 @@ namespace Ralnelix.Tek.Mapper.Databases
 
         public void SaveMappings(List<CrossSectionMapping> mappings, string filePath)
         {
-            // Any failure is swallowed. If the write fails after the delete, the old file is
-            // already gone.
+            // The document is written to a temporary file first, and the old file is replaced
+            // only after that write succeeds. Any failure is swallowed, so a failed save keeps the
+            // previous file.
+            var tempPath = filePath + ".tmp";
             try
             {
-                if (File.Exists(filePath))
-                {
-                    // Clears read-only and other attributes so the delete does not fail on a
-                    // read-only file.
-                    File.SetAttributes(filePath, FileAttributes.Normal);
-                    File.Delete(filePath);
-                }
                 var doc = new XDocument();
                 var materials = new XElement("CrossSections");
                 mappings.ForEach(x => materials.Add(x.GetXElement()));
                 doc.Add(materials);
-                doc.Save(filePath);
+                doc.Save(tempPath);
+                if (File.Exists(filePath))
+                {
+                    // Clears read-only and other attributes so the replace does not fail on a
+                    // read-only file.
+                    File.SetAttributes(filePath, FileAttributes.Normal);
+                    File.Replace(tempPath, filePath, null);
+                }
+                else
+                {
+                    File.Move(tempPath, filePath);
+                }
             }
             catch (Exception)
             {
+                if (File.Exists(tempPath))
+                    File.Delete(tempPath);
             }
         }
 
