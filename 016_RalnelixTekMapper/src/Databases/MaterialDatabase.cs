@@ -156,16 +156,14 @@ namespace Ralnelix.Tek.Mapper.Databases
 
         public void SaveMappings(List<MaterialMapping> materialMapping, string filePath)
         {
-            // Any failure while deleting or writing is swallowed, so a failed save leaves no file
+            // Any failure while writing is swallowed, so a failed save keeps the previous file
             // and reports nothing.
             try
             {
-                // The read-only flag is cleared first because File.Delete throws on a read-only
-                // file.
-                if (File.Exists(filePath))
+                var directory = Path.GetDirectoryName(filePath);
+                if (!string.IsNullOrEmpty(directory))
                 {
-                    File.SetAttributes(filePath, FileAttributes.Normal);
-                    File.Delete(filePath);
+                    Directory.CreateDirectory(directory);
                 }
 
                 var doc = new XDocument();
@@ -174,7 +172,18 @@ namespace Ralnelix.Tek.Mapper.Databases
                 materialMapping.ForEach(x => materials.Add(x.GetXElement()));
                 doc.Add(materials);
 
-                doc.Save(filePath);
+                var tempPath = filePath + ".tmp";
+                doc.Save(tempPath);
+
+                // The read-only flag is cleared first because File.Copy cannot overwrite a
+                // read-only file.
+                if (File.Exists(filePath))
+                {
+                    File.SetAttributes(filePath, FileAttributes.Normal);
+                }
+
+                File.Copy(tempPath, filePath, true);
+                File.Delete(tempPath);
             }
             catch (Exception)
             {
