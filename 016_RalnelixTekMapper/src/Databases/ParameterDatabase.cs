@@ -70,10 +70,10 @@ namespace Ralnelix.Tek.Mapper.Databases
         public List<ParameterMap> GetTortetraMappedParameters(CrossSection cs, List<ModelDataParameter> parameters)
         {
             var d = GetTeklaDictionary();
-            var key = TeklaCore.GetParametricProfile(cs.BIMFamilyName).DisplayName.ToLowerInvariant();
+            var key = TeklaCore.GetParametricProfile(cs.BIMFamilyName)?.DisplayName.ToLowerInvariant();
             var parameterMaps = CrossSectionParameterConverters.GetParametersToMap(cs);
 
-            if (d.ContainsKey(key))
+            if (key != null && d.ContainsKey(key))
             {
                 var pm = d[key];
 
@@ -307,15 +307,15 @@ namespace Ralnelix.Tek.Mapper.Databases
 
         private void SaveMappings(List<ParameterMapping> mappings, string filePath)
         {
+            // The document is written to a temporary file first, and the old file is replaced
+            // only after that write succeeds, so a failed save keeps the previous file.
+            var tempPath = filePath + ".tmp";
             try
             {
-                //  Overwrite if file exists
-                if (File.Exists(filePath))
+                var directory = Path.GetDirectoryName(filePath);
+                if (!string.IsNullOrEmpty(directory))
                 {
-                    // Clearing the attributes first lets a read-only file be deleted before it is
-                    // rewritten.
-                    File.SetAttributes(filePath, FileAttributes.Normal);
-                    File.Delete(filePath);
+                    Directory.CreateDirectory(directory);
                 }
 
                 var doc = new XDocument();
@@ -327,10 +327,24 @@ namespace Ralnelix.Tek.Mapper.Databases
                 });
 
                 doc.Add(parameters);
-                doc.Save(filePath);
+                doc.Save(tempPath);
+
+                //  Overwrite if file exists
+                if (File.Exists(filePath))
+                {
+                    // Clearing the attributes first lets a read-only file be replaced.
+                    File.SetAttributes(filePath, FileAttributes.Normal);
+                    File.Replace(tempPath, filePath, null);
+                }
+                else
+                {
+                    File.Move(tempPath, filePath);
+                }
             }
             catch (Exception)
             {
+                if (File.Exists(tempPath))
+                    File.Delete(tempPath);
             }
         }
     }
