@@ -172,8 +172,8 @@ namespace Ralnelix.Tek.Mapper
         public static bool CheckListsSimilar(IList<double> list1, IList<double> list2, out int similarCount)
         {
             // Maps each index of list2 to the first index of list1 that equals it; an index of
-            // list2 already taken ends the inner search, so each list2 value is counted at most
-            // once. Example: {10, 10} against {10, 5} gives a count of 1.
+            // list2 already taken is skipped and the search goes on, so each list2 value is counted
+            // at most once. Example: {10, 10} against {10, 5} gives a count of 1.
             var filteredDictionary = new Dictionary<int, int>();
 
             for (var index = 0; index < list1.Count; index++)
@@ -184,7 +184,7 @@ namespace Ralnelix.Tek.Mapper
                     {
                         if (filteredDictionary.ContainsKey(index2))
                         {
-                            break;
+                            continue;
                         }
                         filteredDictionary.Add(index2, index);
                         break;
