@@ -237,6 +237,7 @@ namespace Ralnelix.Tek.Mapper.Model
             // With exactly one shape available it is preselected; otherwise the existing shape is
             // kept.
             CrossSection.ProfileShape = ProfileShapes.Length == 1 ? ProfileShapes.FirstOrDefault() : CrossSection.ProfileShape;
+            AllMappings.Refresh();
             FilteredMappingView = CollectionViewSource.GetDefaultView(Mappings);
             FilteredMappingView.Filter = Filter;
 
