@@ -154,7 +154,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
 		{
 			// Save does nothing while any row has no value. In TortetraToTekla a value of exactly "0"
 			// also counts as unmapped. Formats such as "0.0" pass this check.
-			if (MapModels.Any(x => string.IsNullOrEmpty(x.SelectedParameter?.ParameterValue?.ToString()) || (x.SelectedParameter.ParameterValue.ToString().Equals("0") && ActionType == ActionType.TortetraToTekla)))
+			if (MapModels == null || MapModels.Any(x => string.IsNullOrEmpty(x.SelectedParameter?.ParameterValue?.ToString()) || (x.SelectedParameter.ParameterValue.ToString().Equals("0") && ActionType == ActionType.TortetraToTekla)))
 			{
 				return;
 			}
@@ -193,7 +193,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
 
 			// The first space-separated token that parses as a ProfileShape wins. For example,
 			// "Steel I 200" gives "I" if "I" is a ProfileShape member.
-			string shape = tortetraSectionName.Split(' ').FirstOrDefault(x => Enum.TryParse(x, out ProfileShape _));
+			string shape = tortetraSectionName.Split(' ').FirstOrDefault(x => Enum.TryParse(x, out ProfileShape _) && (char.IsLetter(x[0]) || x[0] == '_'));
 
 			if (string.IsNullOrEmpty(shape))
 			{
