@@ -111,7 +111,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
                 materialModel.TortetraMaterialName = materialModel.Material.Name;
                 // Material.Type must hold a MaterialType name here; Enum.Parse throws on any other
                 // text.
-                materialModel.TortetraMaterialType = (MaterialType) Enum.Parse(typeof(MaterialType), materialModel.Material.Type);
+                materialModel.TortetraMaterialType = (MaterialType) Enum.Parse(typeof(MaterialType), materialModel.Material.Type, true);
                 LogMappingStatus(Resources.Resources.Tekla_Material_Map_Log, materialModel.TeklaMaterialName, materialModel.Material.Name);
             }
 
