@@ -88,7 +88,7 @@ namespace Ralnelix.Tek.Mapper.ViewModel
 			{
 				model.TeklaMaterialName = model.SelectedMapping.TeklaMaterial;
 				// Enum.Parse throws if MaterialCategory names no MaterialType member.
-				model.TeklaMaterialType = (MaterialType)Enum.Parse(typeof(MaterialType), model.SelectedMapping.MaterialCategory);
+				model.TeklaMaterialType = (MaterialType)Enum.Parse(typeof(MaterialType), model.SelectedMapping.MaterialCategory, true);
 
 				model.Material.Name = model.SelectedMapping.TeklaMaterial;
 				model.Material.Type = model.SelectedMapping.MaterialCategory;
