@@ -73,7 +73,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Integration.BimPlusExport
             var ctsProgress = new CancellationTokenSource();
             var ctProgress = ctsProgress.Token;
             IEventSubscription subscription = null;
-            Task.Factory.StartNew(() =>
+            Task subscribeTask = Task.Factory.StartNew(() =>
             {
                 subscription = progressService.Subscribe<ProgressEvent>(payload =>
                 {
@@ -86,6 +86,7 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Integration.BimPlusExport
                 ctProgress.ThrowIfCancellationRequested();
             }, ctProgress);
             ExchangeResult result = await service.ExportAsync(model.Model, connection);
+            await subscribeTask;
             subscription.Dispose();
             ctsProgress.Cancel();
             Log($"ExportAsync: {result.Status}");
