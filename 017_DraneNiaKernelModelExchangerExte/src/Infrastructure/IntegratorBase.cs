@@ -112,8 +112,8 @@ namespace DraneNia.Kernel.ModelExchangerExtension.Integration.Infrastructure
 			// Each run gets a new log file in the working directory.
 			FileTarget logfile = new FileTarget("logfile") { FileName = (Layout)Path.Combine(UserSetting.WorkingDirectory, $"BimPlusIntegrator_{Guid.NewGuid():N}.log") };
 			NLog.LogLevel userLevel = BaseApp.Logger.GetLevelForCategory(UserSetting.LogLevel);
-			// Levels from Debug through the user's chosen level go to the file.
-			config.AddRule(NLog.LogLevel.Debug, userLevel, logfile);
+			// Levels from the user's chosen level through Fatal go to the file.
+			config.AddRule(userLevel, NLog.LogLevel.Fatal, logfile);
 			NLog.LogManager.Configuration = config;
 		}
 
