@@ -27,7 +27,7 @@ namespace Builder {
                 foreach( String item in args ) {
                     // The first character is skipped so a prefix like '/' or '-' fits; for
                     // "/remote=srv" the address is "srv", taken from index 8 on.
-                    if( item.ToLower().Substring( 1, 6 ).Equals( "remote" ) ) {
+                    if( item.Length >= 7 && item.ToLower().Substring( 1, 6 ).Equals( "remote" ) ) {
                         remoteAddr = item.Substring( 8 );
                     }
                     if( item.Equals( "ResultShell" ) ) {
