@@ -64,7 +64,7 @@ namespace XEP_AlrilixModelData.EmdData.Impl
         {
             //
             IXEP_EmdElement emdElement = XEP_EmdFactory.CreateEmdElement();
-            emdElement.Name = "ULS";
+            emdElement.Name = this.Name;
 
             //N
             emdElement.AddAttribute(XEP_EmdFactory.CreateEmdAttribute("N", this.N.ToString()));
