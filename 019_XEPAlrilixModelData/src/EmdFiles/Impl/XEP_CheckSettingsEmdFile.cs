@@ -21,28 +21,28 @@ namespace XEP_AlrilixModelData.EmdFiles.Impl
         {
             var checksElem = GetElement(DocumentRoot, "Checks");
 
-            // GetElementNull may return null for a missing element, and the attribute is then read
-            // without a check.
+            // GetElementNull may return null for a missing element, and the switch then keeps
+            // the default value of int.
             var elem = GetElementNull(checksElem, "CapacityNM");
-            int capacityNM = elem.GetAttribute("NoNameAttribut").GetIntValue();
+            int capacityNM = elem != null ? elem.GetAttribute("NoNameAttribut").GetIntValue() : default(int);
 
             elem = GetElementNull(checksElem, "ShearAndTorsionVT");
-            int ShearAndTorsionVT = elem.GetAttribute("NoNameAttribut").GetIntValue();
+            int ShearAndTorsionVT = elem != null ? elem.GetAttribute("NoNameAttribut").GetIntValue() : default(int);
 
             elem = GetElementNull(checksElem, "InteractionNMVT");
-            int InteractionNMVT = elem.GetAttribute("NoNameAttribut").GetIntValue();
+            int InteractionNMVT = elem != null ? elem.GetAttribute("NoNameAttribut").GetIntValue() : default(int);
 
             elem = GetElementNull(checksElem, "StressLimitationConReinf");
-            int StressLimitationConReinf = elem.GetAttribute("NoNameAttribut").GetIntValue();
+            int StressLimitationConReinf = elem != null ? elem.GetAttribute("NoNameAttribut").GetIntValue() : default(int);
 
             elem = GetElementNull(checksElem, "StressLimitationPrestress");
-            int StressLimitationPrestress = elem.GetAttribute("NoNameAttribut").GetIntValue();
+            int StressLimitationPrestress = elem != null ? elem.GetAttribute("NoNameAttribut").GetIntValue() : default(int);
 
             elem = GetElementNull(checksElem, "CrackWidth");
-            int CrackWidth = elem.GetAttribute("NoNameAttribut").GetIntValue();
+            int CrackWidth = elem != null ? elem.GetAttribute("NoNameAttribut").GetIntValue() : default(int);
 
             elem = GetElementNull(checksElem, "DetailingProvision");
-            int DetailingProvision = elem.GetAttribute("NoNameAttribut").GetIntValue();
+            int DetailingProvision = elem != null ? elem.GetAttribute("NoNameAttribut").GetIntValue() : default(int);
 
             IXEP_EmdCheckSettingsData data = new XEP_EmdCheckSettingsData()
             {
