@@ -229,9 +229,8 @@ namespace XEP_AlrilixModelData.EmdFiles.Impl
 
         public IXEP_MemberDataFromSetupData GetMemberDataFromSetupData()
         {
-            // This looks up only "Concrete", not the alternative root name used by the other
-            // readers.
-            var concreteElem = GetElement(DocumentRoot, "Concrete");
+            // This accepts either root name, like the other readers.
+            var concreteElem = GetElement(DocumentRoot, m_keyConcreteName);
             var solverElem = GetElementNull(concreteElem, "Solver");
             var shearElem = GetElementNull(solverElem, "Shear");
 
