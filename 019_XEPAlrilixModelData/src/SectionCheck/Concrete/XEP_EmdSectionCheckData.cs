@@ -53,7 +53,8 @@ namespace XEP_AlrilixModelData.SectionCheck.Concrete
             var checker = XEP_EmdFactory.CreateElemChecker(XEP_eElemCheckerType.eBaseChecker);
             checker.FileName = emdFileName;
             checker.Name = c_elemName;
-            checker.AddAttNameEssential(c_elemName);
+            checker.AddAttNameEssential("ULS");
+            checker.AddAttNameEssential("SLS");
             checker.CheckElem(elem);
             return checker;
         }
