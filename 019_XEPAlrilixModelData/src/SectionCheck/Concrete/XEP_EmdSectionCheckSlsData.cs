@@ -60,9 +60,9 @@ namespace XEP_AlrilixModelData.SectionCheck.Concrete
             var checker = XEP_EmdFactory.CreateElemChecker(XEP_eElemCheckerType.eBaseChecker);
             checker.FileName = emdFileName;
             checker.Name = "SLS";
-            // The essential names include "Mz", which the writer never produces, so a file saved
-            // by this class may not pass this check.
-            checker.AddAttNameEssential("CheckStressLimitation", "CheckCrackWidth", "CheckDeflection", "Mz");
+            // The essential names are the three names the writer produces, so a file saved
+            // by this class passes this check.
+            checker.AddAttNameEssential("CheckStressLimitation", "CheckCrackWidth", "CheckDeflection");
             checker.CheckElem(elem);
             return checker;
         }
