@@ -63,9 +63,11 @@ namespace Ralnelix.Structural.ModelData
             if(targetRes == null)
             {
                 // The new key is the current count, for example "3" when three entries exist. If a
-                // caller already used that name explicitly, the existing entry with other
-                // coordinates is returned instead.
-                targetRes = GetSurfaceNodeResult((SurfaceNodeResults.Count).ToString(), X, Y, Z);
+                // caller already used that name explicitly, the next unused number is taken instead.
+                var nextId = SurfaceNodeResults.Count;
+                while (SurfaceNodeResults.ContainsKey(nextId.ToString()))
+                    nextId++;
+                targetRes = GetSurfaceNodeResult(nextId.ToString(), X, Y, Z);
             }
             return targetRes;
         }
@@ -94,7 +96,10 @@ namespace Ralnelix.Structural.ModelData
             var targetRes = SurfaceNodeReactions.Values.FirstOrDefault(res => res.Node.X == X && res.Node.Y == Y && res.Node.Z == Z);
             if (targetRes == null)
             {
-                targetRes = GetSurfaceNodeReactions((SurfaceNodeReactions.Count).ToString(), X, Y, Z);
+                var nextId = SurfaceNodeReactions.Count;
+                while (SurfaceNodeReactions.ContainsKey(nextId.ToString()))
+                    nextId++;
+                targetRes = GetSurfaceNodeReactions(nextId.ToString(), X, Y, Z);
             }
             return targetRes;
         }
