@@ -167,8 +167,8 @@ namespace Ralnelix.Structural.Analysis.ModelData
         }
 
         /// <summary>
-        /// Copies position and constraint types only; stiffness values are left at zero, the member
-        /// link stays null, and the copy gets id 0 with the name Unknown.
+        /// Copies position, constraint types and stiffness values; the member link stays null, and
+        /// the copy gets id 0 with the name Unknown.
         /// </summary>
         public MemberHinge Copy()
         {
@@ -182,6 +182,12 @@ namespace Ralnelix.Structural.Analysis.ModelData
             memberHingeCopy.fiX = fiX;
             memberHingeCopy.fiY = fiY;
             memberHingeCopy.fiZ = fiZ;
+            memberHingeCopy.stiffnessUx = stiffnessUx;
+            memberHingeCopy.stiffnessUy = stiffnessUy;
+            memberHingeCopy.stiffnessUz = stiffnessUz;
+            memberHingeCopy.stiffnessFiX = stiffnessFiX;
+            memberHingeCopy.stiffnessFiY = stiffnessFiY;
+            memberHingeCopy.stiffnessFiZ = stiffnessFiZ;
 
             return memberHingeCopy;
         }

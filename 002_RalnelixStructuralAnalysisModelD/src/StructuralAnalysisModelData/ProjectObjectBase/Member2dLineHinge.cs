@@ -213,8 +213,8 @@ namespace Ralnelix.Structural.Analysis.ModelData.StructuralAnalysisModelData.Pro
 
 		public Member2dLineHinge Copy()
 		{
-			// The copy gets Id 0 and the name "Unknown". Stiffness values, Edge and Member are not
-			// carried over, so the copy keeps only the six degree-of-freedom types.
+			// The copy gets Id 0 and the name "Unknown". Edge and Member are not carried over, so
+			// the copy keeps the six degree-of-freedom types and their stiffness values.
 			Member2dLineHinge hinge = new Member2dLineHinge();
 			hinge.ux = this.ux;
 			hinge.uy = this.uy;
@@ -222,6 +222,12 @@ namespace Ralnelix.Structural.Analysis.ModelData.StructuralAnalysisModelData.Pro
 			hinge.fiX = this.fiX;
 			hinge.fiY = this.fiY;
 			hinge.fiZ = this.fiZ;
+			hinge.stiffnessUx = this.stiffnessUx;
+			hinge.stiffnessUy = this.stiffnessUy;
+			hinge.stiffnessUz = this.stiffnessUz;
+			hinge.stiffnessFiX = this.stiffnessFiX;
+			hinge.stiffnessFiY = this.stiffnessFiY;
+			hinge.stiffnessFiZ = this.stiffnessFiZ;
 			return hinge;
 		}
 	}

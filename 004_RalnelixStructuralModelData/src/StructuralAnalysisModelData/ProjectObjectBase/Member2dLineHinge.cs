@@ -83,8 +83,8 @@ namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjec
         }
 
         /// <summary>
-        /// Copies only the condition types. The copy gets Id 0, Name "Unknown", zero stiffnesses
-        /// and Edge 0, and no Member.
+        /// Copies the condition types and stiffnesses. The copy gets Id 0, Name "Unknown", Edge 0,
+        /// and no Member.
         /// </summary>
         public Member2dLineHinge Copy()
         {
@@ -95,6 +95,12 @@ namespace Ralnelix.Structural.ModelData.StructuralAnalysisModelData.ProjectObjec
             hingeObj.FiX = this.FiX;
             hingeObj.FiY = this.FiY;
             hingeObj.FiZ = this.FiZ;
+            hingeObj.StiffnessUx = this.StiffnessUx;
+            hingeObj.StiffnessUy = this.StiffnessUy;
+            hingeObj.StiffnessUz = this.StiffnessUz;
+            hingeObj.StiffnessFiX = this.StiffnessFiX;
+            hingeObj.StiffnessFiY = this.StiffnessFiY;
+            hingeObj.StiffnessFiZ = this.StiffnessFiZ;
 
             return hingeObj;
         }
