@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
@@ -138,13 +139,13 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         var columns = keyValuePair.Value;
         // Row keys become node ids and "N-" names, so a key of 3 gives node 3 named "N-3". Columns
         // 1 to 3 hold X, Y and Z; column 0 (the node label) and any later columns are not read
-        // back. double.Parse uses the current culture and throws on text it cannot parse.
+        // back. double.Parse uses the invariant culture and throws on text it cannot parse.
         var node = new Node(
           keyValuePair.Key,
           "N-" + keyValuePair.Key,
-          double.Parse(columns[1].Value.ToString()),
-          double.Parse(columns[2].Value.ToString()),
-          double.Parse(columns[3].Value.ToString())
+          double.Parse(columns[1].Value.ToString(), CultureInfo.InvariantCulture),
+          double.Parse(columns[2].Value.ToString(), CultureInfo.InvariantCulture),
+          double.Parse(columns[3].Value.ToString(), CultureInfo.InvariantCulture)
         );
 
         ((AreaLoadFree)areaLoadFree)?.HeadNodes.Add(node);

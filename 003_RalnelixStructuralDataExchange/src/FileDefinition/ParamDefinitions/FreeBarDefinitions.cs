@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Xml.Linq;
 using Ralnelix.Structural.DataExchange.DataStructures;
@@ -133,7 +134,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                 // Missing cells read as "0", so a bar whose last row lacks a curve type counts as
                 // type 0.
                 int cTypeVal = Convert.ToInt32(rows.LastOrDefault()?.Elements.FirstOrDefault(x => x.Name.LocalName.Equals($@"p{curveType}"))?.Attributes(XmlConstants.ValueElement).FirstOrDefault()?.Value ?? "0");
-                double cParameterVal = Convert.ToDouble(rows.LastOrDefault()?.Elements.FirstOrDefault(x => x.Name.LocalName.Equals($@"p{curveParameter}"))?.Attributes(XmlConstants.ValueElement).FirstOrDefault()?.Value ?? "0");
+                double cParameterVal = Convert.ToDouble(rows.LastOrDefault()?.Elements.FirstOrDefault(x => x.Name.LocalName.Equals($@"p{curveParameter}"))?.Attributes(XmlConstants.ValueElement).FirstOrDefault()?.Value ?? "0", CultureInfo.InvariantCulture);
                 // A bar counts as closed only when it has more than two geometry points, the last
                 // row's curve type is below 10 and its curve parameter is not zero within 0.0001;
                 // for example type 0 with parameter 0.5 closes it, while a parameter of 0.00005

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ralnelix.Structural.DataExchange.DataStructures;
 using Ralnelix.Structural.DataExchange.FileDefinition.BaseClasses;
@@ -87,7 +88,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
                     var combinationData = new CombinationData()
                     {
-                        Coefficient = double.Parse(combination.Value[1].Value.ToString()),
+                        Coefficient = double.Parse(combination.Value[1].Value.ToString(), CultureInfo.InvariantCulture),
                         LoadCaseId = (project.LoadCases[loadCaseName]).Id,
                         LoadCaseName = loadCaseName
                     };
