@@ -36,13 +36,21 @@ namespace Ralnelix.Structural.DataExchange.Utilities
         public static T FirstOrDefaultWithNameEndsWith<T>(this ProjectCollectionBase<T> collection, string name)
             where T :  ProjectObjectBase
         {
-            return collection.FirstOrDefault(x => x.Value?.Name.EndsWith(name.Trim(), StringComparison.OrdinalIgnoreCase) == true).Value;
+            return collection.FirstOrDefault(x => x.Value != null && EndsWithId(x.Value.Name, name.Trim())).Value;
         }
 
         public static T FirstOrDefaultWithKeyEndsWith<T>(this ProjectCollectionBase<T> collection, string key)
             where T :  ProjectObjectBase
         {
-            return collection.FirstOrDefault(x => x.Key.EndsWith(key.Trim(), StringComparison.OrdinalIgnoreCase)).Value;
+            return collection.FirstOrDefault(x => EndsWithId(x.Key, key.Trim())).Value;
+        }
+
+        // A suffix that starts with a digit must not follow another digit, so "12" does not match
+        // "B112".
+        private static bool EndsWithId(string text, string suffix)
+        {
+            return text.EndsWith(suffix, StringComparison.OrdinalIgnoreCase)
+                && (text.Length == suffix.Length || !char.IsDigit(suffix[0]) || !char.IsDigit(text[text.Length - suffix.Length - 1]));
         }
 
         public static T FirstOrDefaultWithKey<T>(this ProjectCollectionBase<T> collection, string key)
