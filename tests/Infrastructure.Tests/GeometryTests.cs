@@ -62,6 +62,7 @@ namespace Infrastructure.Tests
             var polyeder = new Polyeder(0);
             Assert.Equal(0, polyeder.AddVertex(1, 2, 3));
             Assert.Equal(0, polyeder.AddVertex(new Point(1, 2, 3)));
+            Assert.Equal(0, polyeder.AddVertex(new Point(1 + 1e-7, 2, 3)));
             Assert.Equal(1, polyeder.VerticesCount);
 
             var cube = new Polyeder(0);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -8,6 +10,7 @@ using Ralnelix.Structural.DataExchange.Interfaces;
 using Ralnelix.Structural.DataExchange.Parser;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Enums;
+using Ralnelix.Structural.ModelData.Geometry;
 using Xunit;
 
 namespace Ralnelix.Structural.Tests
@@ -99,6 +102,36 @@ namespace Ralnelix.Structural.Tests
             Assert.Equal(1500, support.StiffnessZ);
             Assert.Equal("LG1", project.LoadGroups.Values.Single().Name);
             Assert.Equal("LC1", project.LoadCases.Values.Single().Name);
+
+            // A machine whose culture writes a decimal comma reads the same numbers.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(5.5, new TortetraFileParser(new Settings()).GetProject(file).Nodes["N2"].X);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
+        [Fact]
+        public void GeneralSectionOutlineIsReadBack()
+        {
+            var project = new Project();
+            var steel = new Material(1, "S 235", 235, "Steel");
+            project.Materials.Add(steel);
+            var general = new CrossSection(1, "POLY") { FEMCatalog = "EP_CssLibGeneral.EP_ProfLib_General.1" };
+            general.Parameters.Add("Material", steel);
+            general.PolygonPoints = new ArrayList { new Point { X = 0.1, Y = 0.2 }, new Point { X = 0.3, Y = 0.2 }, new Point { X = 0.3, Y = 0.4 } };
+            project.CrossSections.Add(general);
+
+            var parser = new TortetraFileParser(new Settings());
+            parser.GetProject(Write(project));
+            var outline = parser.CrossSections.Values.Single().PolygonPoints.Cast<Point>();
+
+            Assert.Equal(new[] { 0.1, 0.2, 0.3, 0.2, 0.3, 0.4 }, outline.SelectMany(x => new[] { x.X, x.Y }));
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
 using Ralnelix.Structural.ModelData.Helpers;
 using Xunit;
@@ -20,6 +21,12 @@ namespace Ralnelix.Structural.Tests
             Assert.Equal("N2", nodes[7].Name);
             Assert.Null(nodes[9]);
             Assert.Equal(8, nodes.CheckAndGetId(1));
+
+            // Suffix lookups take whole numbers: "12" finds N12, not N112 added before it.
+            nodes.Add(new Node(112, "N112", 3, 0, 0));
+            nodes.Add(new Node(12, "N12", 4, 0, 0));
+            Assert.Equal("N12", nodes.FirstOrDefaultWithNameEndsWith("12").Name);
+            Assert.Equal("N12", nodes.FirstOrDefaultWithKeyEndsWith("12").Name);
         }
 
         [Fact]

@@ -22,6 +22,10 @@ namespace RenraLio.Tests
             Assert.Equal(40, read.ProgressPercentage);
             Assert.Equal(OBVOLOR_eAppCommands.Unknown, read.CommandType);
             Assert.Equal("x", read.Message);
+
+            // Text after a colon, as in a file path, is part of the message.
+            read.ReadFromProgressMessage(new OBVOLOR_CommandProgress { ProgressPercentage = 50, Message = @"C:\out\a.txt failed" }.GetMessage());
+            Assert.Equal(@"C:\out\a.txt failed", read.Message);
         }
 
         [Fact]

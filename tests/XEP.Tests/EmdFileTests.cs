@@ -109,6 +109,11 @@ namespace XEP.Tests
             Assert.Equal("Char", first.Name());
             var primary = first.InternalForceSubCombiData.Single(s => s.IsValid);
             Assert.Equal(10, primary.N);
+            // Written out and read back, each sub-combination keeps its name and values.
+            first.CreateFromEmdElement(first.CreateEmdElement());
+            var primaryAgain = first.InternalForceSubCombiData.Single(s => s.Name == "Primary");
+            Assert.True(primaryAgain.IsValid);
+            Assert.Equal(10, primaryAgain.N);
 
             var second = file.GetInternalForces(2).Single();
             Assert.Equal(-1, second.N);
