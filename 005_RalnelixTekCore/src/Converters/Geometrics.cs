@@ -272,11 +272,11 @@ namespace Ralnelix.Tek.Core.Converters
 
         public static bool IsOverlap(this Line line1, Line line2)
         {
-            var line2Direction = new Point(
+            var line2End = new Point(
                 line2.Origin.X + line2.Direction.X,
                 line2.Origin.Y + line2.Direction.Y,
                 line2.Origin.Z + line2.Direction.Z);
-            return IsPointOnLine(line1, line2.Origin) && IsPointOnLine(line1, line2Direction);
+            return IsPointOnLine(line1, line2.Origin) && IsPointOnLine(line1, line2End);
         }
 
         public static bool IsPointOnLine(Point p1, Point p2, Point midPoint)
@@ -292,13 +292,13 @@ namespace Ralnelix.Tek.Core.Converters
 
         public static bool IsPointOnLine(Line line, Point point)
         {
-            var line2Direction = new Point(
+            var lineEnd = new Point(
                 line.Origin.X + line.Direction.X,
                 line.Origin.Y + line.Direction.Y,
                 line.Origin.Z + line.Direction.Z);
-            double distAB = line.Origin.FindDistance(line2Direction);
+            double distAB = line.Origin.FindDistance(lineEnd);
             double distAC = line.Origin.FindDistance(point);
-            double distCB = point.FindDistance(line2Direction);
+            double distCB = point.FindDistance(lineEnd);
 
             // Compared within the default tolerance, so rounding error alone does not give false.
             return distAB.IsEqualTo(distAC + distCB);
