@@ -73,8 +73,8 @@ namespace Ralnelix.Tek.Core.Converters
         /// <param name="z2">
         /// The z 2.
         /// </param>
-        /// <param name="offset">
-        /// The offset.
+        /// <param name="fraction">
+        /// The fraction.
         /// </param>
         /// <returns>
         /// The <see cref="Tuple"/>.
@@ -86,14 +86,14 @@ namespace Ralnelix.Tek.Core.Converters
             double x2,
             double y2,
             double z2,
-            double offset)
+            double fraction)
         {
-            // Linear interpolation where offset is a fraction, not a length: 0 gives the first
+            // Linear interpolation where fraction is a fraction, not a length: 0 gives the first
             // point, 1 the second, 0.5 the midpoint.
             return new Tuple<double, double, double>(
-                (1 - offset) * x1 + offset * x2,
-                (1 - offset) * y1 + offset * y2,
-                (1 - offset) * z1 + offset * z2);
+                (1 - fraction) * x1 + fraction * x2,
+                (1 - fraction) * y1 + fraction * y2,
+                (1 - fraction) * z1 + fraction * z2);
         }
 
         public static Point MidPoint(Point start, Point end)
@@ -113,11 +113,9 @@ namespace Ralnelix.Tek.Core.Converters
         {
             // Converts the input from analysis to model lengths before projecting onto the part's
             // coordinate plane.
-            var proj_p = Projection.PointToPlane(
+            return Projection.PointToPlane(
                   new Point(pnt.X.ToTeklaLength(), pnt.Y.ToTeklaLength(), pnt.Z.ToTeklaLength()),
                 new GeometricPlane(parentPart.GetCoordinateSystem()));
-
-            return proj_p;
         }
 
         public static Point GetUvPoint(Part parentPart, Point pnt)
@@ -340,18 +338,18 @@ namespace Ralnelix.Tek.Core.Converters
         /// <summary>
         /// The magnitude.
         /// </summary>
-        /// <param name="pointVecCrossLine2">
+        /// <param name="vector">
         /// The point.
         /// </param>
         /// <returns>
         /// The <see cref="double"/>.
         /// </returns>
-        public static double Magnitude(Vector pointVecCrossLine2)
+        public static double Magnitude(Vector vector)
         {
             return
                 Math.Sqrt(
-                    (pointVecCrossLine2.X * pointVecCrossLine2.X) + (pointVecCrossLine2.Y * pointVecCrossLine2.Y)
-                    + (pointVecCrossLine2.Z * pointVecCrossLine2.Z));
+                    (vector.X * vector.X) + (vector.Y * vector.Y)
+                    + (vector.Z * vector.Z));
         }
 
         /// <summary>
