@@ -130,24 +130,23 @@ namespace Ralnelix.Tek.Core.Converters
                 Vector nodeEnd = analysisBar.Positions.Last().Node.Position;
                 Tuple<double, double, double> tuple = Geometrics.FindPointAtDistance(nodeStart.X, nodeStart.Y, nodeStart.Z, nodeEnd.X, nodeEnd.Y, nodeEnd.Z, 0.5d);
                 Vector nodeMid = new Vector(tuple.Item1, tuple.Item2, tuple.Item3);
-                double chord = PositionConverters.FindDistance(nodeStart, nodeEnd) / 2.0d;
-                // Sagitta of the arc: r minus sqrt(r² − (chord/2)²). For r = 5 and half-chord 3
+                double halfChord = PositionConverters.FindDistance(nodeStart, nodeEnd) / 2.0d;
+                // Sagitta of the arc: r minus sqrt(r² − halfChord²). For r = 5 and half-chord 3
                 // this gives 5 − 4 = 1, so the chord midpoint is moved 1 along the radius
                 // direction. If the half-chord exceeds r, Sqrt returns NaN, the test below fails
                 // and the full radius is used.
-                double yHelp = Math.Sqrt(Math.Pow(r, 2.0d) - Math.Pow(chord, 2.0d));
-                double num2 = yHelp > 0 ? r - yHelp : r;
+                double yHelp = Math.Sqrt(Math.Pow(r, 2.0d) - Math.Pow(halfChord, 2.0d));
+                double sagitta = yHelp > 0 ? r - yHelp : r;
                 // Each near-zero component of the radius direction leaves that coordinate at the
-                // chord midpoint. Despite their names, ez, ey and ex hold X, Y and Z in that
-                // order.
-                double ez = Math.Abs(u.X) < 0.0001 ? nodeMid.X : nodeMid.X + (u.X * num2);
-                double ey = Math.Abs(u.Y) < 0.0001 ? nodeMid.Y : nodeMid.Y + (u.Y * num2);
-                double ex = Math.Abs(u.Z) < 0.0001 ? nodeMid.Z : nodeMid.Z + (u.Z * num2);
+                // chord midpoint.
+                double midX = Math.Abs(u.X) < 0.0001 ? nodeMid.X : nodeMid.X + (u.X * sagitta);
+                double midY = Math.Abs(u.Y) < 0.0001 ? nodeMid.Y : nodeMid.Y + (u.Y * sagitta);
+                double midZ = Math.Abs(u.Z) < 0.0001 ? nodeMid.Z : nodeMid.Z + (u.Z * sagitta);
 
                 //temporary array so that I dont repeat the foreach
                 var nodeAtThreePoints = new List<Vector> {
                     nodeStart,
-                    new Vector(ez, ey, ex),
+                    new Vector(midX, midY, midZ),
                     nodeEnd
                 };
 
