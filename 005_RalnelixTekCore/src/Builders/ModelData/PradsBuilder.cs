@@ -193,8 +193,8 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 			foreach (var shearBar in shearBars)
 			{
 				var transformationPlane = new TransformationPlane(beam.GetCoordinateSystem());
-				var globalStartPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
-				var globalEndPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
+				var beamStartLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
+				var beamEndLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
 				var shearBarGroups = GetRebarGroupsBySpacing(shearBar.GetRebarGeometries(false).Cast<RebarGeometry>().ToList());
 
 				foreach (var barGroup in shearBarGroups)
@@ -205,7 +205,7 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 					var localStartPoint = transformationPlane.TransformationMatrixToLocal.Transform(barGroup.First().Shape.Points.Cast<Point>().First());
 					var localEndPoint = transformationPlane.TransformationMatrixToLocal.Transform(barGroup.Last().Shape.Points.Cast<Point>().First());
 					localStartPoint.FindDistance(localEndPoint);
-					var length = globalStartPoint.FindDistance(globalEndPoint);
+					var length = beamStartLocal.FindDistance(beamEndLocal);
 					// The stirrup run may be modelled from the end toward the start; start and end
 					// positions are swapped so the zone always runs in increasing X.
 					var isReversed = localStartPoint.X > localEndPoint.X;
@@ -342,8 +342,8 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 				StirrupShapeStr = ""
 			};
 			var transformationPlane = new TransformationPlane(beam.GetCoordinateSystem());
-			var globalStartPoint = transformationPlane.TransformationMatrixToLocal.Transform(isReversed ? beam.EndPoint : beam.StartPoint);
-			var globalEndPoint = transformationPlane.TransformationMatrixToLocal.Transform(isReversed ? beam.StartPoint : beam.EndPoint);
+			var beamStartLocal = transformationPlane.TransformationMatrixToLocal.Transform(isReversed ? beam.EndPoint : beam.StartPoint);
+			var beamEndLocal = transformationPlane.TransformationMatrixToLocal.Transform(isReversed ? beam.StartPoint : beam.EndPoint);
 			var geometries = shearBar.GetRebarGeometries(false).Cast<RebarGeometry>().ToList();
 
 			var stirrupShapePointArrays = new List<PointArr>();
@@ -362,10 +362,10 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 				{
 					Id = s,
 					IndexInArray = s++,
-					XBeg = (globalStartPoint.Z - localBarPoints[0][i].Z).ToTortetraLength(),
-					YBeg = (localBarPoints[0][i].Y - globalStartPoint.Y).ToTortetraLength(),
-					XEnd = (globalEndPoint.Z - localBarPoints[1][i].Z).ToTortetraLength(),
-					YEnd = (localBarPoints[1][i].Y - globalEndPoint.Y).ToTortetraLength()
+					XBeg = (beamStartLocal.Z - localBarPoints[0][i].Z).ToTortetraLength(),
+					YBeg = (localBarPoints[0][i].Y - beamStartLocal.Y).ToTortetraLength(),
+					XEnd = (beamEndLocal.Z - localBarPoints[1][i].Z).ToTortetraLength(),
+					YEnd = (localBarPoints[1][i].Y - beamEndLocal.Y).ToTortetraLength()
 				};
 
 				stirrupShapePointArrays.Add(pointArr);
@@ -441,13 +441,13 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 				var transformationPlane = new TransformationPlane(beam.GetCoordinateSystem());
 
 				var barLocations = rebarPoints.Select(x => x.Select(transformationPlane.TransformationMatrixToLocal.Transform).ToArray()).ToList();
-				var globalStartPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
-				var globalEndPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
+				var beamStartLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
+				var beamEndLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
 
 				var barStartPoint = barLocations.First().First();
 				var barEndPoint = barLocations.First().Last();
 				var barDistance = barStartPoint.FindDistance(barEndPoint);
-				var beamLength = globalStartPoint.FindDistance(globalEndPoint);
+				var beamLength = beamStartLocal.FindDistance(beamEndLocal);
 
 				barIndex++;
 				var reinfBarLayer = new ReinfBarLayer
@@ -482,9 +482,9 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 			var reinfBarLayers = new List<ReinfBarLayer>();
 			var barIndex = 0;
 			var transformationPlane = new TransformationPlane(beam.GetCoordinateSystem());
-			var globalStartPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
-			var globalEndPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
-			var beamLength = globalStartPoint.FindDistance(globalEndPoint);
+			var beamStartLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
+			var beamEndLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
+			var beamLength = beamStartLocal.FindDistance(beamEndLocal);
 			var boundingForEdges = GetBoundingForEdges(beam);
 
 			foreach (var bar in longitudinalBars)
@@ -579,8 +579,8 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 				return;
 
 			var drivingVector = ReinforcementUtils.GetDrivingVector(rebarPoints.First()[0], rebarPoints.Last()[0]);
-			var globalStartPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
-			var globalEndPoint = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
+			var beamStartLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.StartPoint);
+			var beamEndLocal = transformationPlane.TransformationMatrixToLocal.Transform(beam.EndPoint);
 
 			faceVertices.Take(faceVertices.Count - 1).Select((t, i) => new KeyValuePair<Point, Point>(
 				t,
@@ -605,10 +605,10 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 					{
 						Id = s,
 						IndexInArray = s++,
-						XBeg = (globalStartPoint.Z - location[i].Z).ToTortetraLength(),
-						YBeg = (location[i].Y - globalStartPoint.Y).ToTortetraLength(),
-						XEnd = (globalEndPoint.Z - location[i + 1].Z).ToTortetraLength(),
-						YEnd = (location[i + 1].Y - globalEndPoint.Y).ToTortetraLength()
+						XBeg = (beamStartLocal.Z - location[i].Z).ToTortetraLength(),
+						YBeg = (location[i].Y - beamStartLocal.Y).ToTortetraLength(),
+						XEnd = (beamEndLocal.Z - location[i + 1].Z).ToTortetraLength(),
+						YEnd = (location[i + 1].Y - beamEndLocal.Y).ToTortetraLength()
 					};
 
 					pointArrays.Add(pointArr);
