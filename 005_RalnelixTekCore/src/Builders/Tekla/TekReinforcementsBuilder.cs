@@ -473,61 +473,61 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
             Member2d memberContainingReinforcement = reinforcement.Member;
             // The anchor is the plate's first contour point, or the beam start for a beam host.
             // Without one, no mesh is made.
-            Point lastPoint = (fatherObj as ContourPlate)?.Contour.ContourPoints.Cast<Point>().First() ?? (fatherObj as Beam)?.StartPoint;
+            Point anchorPoint = (fatherObj as ContourPlate)?.Contour.ContourPoints.Cast<Point>().First() ?? (fatherObj as Beam)?.StartPoint;
 
-            if (lastPoint == null)
+            if (anchorPoint == null)
                 return null;
 
             // The mesh direction is the member's local angle plus the first-direction angle. When
             // the direction close to the surface is Up, a quarter turn is added.
             double directionAngleOfSecondReinforcement = reinforcement.Member.LCSAngle + reinforcement.AngleOfFirstDirection + (reinforcement.DirectionCloseToSurface == Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase.DirectionCloseToSurface.Up ? (Math.PI / 2.0) : 0.0);
             TransformationPlane transformationPlane = new TransformationPlane(fatherObj.GetCoordinateSystem());
-            Point origin53 = transformationPlane.TransformationMatrixToLocal.Transform(lastPoint);
+            Point localAnchor = transformationPlane.TransformationMatrixToLocal.Transform(anchorPoint);
             // A point 500 to the local +X of the anchor is rotated about the anchor by that angle.
             // Only the direction matters. For example, at 90° the end point is (X, Y + 500).
-            Point teklaPoint = new Point(origin53.X + 500.0, origin53.Y, origin53.Z);
-            double x = Math.Cos(directionAngleOfSecondReinforcement) * (teklaPoint.X - origin53.X) - Math.Sin(directionAngleOfSecondReinforcement) * (teklaPoint.Y - origin53.Y) + origin53.X;
-            double y = Math.Sin(directionAngleOfSecondReinforcement) * (teklaPoint.X - origin53.X) + Math.Cos(directionAngleOfSecondReinforcement) * (teklaPoint.Y - origin53.Y) + origin53.Y;
+            Point teklaPoint = new Point(localAnchor.X + 500.0, localAnchor.Y, localAnchor.Z);
+            double x = Math.Cos(directionAngleOfSecondReinforcement) * (teklaPoint.X - localAnchor.X) - Math.Sin(directionAngleOfSecondReinforcement) * (teklaPoint.Y - localAnchor.Y) + localAnchor.X;
+            double y = Math.Sin(directionAngleOfSecondReinforcement) * (teklaPoint.X - localAnchor.X) + Math.Cos(directionAngleOfSecondReinforcement) * (teklaPoint.Y - localAnchor.Y) + localAnchor.Y;
             double firstDiameter = reinforcement.Diameter.ToTeklaLength();
             double secondDiameter = reinforcement.Diameter2.ToTeklaLength();
             double firstSpacing = reinforcement.BarDistance.ToTeklaLength();
             double secondSpacing = reinforcement.BarDistance2.ToTeklaLength();
-            RebarMesh rebarMesh3 = new RebarMesh();
-            rebarMesh3.MeshType = RebarMesh.RebarMeshTypeEnum.POLYGON_MESH;
-            rebarMesh3.Father = fatherObj;
-            rebarMesh3.StartPoint = transformationPlane.TransformationMatrixToGlobal.Transform(origin53);
-            rebarMesh3.EndPoint = transformationPlane.TransformationMatrixToGlobal.Transform(new Point(x, y, origin53.Z));
-            rebarMesh3.Polygon = new Polygon
+            RebarMesh rebarMesh = new RebarMesh();
+            rebarMesh.MeshType = RebarMesh.RebarMeshTypeEnum.POLYGON_MESH;
+            rebarMesh.Father = fatherObj;
+            rebarMesh.StartPoint = transformationPlane.TransformationMatrixToGlobal.Transform(localAnchor);
+            rebarMesh.EndPoint = transformationPlane.TransformationMatrixToGlobal.Transform(new Point(x, y, localAnchor.Z));
+            rebarMesh.Polygon = new Polygon
             {
                 Points = new ArrayList(this.GetContour(reinforcement.TableOfGeometry))
             };
-            rebarMesh3.CatalogName = "TORTETRA";
+            rebarMesh.CatalogName = "TORTETRA";
             // Sizes are the diameters in detailing-model length units, truncated to whole numbers
             // as strings.
-            rebarMesh3.LongitudinalSize = Convert.ToInt32(firstDiameter).ToString();
-            rebarMesh3.CrossSize = Convert.ToInt32(secondDiameter).ToString();
-            rebarMesh3.LeftOverhangCross = 20.0;
-            rebarMesh3.LeftOverhangLongitudinal = 40.0;
-            rebarMesh3.RightOverhangCross = 20.0;
-            rebarMesh3.RightOverhangLongitudinal = 40.0;
-            rebarMesh3.LongitudinalSpacingMethod = RebarMesh.RebarMeshSpacingMethodEnum.SPACING_TYPE_SAME_DISTANCE;
-            rebarMesh3.LongitudinalDistances.Add(Convert.ToDouble(firstSpacing));
-            rebarMesh3.CrossDistances.Add(Convert.ToDouble(secondSpacing));
-            rebarMesh3.Name = (reinforcement.Name ?? "Reinforcement") + memberContainingReinforcement.Id.ToString();
-            rebarMesh3.Class = 7;
-            rebarMesh3.NumberingSeries.StartNumber = 0;
-            rebarMesh3.NumberingSeries.Prefix = "Mesh";
-            rebarMesh3.Grade = reinforcement.Material.Name;
-            rebarMesh3.OnPlaneOffsets.Add(0.0);
+            rebarMesh.LongitudinalSize = Convert.ToInt32(firstDiameter).ToString();
+            rebarMesh.CrossSize = Convert.ToInt32(secondDiameter).ToString();
+            rebarMesh.LeftOverhangCross = 20.0;
+            rebarMesh.LeftOverhangLongitudinal = 40.0;
+            rebarMesh.RightOverhangCross = 20.0;
+            rebarMesh.RightOverhangLongitudinal = 40.0;
+            rebarMesh.LongitudinalSpacingMethod = RebarMesh.RebarMeshSpacingMethodEnum.SPACING_TYPE_SAME_DISTANCE;
+            rebarMesh.LongitudinalDistances.Add(firstSpacing);
+            rebarMesh.CrossDistances.Add(secondSpacing);
+            rebarMesh.Name = (reinforcement.Name ?? "Reinforcement") + memberContainingReinforcement.Id.ToString();
+            rebarMesh.Class = 7;
+            rebarMesh.NumberingSeries.StartNumber = 0;
+            rebarMesh.NumberingSeries.Prefix = "Mesh";
+            rebarMesh.Grade = reinforcement.Material.Name;
+            rebarMesh.OnPlaneOffsets.Add(0.0);
             // The mesh plane sits half the thickness minus twice the sum of both diameters from
             // the middle. It is positive for the top surface and negative otherwise. For example,
             // thickness 200 with 10 and 10 bars gives 100 − 40 = 60.
-            rebarMesh3.FromPlaneOffset = (memberContainingReinforcement.Thickness.ToTeklaLength() / 2.0 - (reinforcement.Diameter + reinforcement.Diameter2).ToTeklaLength() * 2.0) * (reinforcement.ReinforcementSurface == Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase.ReinforcementSurface.Top ? 1 : -1);
-            rebarMesh3.StartPointOffsetType = Reinforcement.RebarOffsetTypeEnum.OFFSET_TYPE_COVER_THICKNESS;
-            rebarMesh3.StartPointOffsetValue = 0.0;
-            rebarMesh3.CutByFatherPartCuts = true;
-            rebarMesh3.CrossBarLocation = GetRebarMeshCrossBarLocation(reinforcement);
-            return rebarMesh3;
+            rebarMesh.FromPlaneOffset = (memberContainingReinforcement.Thickness.ToTeklaLength() / 2.0 - (reinforcement.Diameter + reinforcement.Diameter2).ToTeklaLength() * 2.0) * (reinforcement.ReinforcementSurface == Structural.ModelData.StructuralAnalysisModelData.ProjectObjectBase.ReinforcementSurface.Top ? 1 : -1);
+            rebarMesh.StartPointOffsetType = Reinforcement.RebarOffsetTypeEnum.OFFSET_TYPE_COVER_THICKNESS;
+            rebarMesh.StartPointOffsetValue = 0.0;
+            rebarMesh.CutByFatherPartCuts = true;
+            rebarMesh.CrossBarLocation = GetRebarMeshCrossBarLocation(reinforcement);
+            return rebarMesh;
         }
 
         /// <summary>
@@ -895,8 +895,8 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                 for (int i = 1; i < longitudinalBarGeometry.RebarNumber; i++)
                 {
                     Polygon polygon2 = new Polygon();
-                    polygon2.Points.Add(new Point(longitudinalBarGeometry.Points[0].X + i * longitudinalBarGeometry.Normal.X, longitudinalBarGeometry.Points[0].Y + i * longitudinalBarGeometry.Normal.Y, longitudinalBarGeometry.Points[0].Z + (double)i * longitudinalBarGeometry.Normal.Z));
-                    polygon2.Points.Add(new Point(longitudinalBarGeometry.Points[1].X + i * longitudinalBarGeometry.Normal.X, longitudinalBarGeometry.Points[1].Y + i * longitudinalBarGeometry.Normal.Y, longitudinalBarGeometry.Points[1].Z + (double)i * longitudinalBarGeometry.Normal.Z));
+                    polygon2.Points.Add(new Point(longitudinalBarGeometry.Points[0].X + i * longitudinalBarGeometry.Normal.X, longitudinalBarGeometry.Points[0].Y + i * longitudinalBarGeometry.Normal.Y, longitudinalBarGeometry.Points[0].Z + i * longitudinalBarGeometry.Normal.Z));
+                    polygon2.Points.Add(new Point(longitudinalBarGeometry.Points[1].X + i * longitudinalBarGeometry.Normal.X, longitudinalBarGeometry.Points[1].Y + i * longitudinalBarGeometry.Normal.Y, longitudinalBarGeometry.Points[1].Z + i * longitudinalBarGeometry.Normal.Z));
                     polygons.Add(polygon2);
                 }
                 RebarGroup rebarGroup = new RebarGroup();
