@@ -70,29 +70,29 @@ namespace Ralnelix.Tek.Core.Builders.Tekla.BaseClasses
         {
             get
             {
-                TeklaModelObject lg = ModelObjects.FirstOrDefault(x => x.Name.Equals(typeof(TsModel.RebarMesh).Name));
-                if (lg == null)
+                TeklaModelObject meshes = ModelObjects.FirstOrDefault(x => x.Name.Equals(typeof(TsModel.RebarMesh).Name));
+                if (meshes == null)
                 {
                     return null;
                 }
 
                 // Mesh names must be unique here, or ToDictionary throws on the duplicate key.
-                return lg.ModelObjects.Select(y => y.TeklaItem as TsModel.RebarMesh).ToDictionary(t => t.Name, t => t);
+                return meshes.ModelObjects.Select(y => y.TeklaItem as TsModel.RebarMesh).ToDictionary(t => t.Name, t => t);
             }
         }
         protected Dictionary<string, TsModel.RebarGroup[]> ExistingRebarGroups
         {
             get
             {
-                TeklaModelObject lg = ModelObjects.FirstOrDefault(x => x.Name.Equals(typeof(TsModel.RebarGroup).Name));
-                if (lg == null)
+                TeklaModelObject groups = ModelObjects.FirstOrDefault(x => x.Name.Equals(typeof(TsModel.RebarGroup).Name));
+                if (groups == null)
                 {
                     return null;
                 }
 
                 // Rebar groups often share a name, so they are grouped and every group under a
                 // name is kept.
-                return lg.ModelObjects.Select(y => y.TeklaItem as TsModel.RebarGroup).GroupBy(x => x.Name).ToDictionary(t => t.Key, t => t.ToArray());
+                return groups.ModelObjects.Select(y => y.TeklaItem as TsModel.RebarGroup).GroupBy(x => x.Name).ToDictionary(t => t.Key, t => t.ToArray());
             }
         }
         protected Dictionary<string, TsModel.SingleRebar[]> ExistingSingleRebars
@@ -532,8 +532,8 @@ namespace Ralnelix.Tek.Core.Builders.Tekla.BaseClasses
         {
             // A beam counts as reversed if it runs backwards in X or in Y. Either test alone is
             // enough, so a beam that grows in X but shrinks in Y still counts as reversed.
-            return ((double)geo.StartPoint.X > (double)geo.EndPoint.X ||
-                    (double)geo.StartPoint.Y > (double)geo.EndPoint.Y) ? true : false;
+            return geo.StartPoint.X > geo.EndPoint.X ||
+                    geo.StartPoint.Y > geo.EndPoint.Y;
         }
     }
 }
