@@ -758,13 +758,13 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                         // polygon, in the plate's UV plane. If the part has no points, this is 0/0
                         // and gives NaN, which fails the 0.5 test below, so such a part never
                         // matches.
-                        var contains = partPoints.Count(x => openingPoints.IsInsidePolygon(x))/(double)partPoints.Count;
-                        var contains1 = openingPoints.Count(x => partPoints.IsInsidePolygon(x))/(double)openingPoints.Count;
+                        var partInsideOpeningRatio = partPoints.Count(x => openingPoints.IsInsidePolygon(x))/(double)partPoints.Count;
+                        var openingInsidePartRatio = openingPoints.Count(x => partPoints.IsInsidePolygon(x))/(double)openingPoints.Count;
 
                         // A match needs more than half the points of either outline to lie inside
                         // the other. For example, 3 of 4 points inside gives 0.75 and matches,
                         // while 2 of 4 gives exactly 0.5 and does not.
-                        if (contains > 0.5 || contains1 > 0.5)
+                        if (partInsideOpeningRatio > 0.5 || openingInsidePartRatio > 0.5)
                         {
                             guid = item.Key.Identifier.GUID.ToString();
                             break;
@@ -1092,9 +1092,9 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
 
         private bool IsAnalysisLineDeviatedForWall(AnalysisPart part, AnalysisArea area)
         {
-            var point = GetAnalysisAreaPositions(area);
+            var points = GetAnalysisAreaPositions(area);
 
-            var isDeviated = CheckForOverLapping(point);
+            var isDeviated = CheckForOverLapping(points);
 
             List<AnalysisPartPositionProperties.AxisLocationEnum> validAxisLocation =
                 new List<AnalysisPartPositionProperties.AxisLocationEnum>
