@@ -91,7 +91,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                 var loadCase = c as LoadCase;
                 if (loadCase != null)
                 {
-                    var um = (from x in this.Project.LoadGroups
+                    var projectLoadGroup = (from x in this.Project.LoadGroups
                               select new
                               {
                                   Pair = x,
@@ -99,9 +99,9 @@ namespace Ralnelix.Tek.Core.Builders.Tekla
                               })
                               .Where(a => a.Group.Name.Equals(loadCase.LoadGroupName, StringComparison.OrdinalIgnoreCase)).Select(a => a.Pair.Value).FirstOrDefault();
 
-                    if (um!=null)
+                    if (projectLoadGroup!=null)
                     {
-                        LoadGroup.LoadGroupType loadGroupType = LoadGroupTypeConverter.GetLoadGroupType(um);
+                        LoadGroup.LoadGroupType loadGroupType = LoadGroupTypeConverter.GetLoadGroupType(projectLoadGroup);
 
                         // The Tekla group is named after the load case, not the project group, so
                         // the load builders below look groups up by load case name.
