@@ -229,14 +229,14 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
             var aP1 = load.Position1.AlignStart(member.StartNode);
             var aP2 = load.Position2.AlignEnd(member.EndNode);
 
-            var memberDism = PositionConverters.FindDistance(member.StartNode, member.EndNode);
-            var startDisc = PositionConverters.FindDistance(member.StartNode, aP1) / memberDism;
-            var endDisc = PositionConverters.FindDistance(member.StartNode, aP2) / memberDism;
+            var memberLength = PositionConverters.FindDistance(member.StartNode, member.EndNode);
+            var startFraction = PositionConverters.FindDistance(member.StartNode, aP1) / memberLength;
+            var endFraction = PositionConverters.FindDistance(member.StartNode, aP2) / memberLength;
             // Min and Max order the positions so that PositionX1 never exceeds PositionX2 when the
             // load was drawn from the end toward the start. For example, 0.8 and 0.2 become 0.2
             // and 0.8.
-            var posX1 = Math.Min(startDisc, endDisc);
-            var posX2 = Math.Max(startDisc, endDisc);
+            var posX1 = Math.Min(startFraction, endFraction);
+            var posX2 = Math.Max(startFraction, endFraction);
             var memberLoad = new LineLoadMember()
             {
                 Id = id,
