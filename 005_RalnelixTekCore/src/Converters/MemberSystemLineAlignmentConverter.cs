@@ -369,9 +369,9 @@ namespace Ralnelix.Tek.Core.Converters
             // A leading underscore selects the inverted file set when the member's nodes are
             // reversed; the file name is that prefix, "Table", the quadrant number and ".txt", so
             // a quadrant of 2 without reversal reads Table2.txt from the Alignments folder.
-            string isInverted = member.ShouldReverseNodes() ? "_": string.Empty;
+            string invertedPrefix = member.ShouldReverseNodes() ? "_": string.Empty;
 
-            var textFile = File.ReadAllText(Path.Combine(GetAlignmentsFolderPath(), isInverted + "Table" + val.ToString() + ".txt"));
+            var textFile = File.ReadAllText(Path.Combine(GetAlignmentsFolderPath(), invertedPrefix + "Table" + val.ToString() + ".txt"));
             var collection = new List<ReferenceAlignmentTable>();
             // Every line of the file becomes a row, so a trailing newline or blank line yields a
             // single empty field and indexing the second field throws; each line needs at least
@@ -398,9 +398,9 @@ namespace Ralnelix.Tek.Core.Converters
         {
             // Same prefix rule as the export tables, but the file name uses "ImportTable", so an
             // inverted quadrant of 1 reads _ImportTable1.txt.
-            string isInverted = member.ShouldReverseNodes() ? "_" : string.Empty;
+            string invertedPrefix = member.ShouldReverseNodes() ? "_" : string.Empty;
 
-            var textFile = File.ReadAllText(Path.Combine(GetAlignmentsFolderPath(), isInverted + "ImportTable" + val.ToString() + ".txt"));
+            var textFile = File.ReadAllText(Path.Combine(GetAlignmentsFolderPath(), invertedPrefix + "ImportTable" + val.ToString() + ".txt"));
             var collection = new List<ReferenceAlignmentTable>();
             // Each line must hold the same six fields as the export tables; a short or blank line
             // throws on indexing rather than being skipped.
