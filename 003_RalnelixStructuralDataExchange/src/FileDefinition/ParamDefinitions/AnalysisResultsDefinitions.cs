@@ -271,13 +271,13 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
                         // double.Parse uses the current culture. A file written with another
                         // decimal separator either fails here or is read with wrong magnitudes.
-                        double xIndex = double.Parse(GetValue(row, 5));
-                        double yIndex = double.Parse(GetValue(row, 6));
-                        double zIndex = double.Parse(GetValue(row, 7));
+                        double xCoord = double.Parse(GetValue(row, 5));
+                        double yCoord = double.Parse(GetValue(row, 6));
+                        double zCoord = double.Parse(GetValue(row, 7));
                         //get node based on loadcase + Id
 
 
-                        var surfaceNodeResult = result.GetSurfaceNodeResult(nodePosition, xIndex, yIndex, zIndex);
+                        var surfaceNodeResult = result.GetSurfaceNodeResult(nodePosition, xCoord, yCoord, zCoord);
 
                         surfaceNodeResult.Mx = double.Parse(GetValue(row, 9));
                         surfaceNodeResult.My = double.Parse(GetValue(row, 10));
@@ -339,12 +339,12 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
                         var result = memberResult.GetSurfaceResults(loadCase);
 
-                        double xIndex64 = double.Parse(GetValue(row, 2));
-                        double yIndex64 = double.Parse(GetValue(row, 3));
-                        double zIndex64 = double.Parse(GetValue(row, 4));
+                        double xCoord = double.Parse(GetValue(row, 2));
+                        double yCoord = double.Parse(GetValue(row, 3));
+                        double zCoord = double.Parse(GetValue(row, 4));
                         //get node based on loadcase + Id
 
-                        var surfaceNodeResult = result.GetSurfaceNodeResult(nodePosition, xIndex64, yIndex64, zIndex64);
+                        var surfaceNodeResult = result.GetSurfaceNodeResult(nodePosition, xCoord, yCoord, zCoord);
 
                         surfaceNodeResult.Mx = double.Parse(GetValue(row, 6));
                         surfaceNodeResult.My = double.Parse(GetValue(row, 7));
