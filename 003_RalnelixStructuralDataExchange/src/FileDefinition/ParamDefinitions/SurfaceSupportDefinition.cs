@@ -39,14 +39,14 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     new ParamDefinition<SurfaceSupport>(0, "Reference Table", ParamType.SubTable , pObj =>  GeneralDefinitions.Get2DMemberReferenceTable<SurfaceSupport>(pObj?.Member?.Id, pObj?.Member?.Name), SetParentMember),
                     new ParamDefinition<SurfaceSupport>(1, "Name", ParamType.String,pObj =>  pObj?.Name, (project, pObj, val) => pObj.Name = val.ToString()),
                     new ParamDefinition<SurfaceSupport>(3, "Type", ParamType.Enum, pObj => pObj?.Type, (project, pObj, val) => pObj.Type = (SurfaceSupportType) val),
-                    new ParamDefinition<SurfaceSupport>(4, "Subsoil", ParamType.StrongReference, pObj => pObj?.SubSoil, SetCrossSection),
+                    new ParamDefinition<SurfaceSupport>(4, "Subsoil", ParamType.StrongReference, pObj => pObj?.SubSoil, SetSubSoil),
                 }
             };
         }
         /// <summary>
-        /// Despite its name, this sets the subsoil; an id with no match leaves SubSoil null.
+        /// An id with no match leaves SubSoil null.
         /// </summary>
-        private void SetCrossSection(Project project, SurfaceSupport arg2, object arg3)
+        private void SetSubSoil(Project project, SurfaceSupport arg2, object arg3)
         {
             arg2.SubSoil = project.SubSoils.FirstOrDefaultWithId(arg3.ToString());
         }
@@ -54,7 +54,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         /// Only the first row of the sub-table is read, and its last parameter is taken as the
         /// member name; an empty or non-dictionary value leaves Member unchanged.
         /// </summary>
-        private void SetParentMember(Project project, SurfaceSupport areaLoad, object val)
+        private void SetParentMember(Project project, SurfaceSupport surfaceSupport, object val)
         {
             if (!(val is Dictionary<int, List<Parameter>> subTable) || !subTable.Any())
             {
@@ -63,7 +63,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
             var param = subTable.First().Value;
             // A name matching no 2D member sets Member to null.
-            areaLoad.Member = project.Members2d.FirstOrDefaultWithName(param.Last().Value.ToString());
+            surfaceSupport.Member = project.Members2d.FirstOrDefaultWithName(param.Last().Value.ToString());
         }
     }
 }
