@@ -70,9 +70,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
     {
       // Returns an empty table because LoadData reads columns by header name instead of through a
       // param map.
-      var param2dMap = new Table<Reinforcement2D>();
-
-      return param2dMap;
+      return new Table<Reinforcement2D>();
     }
 
     public override void LoadData(XElement tableElement, XNamespace nameSpace, XContainer defTableElement,
@@ -87,7 +85,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         // Read before anything else because it decides which of the remaining columns are read at
         // all.
         var geometryDefinition = (GeometryDefinition) xmlObject.GetInteger("Geometry defined by");
-        var model2DType = new Reinforcement2D
+        var reinforcement2D = new Reinforcement2D
         {
           Id = xmlObject.Id,
           Name = xmlObject.GetString("Name"),
@@ -98,14 +96,14 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
           // These properties are only set when the geometry is given by parameters. Any other
           // definition keeps just Id, Name and GeometryDefinition, and the object is still added
           // to the project.
-          model2DType.Reinforcement2DType = (Reinforcement2DType)xmlObject.GetInteger("Type");
-          model2DType.Material = GetMaterial(project, xmlObject.GetReferenceName("Material"));
-          model2DType.ReinforcementSurface = (ReinforcementSurface)xmlObject.GetInteger("Surface");
+          reinforcement2D.Reinforcement2DType = (Reinforcement2DType)xmlObject.GetInteger("Type");
+          reinforcement2D.Material = GetMaterial(project, xmlObject.GetReferenceName("Material"));
+          reinforcement2D.ReinforcementSurface = (ReinforcementSurface)xmlObject.GetInteger("Surface");
           // The direction count is cast to DirectionCloseToSurface, the same enum used for the
           // next column.
-          model2DType.NumberOfDirections = (DirectionCloseToSurface)xmlObject.GetInteger("Number of directions");
-          model2DType.DirectionCloseToSurface = (DirectionCloseToSurface) xmlObject.GetInteger("Direction closest to surface");
-          model2DType.AngleOfFirstDirection = xmlObject.GetDouble("Angle of first direction");
+          reinforcement2D.NumberOfDirections = (DirectionCloseToSurface)xmlObject.GetInteger("Number of directions");
+          reinforcement2D.DirectionCloseToSurface = (DirectionCloseToSurface) xmlObject.GetInteger("Direction closest to surface");
+          reinforcement2D.AngleOfFirstDirection = xmlObject.GetDouble("Angle of first direction");
 
           var diameterDl = xmlObject.GetFirstDoubles("Diameter (dl)");
           var concreteCoverCl = xmlObject.GetFirstDoubles("Concrete cover (cl,cu)");
@@ -113,26 +111,26 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
           var offset = xmlObject.GetFirstDoubles("Offset");
           var reinforcementArea = xmlObject.GetFirstDoubles("Reinf. area");
 
-          model2DType.Diameter = diameterDl.FirstOrDefault();
-          model2DType.ConcreteCover = concreteCoverCl.FirstOrDefault();
-          model2DType.BarDistance = barDistanceSl.FirstOrDefault();
-          model2DType.Offset = offset.FirstOrDefault();
-          model2DType.ReinforcementArea = reinforcementArea.FirstOrDefault();
+          reinforcement2D.Diameter = diameterDl.FirstOrDefault();
+          reinforcement2D.ConcreteCover = concreteCoverCl.FirstOrDefault();
+          reinforcement2D.BarDistance = barDistanceSl.FirstOrDefault();
+          reinforcement2D.Offset = offset.FirstOrDefault();
+          reinforcement2D.ReinforcementArea = reinforcementArea.FirstOrDefault();
 
           // The second-direction value is taken only when two values are present. With one value,
           // for example diameters {12}, Diameter is 12 and Diameter2 is 0. With {12, 16},
           // Diameter2 is 16. With no values both stay 0.
-          model2DType.Diameter2 = diameterDl.Count > 1 ? diameterDl.LastOrDefault() : 0;
-          model2DType.ConcreteCover2 = concreteCoverCl.Count > 1 ? concreteCoverCl.LastOrDefault() : 0;
-          model2DType.BarDistance2 = barDistanceSl.Count > 1 ? barDistanceSl.LastOrDefault() : 0;
-          model2DType.Offset2 = offset.Count > 1? offset.LastOrDefault() : 0;
-          model2DType.ReinforcementArea2 = reinforcementArea.Count > 1 ? reinforcementArea.LastOrDefault() : 0;
+          reinforcement2D.Diameter2 = diameterDl.Count > 1 ? diameterDl.LastOrDefault() : 0;
+          reinforcement2D.ConcreteCover2 = concreteCoverCl.Count > 1 ? concreteCoverCl.LastOrDefault() : 0;
+          reinforcement2D.BarDistance2 = barDistanceSl.Count > 1 ? barDistanceSl.LastOrDefault() : 0;
+          reinforcement2D.Offset2 = offset.Count > 1? offset.LastOrDefault() : 0;
+          reinforcement2D.ReinforcementArea2 = reinforcementArea.Count > 1 ? reinforcementArea.LastOrDefault() : 0;
 
-          model2DType.TableOfGeometry = GetTableOfGeometry(xmlObject.GetElement("Table of geometry"), nameSpace, project);
-          model2DType.Member = GetMember2D(xmlObject.GetElement("Reference Table"), nameSpace, project);
+          reinforcement2D.TableOfGeometry = GetTableOfGeometry(xmlObject.GetElement("Table of geometry"), nameSpace, project);
+          reinforcement2D.Member = GetMember2D(xmlObject.GetElement("Reference Table"), nameSpace, project);
         }
 
-        project.Reinforcements2D.Add(model2DType);
+        project.Reinforcements2D.Add(reinforcement2D);
       }
     }
 
