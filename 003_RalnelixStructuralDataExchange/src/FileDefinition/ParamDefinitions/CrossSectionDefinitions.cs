@@ -287,11 +287,11 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             var slabSections = arg3 as Dictionary<int, List<Parameter>>;
             if (slabSections == null || slabSections.Any() == false || cs == null) return;
             // Only the first row is read. Further polygons in the sub-table are ignored.
-            var rows = slabSections.First();
+            var firstRow = slabSections.First();
             var points = new ArrayList();
             // Each point parameter is expected to hold at least three strings: the start flag, X
             // and Y in that order. Values of any other type are skipped.
-            rows.Value.Where(x => x.Id == 2).ToList().ForEach(x =>
+            firstRow.Value.Where(x => x.Id == 2).ToList().ForEach(x =>
             {
                 if (x.Value is List<string> keyVal)
                 {
@@ -303,7 +303,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                 }
             });
 
-            var materialParam = rows.Value.FirstOrDefault(x => x.Id == 3);
+            var materialParam = firstRow.Value.FirstOrDefault(x => x.Id == 3);
             // A material from the polygon is applied only when the section has none yet, so an
             // earlier material keeps priority.
             if (materialParam != null && cs.Material == null)
