@@ -117,11 +117,11 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     new ParamDefinition<LineLoadBase>(10, "Position X1",
                                                            ParamType.Real,
                                 pObj => (pObj as LineLoadMember)?.PositionX1,
-                                (project, pObj, val) => (pObj as LineLoadMember).PositionX1 = (double)double.Parse(val.ToString())),
+                                (project, pObj, val) => (pObj as LineLoadMember).PositionX1 = double.Parse(val.ToString())),
                     new ParamDefinition<LineLoadBase>(11, "Position X2",
                                                            ParamType.Real,
                                 pObj => (pObj as LineLoadMember)?.PositionX2,
-                                                           (project, pObj, val) => (pObj as LineLoadMember).PositionX2 = (double)double.Parse(val.ToString())),
+                                                           (project, pObj, val) => (pObj as LineLoadMember).PositionX2 = double.Parse(val.ToString())),
 
                     new ParamDefinition<LineLoadBase>(12, "Coord. definition",
                                                            ParamType.Enum,
