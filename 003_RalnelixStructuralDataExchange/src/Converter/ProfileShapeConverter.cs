@@ -74,7 +74,7 @@ namespace Ralnelix.Structural.DataExchange.Converter
             { ProfileShape.SolidCirc, "Circle" },
             { ProfileShape.I_Section, "I shape" },
             { ProfileShape.U_Section_Flange, "U shape" },
-            { ProfileShape.T_Section_Flange, "C shape" }, //Task 35843 -> should be same as ProfileShapeParameterTableForConcrete
+            { ProfileShape.T_Section_Flange, "C shape" }, // should be the same as ProfileShapeParameterTableForConcrete
             { ProfileShape.RolledZ, "Z shape" },
             { ProfileShape.ColdFormedO, "O shape" },
             { ProfileShape.X_Section, "X shape" },
