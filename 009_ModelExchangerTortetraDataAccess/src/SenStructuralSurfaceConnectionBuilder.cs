@@ -16,7 +16,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
 
         protected override SenStructuralSurfaceConnection CreateModel()
         {
-            var q = new SenStructuralSurfaceConnection
+            var model = new SenStructuralSurfaceConnection
             {
                 Id = this.Id,
                 Name = this.Name,
@@ -25,7 +25,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
                 Member2DRegion = this._region
             };
 
-            return q;
+            return model;
         }
 
         #endregion
