@@ -67,7 +67,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
         {
             // Each of the three plain widths and three length widths feeds both its "ForCheck" and
             // its "ForForces" property, so one WithWidth call sets both.
-            var q = new SenStructuralCurveMemberRib
+            var model = new SenStructuralCurveMemberRib
             {
                 Id = this.Id,
                 Name = this.Name,
@@ -104,7 +104,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
                 ParentId = this.parentId
             };
 
-            return q;
+            return model;
         }
 
         #endregion
