@@ -20,7 +20,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
         {
             // A stiffness is set even for free and fixed constraints, so the exchange of every
             // field gets tested regardless of type.
-            var q = new SenStructuralPointSupportNode
+            var model = new SenStructuralPointSupportNode
             {
                 Id = this.Id,
                 Name = this.Name,
@@ -38,7 +38,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
                 RotationZType = ConstraintType.Elastic,
                 RotationZStiffness = 1.234
             };
-            return q;
+            return model;
         }
 
         #endregion
