@@ -22,7 +22,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
             {
                 SenDisplacementInNodes0DBuilder.CreateWithName(this.Name)
             };
-            var by = new SenStructuralPointConnection
+            var model = new SenStructuralPointConnection
             {
                 Name = this.Name,
                 X = this.coordinateX,
@@ -32,7 +32,7 @@ namespace ModelExchanger.Tortetra.DataAccess.DataBuilders.Structure
                 Id = this.Id
             };
 
-            return by;
+            return model;
         }
 
         #endregion
