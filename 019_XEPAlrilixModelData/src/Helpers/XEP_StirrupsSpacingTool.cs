@@ -31,10 +31,10 @@ namespace XEP_AlrilixModelData.Helpers
 
             // The result is null only when Stirrups is empty, and that case has already returned.
             // A missing neighbour shows up as a null entry, which is filtered out below.
-            var empty = FindLeftRightStirrup(testStirrup.DX);
+            var neighbours = FindLeftRightStirrup(testStirrup.DX);
             // Spacing is compared with a 1e-06 tolerance. With no neighbour on either side, All
             // over an empty sequence gives true.
-            var isUniformSpacing = empty.Where(s => s != null).All(s => XEP_MathUtils.CompareDouble(s.Dss, testStirrup.Dss, 1e-06));
+            var isUniformSpacing = neighbours.Where(s => s != null).All(s => XEP_MathUtils.CompareDouble(s.Dss, testStirrup.Dss, 1e-06));
 
             return isUniformSpacing;
         }
