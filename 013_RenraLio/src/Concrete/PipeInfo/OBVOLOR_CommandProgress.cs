@@ -65,16 +65,16 @@ namespace RenraLio.Concrete.PipeInfo
             this.m_progressPercentage = 0;
             Message = string.Empty;
             //отделить сообщение
-            var figure = cloneValue.IndexOf(OBVOLOR_PipeHelp.c_pipeMessageCodeEnd);
+            var codeEndIndex = cloneValue.IndexOf(OBVOLOR_PipeHelp.c_pipeMessageCodeEnd);
             //не найден
-            if (figure == -1)
+            if (codeEndIndex == -1)
             {
 
             }
             else
             {
                 //удалить кол-во символов в сообщении
-                cloneValue = cloneValue.Remove(0, figure + 1);
+                cloneValue = cloneValue.Remove(0, codeEndIndex + 1);
                 //заменить
                 cloneValue = cloneValue.Replace(OBVOLOR_PipeHelp.c_pipeInfoMessage, string.Empty);
                 // Both the info and the progress prefixes are removed, so text from the base class
