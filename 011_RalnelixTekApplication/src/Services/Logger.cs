@@ -21,7 +21,7 @@ namespace Ralnelix.Tek.Application.Services
         {
             
 
-            // Step 1. Create a appender
+            // Create the appender
             var rollingFileAppender = new RollingFileAppender();
 
             // Compose the destination
