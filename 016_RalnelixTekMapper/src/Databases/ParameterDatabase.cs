@@ -288,9 +288,7 @@ namespace Ralnelix.Tek.Mapper.Databases
 
         private IEnumerable<ParameterMapping> ParseXDoc(XContainer xDoc, MappingSource source)
         {
-            var x = xDoc.Descendants("ParameterMapping").Select(e => ParameterMapping.GetMapping(e, source)).ToList();
-
-            return x;
+            return xDoc.Descendants("ParameterMapping").Select(e => ParameterMapping.GetMapping(e, source)).ToList();
         }
 
         private Predicate<ParameterMapping> TortetraFilter()
