@@ -7,8 +7,7 @@ namespace Infrastructure.Geometry
         public static double Round(double value, int digits = 6)
         {
             // Midpoints round away from zero, so 2.5 with 0 digits gives 3 rather than 2.
-            var result = Math.Round(value, digits, MidpointRounding.AwayFromZero);
-            return result;
+            return Math.Round(value, digits, MidpointRounding.AwayFromZero);
         }
 
         public static double CorrectOnLimitMax(double value, double limit)
