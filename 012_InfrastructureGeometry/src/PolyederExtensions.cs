@@ -24,8 +24,7 @@ namespace Infrastructure.Geometry
             Guard.IsNotNull(polyeder, nameof(polyeder));
             Guard.IsNotNull(coordinateSystem, nameof(coordinateSystem));
             // The same half-extent is used on both axes; see AddOneDRectangle.
-            var ret = AddOneDRectangle(polyeder, coordinateSystem, size, size);
-            return ret;
+            return AddOneDRectangle(polyeder, coordinateSystem, size, size);
         }
 
         /// <summary>
