@@ -88,7 +88,7 @@ namespace Ralnelix.Tek.Core.Converters
             double z2,
             double fraction)
         {
-            // Linear interpolation where fraction is a fraction, not a length: 0 gives the first
+            // Linear interpolation by a fraction of the way, not a length: 0 gives the first
             // point, 1 the second, 0.5 the midpoint.
             return new Tuple<double, double, double>(
                 (1 - fraction) * x1 + fraction * x2,
