@@ -44,7 +44,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
             };
         }
         /// <summary>
-        /// An id with no match leaves SubSoil null.
+        /// Sets the subsoil; an id with no match leaves SubSoil null.
         /// </summary>
         private void SetSubSoil(Project project, SurfaceSupport arg2, object arg3)
         {
