@@ -4,7 +4,9 @@ namespace Ralnelix.Tek.Mapper
 
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
+    using System.Xml.Linq;
     using Ralnelix.Structural.DataExchange.Enums;
     using Ralnelix.Tek.Interfaces;
     using Ralnelix.Tek.Resources;
@@ -15,6 +17,34 @@ namespace Ralnelix.Tek.Mapper
     public class MappingHelpers
     {
         private const double Tolerance = 0.0001;
+
+        /// <summary>
+        /// Writes the document to a temporary file first and replaces the old file, read-only or
+        /// not, only after that write succeeds, so a failed save keeps the previous file. A
+        /// failure is passed on; the temporary file is removed either way.
+        /// </summary>
+        internal static void SaveReplacing(XDocument doc, string filePath)
+        {
+            var tempPath = filePath + ".tmp";
+            try
+            {
+                doc.Save(tempPath);
+                if (File.Exists(filePath))
+                {
+                    File.SetAttributes(filePath, FileAttributes.Normal);
+                    File.Replace(tempPath, filePath, null);
+                }
+                else
+                {
+                    File.Move(tempPath, filePath);
+                }
+            }
+            finally
+            {
+                if (File.Exists(tempPath))
+                    File.Delete(tempPath);
+            }
+        }
 
         public static List<MaterialMapping> IdentifyingMaterial(IDictionary<string, MaterialMapping[]> mappings, string materialName, string type, ActionType actionType)
         {

@@ -179,33 +179,17 @@ namespace Ralnelix.Tek.Mapper.Databases
 
         public void SaveMappings(List<CrossSectionMapping> mappings, string filePath)
         {
-            // The document is written to a temporary file first, and the old file is replaced
-            // only after that write succeeds. Any failure is swallowed, so a failed save keeps the
-            // previous file.
-            var tempPath = filePath + ".tmp";
+            // Any failure is swallowed; a failed save keeps the previous file.
             try
             {
                 var doc = new XDocument();
                 var materials = new XElement("CrossSections");
                 mappings.ForEach(x => materials.Add(x.GetXElement()));
                 doc.Add(materials);
-                doc.Save(tempPath);
-                if (File.Exists(filePath))
-                {
-                    // Clears read-only and other attributes so the replace does not fail on a
-                    // read-only file.
-                    File.SetAttributes(filePath, FileAttributes.Normal);
-                    File.Replace(tempPath, filePath, null);
-                }
-                else
-                {
-                    File.Move(tempPath, filePath);
-                }
+                MappingHelpers.SaveReplacing(doc, filePath);
             }
             catch (Exception)
             {
-                if (File.Exists(tempPath))
-                    File.Delete(tempPath);
             }
         }
 

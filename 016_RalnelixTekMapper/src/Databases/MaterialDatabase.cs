@@ -171,19 +171,7 @@ namespace Ralnelix.Tek.Mapper.Databases
 
                 materialMapping.ForEach(x => materials.Add(x.GetXElement()));
                 doc.Add(materials);
-
-                var tempPath = filePath + ".tmp";
-                doc.Save(tempPath);
-
-                // The read-only flag is cleared first because File.Copy cannot overwrite a
-                // read-only file.
-                if (File.Exists(filePath))
-                {
-                    File.SetAttributes(filePath, FileAttributes.Normal);
-                }
-
-                File.Copy(tempPath, filePath, true);
-                File.Delete(tempPath);
+                MappingHelpers.SaveReplacing(doc, filePath);
             }
             catch (Exception)
             {

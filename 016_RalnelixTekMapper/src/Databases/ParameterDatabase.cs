@@ -305,9 +305,7 @@ namespace Ralnelix.Tek.Mapper.Databases
 
         private void SaveMappings(List<ParameterMapping> mappings, string filePath)
         {
-            // The document is written to a temporary file first, and the old file is replaced
-            // only after that write succeeds, so a failed save keeps the previous file.
-            var tempPath = filePath + ".tmp";
+            // Any failure is swallowed; a failed save keeps the previous file.
             try
             {
                 var directory = Path.GetDirectoryName(filePath);
@@ -325,24 +323,10 @@ namespace Ralnelix.Tek.Mapper.Databases
                 });
 
                 doc.Add(parameters);
-                doc.Save(tempPath);
-
-                //  Overwrite if file exists
-                if (File.Exists(filePath))
-                {
-                    // Clearing the attributes first lets a read-only file be replaced.
-                    File.SetAttributes(filePath, FileAttributes.Normal);
-                    File.Replace(tempPath, filePath, null);
-                }
-                else
-                {
-                    File.Move(tempPath, filePath);
-                }
+                MappingHelpers.SaveReplacing(doc, filePath);
             }
             catch (Exception)
             {
-                if (File.Exists(tempPath))
-                    File.Delete(tempPath);
             }
         }
     }
