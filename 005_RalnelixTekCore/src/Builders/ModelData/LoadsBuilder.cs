@@ -94,11 +94,12 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                     continue;
                 }
 
-                // Only P1 is read, so the load is exported as uniform with the start magnitude.
+                // P1 is the magnitude at Position1 and P2 at Position2.
                 var forceValues = new[] { load.P1.X, load.P1.Y, load.P1.Z };
+                var endForceValues = new[] { load.P2.X, load.P2.Y, load.P2.Z };
                 for (var i = 0; i < 3; i++)
                 {
-                    var lineLoad = CreateLineLoadMember(loadCase, forceValues[i], LoadDirections[i], load, pMember, ref loadId);
+                    var lineLoad = CreateLineLoadMember(loadCase, forceValues[i], endForceValues[i], LoadDirections[i], load, pMember, ref loadId);
                     if (lineLoad != null)
                     {
                         project.LineLoads.Add(lineLoad);
@@ -217,9 +218,9 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
             return pointLoad;
         }
 
-        private LineLoadMember CreateLineLoadMember(LoadCase loadCase, double forceValue, PointLoadDirection direction, LoadLine load, Member member, ref int id)
+        private LineLoadMember CreateLineLoadMember(LoadCase loadCase, double forceValue, double endForceValue, PointLoadDirection direction, LoadLine load, Member member, ref int id)
         {
-            if (Math.Abs(forceValue) < 0.0001)
+            if (Math.Abs(forceValue) < 0.0001 && Math.Abs(endForceValue) < 0.0001)
             {
                 return null;
             }
@@ -234,9 +235,10 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
             var endFraction = PositionConverters.FindDistance(member.StartNode, aP2) / memberLength;
             // Min and Max order the positions so that PositionX1 never exceeds PositionX2 when the
             // load was drawn from the end toward the start. For example, 0.8 and 0.2 become 0.2
-            // and 0.8.
+            // and 0.8, and the two magnitudes change places with them.
             var posX1 = Math.Min(startFraction, endFraction);
             var posX2 = Math.Max(startFraction, endFraction);
+            var reversed = startFraction > endFraction;
             var memberLoad = new LineLoadMember()
             {
                 Id = id,
@@ -245,8 +247,9 @@ namespace Ralnelix.Tek.Core.Builders.ModelData
                 LoadCase = loadCase,
                 LoadType = BaseLoadType.Variable,
                 Direction = direction,
-                MagnitudeAtStart = forceValue,
-                Distribution = LineLoadDistribution.Uniform,
+                MagnitudeAtStart = reversed ? endForceValue : forceValue,
+                MagnitudeAtEnd = reversed ? forceValue : endForceValue,
+                Distribution = Math.Abs(forceValue - endForceValue) < 0.0001 ? LineLoadDistribution.Uniform : LineLoadDistribution.Trapez,
                 Location = LineLoadLocation.Projected,
                 Extent = PointLoadLineExtent.Partial,
                 PositionX1 = posX1,
