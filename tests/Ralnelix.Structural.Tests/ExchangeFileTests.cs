@@ -208,13 +208,14 @@ namespace Ralnelix.Structural.Tests
         public void ResultsTableFillsLoadCaseResults()
         {
             // Results follow the load case container that opens their group, keyed by the load
-            // case name and its load type; rows of unknown members are skipped.
+            // case name and its load type; rows of unknown members are skipped. Rows that name
+            // their load case also go into the member's own results.
             var file = Write(BuildProject());
             var doc = XDocument.Load(file);
             doc.Root.Add(XElement.Parse("<container t='BasicResults.EP_ResultsTable.1'><table t='EP_BasicResults.EP_ResPropertyMember.1'><obj id='1'>" +
-                "<row id='0'><p2 v='B1'/><p4 v='0'/><p5 v='-12.5'/><p9 v='4.25'/></row>" +
+                "<row id='0'><p0 v='LC1'/><p2 v='B1'/><p4 v='0'/><p5 v='-12.5'/><p9 v='4.25'/></row>" +
                 "<row id='1'><p2 v='B9'/><p4 v='1'/><p5 v='7'/></row>" +
-                "<row id='2'><p2 v='B1'/><p4 v='1'/><p5 v='-12.5'/><p9 v='-3'/></row></obj></table></container>"));
+                "<row id='2'><p0 v='LC1'/><p2 v='B1'/><p4 v='1'/><p5 v='-12.5'/><p9 v='-3'/></row></obj></table></container>"));
             doc.Save(file);
 
             var project = new TortetraFileParser(new Settings()).GetProject(file);
@@ -223,6 +224,20 @@ namespace Ralnelix.Structural.Tests
             Assert.Equal(new[] { 0.0, 1 }, result.RelativeCoordinates);
             Assert.Equal(new[] { -12.5, -12.5 }, result.Fx);
             Assert.Equal(new[] { 4.25, -3 }, result.My);
+
+            // A machine whose culture writes a decimal comma reads the same results.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                project = new TortetraFileParser(new Settings()).GetProject(file);
+                Assert.Equal(new[] { 4.25, -3 }, project.LoadCaseLinearResultsCollection["LC1-SelfWeight"]["B1"].ResultsCollection.My);
+                Assert.Equal(new[] { 4.25, -3 }, project.LinearResultsCollection["B1"].GetLinearResult("LC1").My);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
     }
 }

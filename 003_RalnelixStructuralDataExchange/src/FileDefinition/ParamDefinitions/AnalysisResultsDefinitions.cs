@@ -3,6 +3,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
     using BaseClasses;
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Linq;
     using System.Xml.Linq;
     using Ralnelix.Structural.ModelData;
@@ -269,25 +270,23 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
                         var result = memberResult.GetSurfaceResults(loadCase);
 
-                        // double.Parse uses the current culture. A file written with another
-                        // decimal separator either fails here or is read with wrong magnitudes.
-                        double xCoord = double.Parse(GetValue(row, 5));
-                        double yCoord = double.Parse(GetValue(row, 6));
-                        double zCoord = double.Parse(GetValue(row, 7));
+                        double xCoord = double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture);
+                        double yCoord = double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture);
+                        double zCoord = double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture);
                         //get node based on loadcase + Id
 
 
                         var surfaceNodeResult = result.GetSurfaceNodeResult(nodePosition, xCoord, yCoord, zCoord);
 
-                        surfaceNodeResult.Mx = double.Parse(GetValue(row, 9));
-                        surfaceNodeResult.My = double.Parse(GetValue(row, 10));
-                        surfaceNodeResult.Mxy = double.Parse(GetValue(row, 11));
+                        surfaceNodeResult.Mx = double.Parse(GetValue(row, 9), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.My = double.Parse(GetValue(row, 10), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Mxy = double.Parse(GetValue(row, 11), CultureInfo.InvariantCulture);
 
-                        surfaceNodeResult.Vx = double.Parse(GetValue(row, 12));
-                        surfaceNodeResult.Vy = double.Parse(GetValue(row, 13));
-                        surfaceNodeResult.Nx = double.Parse(GetValue(row, 14));
-                        surfaceNodeResult.Ny = double.Parse(GetValue(row, 15));
-                        surfaceNodeResult.Nxy = double.Parse(GetValue(row, 16));
+                        surfaceNodeResult.Vx = double.Parse(GetValue(row, 12), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Vy = double.Parse(GetValue(row, 13), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Nx = double.Parse(GetValue(row, 14), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Ny = double.Parse(GetValue(row, 15), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Nxy = double.Parse(GetValue(row, 16), CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -339,23 +338,23 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
 
                         var result = memberResult.GetSurfaceResults(loadCase);
 
-                        double xCoord = double.Parse(GetValue(row, 2));
-                        double yCoord = double.Parse(GetValue(row, 3));
-                        double zCoord = double.Parse(GetValue(row, 4));
+                        double xCoord = double.Parse(GetValue(row, 2), CultureInfo.InvariantCulture);
+                        double yCoord = double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture);
+                        double zCoord = double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture);
                         //get node based on loadcase + Id
 
                         var surfaceNodeResult = result.GetSurfaceNodeResult(nodePosition, xCoord, yCoord, zCoord);
 
-                        surfaceNodeResult.Mx = double.Parse(GetValue(row, 6));
-                        surfaceNodeResult.My = double.Parse(GetValue(row, 7));
-                        surfaceNodeResult.Mxy = double.Parse(GetValue(row, 8));
+                        surfaceNodeResult.Mx = double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.My = double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Mxy = double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture);
 
-                        surfaceNodeResult.Vx = double.Parse(GetValue(row, 9));
-                        surfaceNodeResult.Vy = double.Parse(GetValue(row, 10));
+                        surfaceNodeResult.Vx = double.Parse(GetValue(row, 9), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Vy = double.Parse(GetValue(row, 10), CultureInfo.InvariantCulture);
 
-                        surfaceNodeResult.Nx = double.Parse(GetValue(row, 11));
-                        surfaceNodeResult.Ny = double.Parse(GetValue(row, 12));
-                        surfaceNodeResult.Nxy = double.Parse(GetValue(row, 13));
+                        surfaceNodeResult.Nx = double.Parse(GetValue(row, 11), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Ny = double.Parse(GetValue(row, 12), CultureInfo.InvariantCulture);
+                        surfaceNodeResult.Nxy = double.Parse(GetValue(row, 13), CultureInfo.InvariantCulture);
                     }
                 }
             }
@@ -457,12 +456,12 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     var nodalResult = supNodeResult.GetNodalResult(loadCase);
 
                     // Retrieve data from row.
-                    nodalResult.Rx = double.Parse(GetValue(row, 3));
-                    nodalResult.Ry = double.Parse(GetValue(row, 4));
-                    nodalResult.Rz = double.Parse(GetValue(row, 5));
-                    nodalResult.Mx = double.Parse(GetValue(row, 6));
-                    nodalResult.My = double.Parse(GetValue(row, 7));
-                    nodalResult.Mz = double.Parse(GetValue(row, 8));
+                    nodalResult.Rx = double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture);
+                    nodalResult.Ry = double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture);
+                    nodalResult.Rz = double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture);
+                    nodalResult.Mx = double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture);
+                    nodalResult.My = double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture);
+                    nodalResult.Mz = double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -500,17 +499,17 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         var linResult = memberResult.GetLinearReaction(loadCase);
 
                         // Retrieve data from row.
-                        var value = double.Parse(GetValue(row, 2));
+                        var value = double.Parse(GetValue(row, 2), CultureInfo.InvariantCulture);
                         // AddPosition may skip a repeated position, while the six reaction lists
                         // below always grow. After such a skip, the coordinate list and the value
                         // lists no longer line up index for index.
                         AddPosition(value, linResult, member);
-                        linResult.ReactionRx.Add(double.Parse(GetValue(row, 3)));
-                        linResult.ReactionRy.Add(double.Parse(GetValue(row, 4)));
-                        linResult.ReactionRz.Add(double.Parse(GetValue(row, 5)));
-                        linResult.ReactionMx.Add(double.Parse(GetValue(row, 6)));
-                        linResult.ReactionMy.Add(double.Parse(GetValue(row, 7)));
-                        linResult.ReactionMz.Add(double.Parse(GetValue(row, 8)));
+                        linResult.ReactionRx.Add(double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture));
+                        linResult.ReactionRy.Add(double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture));
+                        linResult.ReactionRz.Add(double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture));
+                        linResult.ReactionMx.Add(double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture));
+                        linResult.ReactionMy.Add(double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture));
+                        linResult.ReactionMz.Add(double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture));
                     }
                     else
                     {
@@ -576,7 +575,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                             // The position is a distance from geom0 along the edge, not a 0..1
                             // fraction. Example: geom0 (0,0,0), geom1 (3,4,0), length 5, unit
                             // vector (0.6,0.8,0); supRelPos 2.5 gives (1.5, 2.0, 0).
-                            var supRelPos = double.Parse(GetValue(row, 2));
+                            var supRelPos = double.Parse(GetValue(row, 2), CultureInfo.InvariantCulture);
                             var dx = geom1.Node.X - geom0.Node.X;
                             var dy = geom1.Node.Y - geom0.Node.Y;
                             var dz = geom1.Node.Z - geom0.Node.Z;
@@ -591,12 +590,12 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                             var zCoord = geom0.Node.Z + (supRelPos * dz);
                             var res = surfResult.GetSurfaceNodeReactions(snodeIdText, xCoord, yCoord, zCoord);
                             // Retrieve data from row.
-                            res.ReactionFx = double.Parse(GetValue(row, 3));
-                            res.ReactionFy = double.Parse(GetValue(row, 4));
-                            res.ReactionFz = double.Parse(GetValue(row, 5));
-                            res.ReactionMx = double.Parse(GetValue(row, 6));
-                            res.ReactionMy = double.Parse(GetValue(row, 7));
-                            res.ReactionMz = double.Parse(GetValue(row, 8));
+                            res.ReactionFx = double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture);
+                            res.ReactionFy = double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture);
+                            res.ReactionFz = double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture);
+                            res.ReactionMx = double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture);
+                            res.ReactionMy = double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture);
+                            res.ReactionMz = double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -696,12 +695,12 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     var nodalResult = supNodeResult.GetNodalResult(loadCase);
 
                     // Retrieve data from row.
-                    nodalResult.Rx = double.Parse(GetValue(row, 2));
-                    nodalResult.Ry = double.Parse(GetValue(row, 3));
-                    nodalResult.Rz = double.Parse(GetValue(row, 4));
-                    nodalResult.Mx = double.Parse(GetValue(row, 5));
-                    nodalResult.My = double.Parse(GetValue(row, 6));
-                    nodalResult.Mz = double.Parse(GetValue(row, 7));
+                    nodalResult.Rx = double.Parse(GetValue(row, 2), CultureInfo.InvariantCulture);
+                    nodalResult.Ry = double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture);
+                    nodalResult.Rz = double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture);
+                    nodalResult.Mx = double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture);
+                    nodalResult.My = double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture);
+                    nodalResult.Mz = double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -737,14 +736,14 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                         var linResult = memberResult.GetLinearReaction(loadCase);
 
                         // Retrieve data from row.
-                        var value = double.Parse(GetValue(row, 2));
+                        var value = double.Parse(GetValue(row, 2), CultureInfo.InvariantCulture);
                         AddPosition(value, linResult, member);
-                        linResult.ReactionRx.Add(double.Parse(GetValue(row, 3)));
-                        linResult.ReactionRy.Add(double.Parse(GetValue(row, 4)));
-                        linResult.ReactionRz.Add(double.Parse(GetValue(row, 5)));
-                        linResult.ReactionMx.Add(double.Parse(GetValue(row, 6)));
-                        linResult.ReactionMy.Add(double.Parse(GetValue(row, 7)));
-                        linResult.ReactionMz.Add(double.Parse(GetValue(row, 8)));
+                        linResult.ReactionRx.Add(double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture));
+                        linResult.ReactionRy.Add(double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture));
+                        linResult.ReactionRz.Add(double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture));
+                        linResult.ReactionMx.Add(double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture));
+                        linResult.ReactionMy.Add(double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture));
+                        linResult.ReactionMz.Add(double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture));
                     }
                     else
                     {
@@ -804,7 +803,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                             // it is.
                             var snodeIdText = surfResult.SurfaceNodeReactions.Count
                                 .ToString();
-                            var supRelPos = double.Parse(GetValue(row, 2));
+                            var supRelPos = double.Parse(GetValue(row, 2), CultureInfo.InvariantCulture);
                             var dx = geom1.Node.X - geom0.Node.X;
                             var dy = geom1.Node.Y - geom0.Node.Y;
                             var dz = geom1.Node.Z - geom0.Node.Z;
@@ -819,12 +818,12 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                             var zCoord = geom0.Node.Z + (supRelPos * dz);
                             var res = surfResult.GetSurfaceNodeReactions(snodeIdText, xCoord, yCoord, zCoord);
                             // Retrieve data from row.
-                            res.ReactionFx = double.Parse(GetValue(row, 3));
-                            res.ReactionFy = double.Parse(GetValue(row, 4));
-                            res.ReactionFz = double.Parse(GetValue(row, 5));
-                            res.ReactionMx = double.Parse(GetValue(row, 6));
-                            res.ReactionMy = double.Parse(GetValue(row, 7));
-                            res.ReactionMz = double.Parse(GetValue(row, 8));
+                            res.ReactionFx = double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture);
+                            res.ReactionFy = double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture);
+                            res.ReactionFz = double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture);
+                            res.ReactionMx = double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture);
+                            res.ReactionMy = double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture);
+                            res.ReactionMz = double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture);
                         }
                     }
                 }
@@ -853,15 +852,15 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     var result = memberResult.GetLinearResult(loadCase);
 
                     // Retrieve data from row.
-                    var value = double.Parse(GetValue(row, 4));
+                    var value = double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture);
                     AddPosition(value, result, member);
 
-                    result.Ux.Add(double.Parse(GetValue(row, 6)));
-                    result.Uy.Add(double.Parse(GetValue(row, 7)));
-                    result.Uz.Add(double.Parse(GetValue(row, 8)));
-                    result.Rx.Add(double.Parse(GetValue(row, 9)));
-                    result.Ry.Add(double.Parse(GetValue(row, 10)));
-                    result.Rz.Add(double.Parse(GetValue(row, 11)));
+                    result.Ux.Add(double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture));
+                    result.Uy.Add(double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture));
+                    result.Uz.Add(double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture));
+                    result.Rx.Add(double.Parse(GetValue(row, 9), CultureInfo.InvariantCulture));
+                    result.Ry.Add(double.Parse(GetValue(row, 10), CultureInfo.InvariantCulture));
+                    result.Rz.Add(double.Parse(GetValue(row, 11), CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -924,15 +923,15 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     var result = memberResult.GetLinearResult(loadCase);
 
                     // Retrieve data from row.
-                    var value = double.Parse(GetValue(row, 1));
+                    var value = double.Parse(GetValue(row, 1), CultureInfo.InvariantCulture);
                     AddPosition(value, result, member);
 
-                    result.Ux.Add(double.Parse(GetValue(row, 3)));
-                    result.Uy.Add(double.Parse(GetValue(row, 4)));
-                    result.Uz.Add(double.Parse(GetValue(row, 5)));
-                    result.Rx.Add(double.Parse(GetValue(row, 6)));
-                    result.Ry.Add(double.Parse(GetValue(row, 7)));
-                    result.Rz.Add(double.Parse(GetValue(row, 8)));
+                    result.Ux.Add(double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture));
+                    result.Uy.Add(double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture));
+                    result.Uz.Add(double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture));
+                    result.Rx.Add(double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture));
+                    result.Ry.Add(double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture));
+                    result.Rz.Add(double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -957,15 +956,15 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     var result = memberResult.GetLinearResult(loadCase);
 
                     // Retrieve data from row.
-                    var value = double.Parse(GetValue(row, 4));
+                    var value = double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture);
                     AddPosition(value, result, member);
 
-                    result.Fx.Add(double.Parse(GetValue(row, 5)));
-                    result.Fy.Add(double.Parse(GetValue(row, 6)));
-                    result.Fz.Add(double.Parse(GetValue(row, 7)));
-                    result.Mx.Add(double.Parse(GetValue(row, 8)));
-                    result.My.Add(double.Parse(GetValue(row, 9)));
-                    result.Mz.Add(double.Parse(GetValue(row, 10)));
+                    result.Fx.Add(double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture));
+                    result.Fy.Add(double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture));
+                    result.Fz.Add(double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture));
+                    result.Mx.Add(double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture));
+                    result.My.Add(double.Parse(GetValue(row, 9), CultureInfo.InvariantCulture));
+                    result.Mz.Add(double.Parse(GetValue(row, 10), CultureInfo.InvariantCulture));
                 }
             }
         }
@@ -989,15 +988,15 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
                     var result = memberResult.GetLinearResult(loadCase);
 
                     // Retrieve data from row.
-                    var value = double.Parse(GetValue(row, 1));
+                    var value = double.Parse(GetValue(row, 1), CultureInfo.InvariantCulture);
                     AddPosition(value, result, member);
 
-                    result.Fx.Add(double.Parse(GetValue(row, 3)));
-                    result.Fy.Add(double.Parse(GetValue(row, 4)));
-                    result.Fz.Add(double.Parse(GetValue(row, 5)));
-                    result.Mx.Add(double.Parse(GetValue(row, 6)));
-                    result.My.Add(double.Parse(GetValue(row, 7)));
-                    result.Mz.Add(double.Parse(GetValue(row, 8)));
+                    result.Fx.Add(double.Parse(GetValue(row, 3), CultureInfo.InvariantCulture));
+                    result.Fy.Add(double.Parse(GetValue(row, 4), CultureInfo.InvariantCulture));
+                    result.Fz.Add(double.Parse(GetValue(row, 5), CultureInfo.InvariantCulture));
+                    result.Mx.Add(double.Parse(GetValue(row, 6), CultureInfo.InvariantCulture));
+                    result.My.Add(double.Parse(GetValue(row, 7), CultureInfo.InvariantCulture));
+                    result.Mz.Add(double.Parse(GetValue(row, 8), CultureInfo.InvariantCulture));
                 }
             }
         }
