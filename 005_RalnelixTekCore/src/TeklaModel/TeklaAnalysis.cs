@@ -97,7 +97,7 @@ namespace Ralnelix.Tek.Core.TeklaModel
         /// <summary>
         /// Lazy: nothing connects or enumerates until the result is iterated. If a list for T
         /// already exists, it is replayed as-is. Otherwise the live model is walked and the cache
-        /// is filled along the way.
+        /// is filled along the way; a walk that the caller stops early drops its partial list.
         /// </summary>
         public IEnumerable<T> EnumerateObjects<T>(string analysisModelName, IEnumerable<string> enumerators)
             where T : AnalysisObject
@@ -111,9 +111,21 @@ namespace Ralnelix.Tek.Core.TeklaModel
             }
             else
             {
-                foreach (var o in EnumerateObjectsInternal<T>(analysisModelName, enumerators))
+                var completed = false;
+                try
                 {
-                    yield return o;
+                    foreach (var o in EnumerateObjectsInternal<T>(analysisModelName, enumerators))
+                    {
+                        yield return o;
+                    }
+                    completed = true;
+                }
+                finally
+                {
+                    if (!completed)
+                    {
+                        AnalysisObjects.Remove(typeof(T).Name);
+                    }
                 }
             }
         }
