@@ -171,6 +171,7 @@ namespace Ralnelix.Tek.Tests
         [Fact]
         public void BackupWrittenAfterAnExportGivesTheSameNamesForTheSameGuids()
         {
+            var reporter = UseReporter();
             var guid = Guid.NewGuid();
             var project = new Project();
             var node1 = new Node(1, "N1", 0, 0, 0);
@@ -185,6 +186,7 @@ namespace Ralnelix.Tek.Tests
             var synchronization = new TortetraExchangeSynchronization(_services);
             synchronization.LoadDataFromBackup(new Project(), ActionType.Export);
             synchronization.AddDetail(member, guid.ToString());
+            synchronization.AddDetail(new Member2d(2, "W1") { Type = Member2dType.Wall }, Guid.NewGuid().ToString());
             synchronization.WriteBackupData(project);
 
             var next = new TortetraExchangeSynchronization(_services);
@@ -194,6 +196,11 @@ namespace Ralnelix.Tek.Tests
             Assert.Equal(guid.ToString(), next.GetMemberGuid("B7"));
             Assert.Equal(new[] { "N1", "N2" }, nodes.Nodes.Keys.OrderBy(x => x));
             Assert.Null(next.GetMemberName(Guid.NewGuid()));
+
+            // A wall that the next export no longer has is reported as a deleted wall.
+            _settings.ExchangeSettings.DeleteMembers = true;
+            next.MarkUpdatedAndDeletedItems(new Project());
+            Assert.Contains("ReportStatus: Id: Wall | Name: W1 | Member is deleted.", reporter.Calls);
         }
 
         [Fact]
@@ -235,6 +242,8 @@ namespace Ralnelix.Tek.Tests
             foot.Modify();
             var parts = new[] { Part(Beam.BeamTypeEnum.BEAM, a, b), Part(Beam.BeamTypeEnum.BEAM, c, d), Part(Beam.BeamTypeEnum.COLUMN, foot, a) };
             new AnalysisNodeLink { AnalysisModelName = name, StartNode = b, EndNode = d }.Insert();
+            var group = new Tekla.Structures.Model.LoadGroup();
+            var lineLoad = new LoadLine { Group = group, FatherId = parts[0].Identifier, P1 = new Vector(0, 0, -5), P2 = new Vector(0, 0, -10), Position1 = a.Position, Position2 = b.Position };
             try
             {
                 var project = new Project();
@@ -242,6 +251,8 @@ namespace Ralnelix.Tek.Tests
                 synchronization.LoadDataFromBackup(project, ActionType.Export);
                 Core.TeklaModel.TeklaModel.Instance.Clear();
                 Core.TeklaModel.TeklaAnalysis.Instance.Clear();
+                // A lookup that stops at the first node leaves no partial list for the builders.
+                Core.TeklaModel.TeklaAnalysis.Instance.EnumerateAnalysisNodes(name).First();
                 foreach (var builder in new ModelBuilderBase[] { new MembersBuilder(_services, synchronization), new NodesBuilder(_services, synchronization), new RegidArmsBuilder(_services, synchronization) })
                 {
                     builder.ResetCache();
@@ -256,6 +267,16 @@ namespace Ralnelix.Tek.Tests
                 var arm = project.RigidArms.Values.Single();
                 Assert.Equal(new[] { 6.0, 6.0 }, new[] { arm.MasterNode.X, arm.SlaveNode.X });
 
+                // A line load whose end magnitude differs from its start goes out trapezoidal.
+                group.Insert();
+                lineLoad.Insert();
+                project.LoadCases.Add(new LoadCase(1, "LC" + group.Identifier.ID) { LoadGroupName = "Permanent" });
+                Core.TeklaModel.TeklaModel.Instance.Clear();
+                new LoadsBuilder(_services, synchronization).Populate(project, 0, 1);
+                var load = Assert.IsType<LineLoadMember>(project.LineLoads.Values.Single());
+                Assert.Equal(new[] { -5.0, -10 }, new[] { load.MagnitudeAtStart, load.MagnitudeAtEnd });
+                Assert.Equal(LineLoadDistribution.Trapez, load.Distribution);
+
                 var file = Path.Combine(_folder, "export.t2s");
                 new TortetraFileGenerator(new TortetraSettings(_services)).GenerateFile(project, file);
                 var read = new TortetraFileParser(new TortetraSettings(_services)).ParseFile(file, null);
@@ -268,6 +289,8 @@ namespace Ralnelix.Tek.Tests
                 {
                     part.Delete();
                 }
+                lineLoad.Delete();
+                group.Delete();
             }
         }
 

@@ -119,7 +119,7 @@ namespace Ralnelix.Tek.Core.Backup
 
 
         /// <summary>
-        /// A Slab type is recorded with role "Wall" and every other type with "Plate".
+        /// A Wall type is recorded with role "Wall" and every other type with "Plate".
         /// </summary>
         public static Member2DDetail GetDetails(this Member2d member, string guid)
         {
@@ -138,7 +138,7 @@ namespace Ralnelix.Tek.Core.Backup
                 Id = member.Id,
                 Name = member.Name,
                 Nodes = nodes,
-                Role = member.Type == Member2dType.Slab ? "Wall" : "Plate"
+                Role = member.Type == Member2dType.Wall ? "Wall" : "Plate"
             };
         }
 
