@@ -91,12 +91,12 @@ namespace Builder {
             // A failing file is logged and skipped; the export goes on with the next one.
             WriteLine( "Processing file '" + FI.FullName.Replace( RootDir.Parent.FullName, "" ) + "'" );
 
-            //Try to compile code file
-            if( Path.GetExtension( FI.FullName ).ToUpper() == ".CLS" )
-                if( !Compile( FI.FullName ) )
-                    return;
-
             try {
+                //Try to compile code file
+                if( Path.GetExtension( FI.FullName ).ToUpper() == ".CLS" )
+                    if( !Compile( FI.FullName ) )
+                        return;
+
                 // Always reads the .CLC beside the source, which for a .cls is the file Compile
                 // just saved.
                 TCalculation Calc = new TCalculation( Path.ChangeExtension( FI.FullName, ".CLC" ), null );

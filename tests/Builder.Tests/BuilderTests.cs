@@ -53,6 +53,16 @@ namespace Builder.Tests
             string code = File.ReadAllText(Path.ChangeExtension(file, ".cs"));
             Assert.Contains("namespace Steel {", code);
             Assert.Contains("public class Column {", code);
+
+            // A compiled file whose .CLC cannot be saved (a folder holds its name) is logged, not thrown.
+            string locked = Path.Combine(Path.GetDirectoryName(file), "Locked.cls");
+            File.WriteAllText(locked, "n = 4\n");
+            Directory.CreateDirectory(Path.ChangeExtension(locked, ".CLC"));
+            using (var form = new TEntArchitectExportForm())
+            {
+                form.ProcessFile(locked);
+                Assert.Contains("An error occured: ", Find<TextBox>(form, "Log").Text);
+            }
         }
 
         [Fact]
