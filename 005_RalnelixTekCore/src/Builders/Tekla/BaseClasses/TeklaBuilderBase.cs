@@ -66,7 +66,7 @@ namespace Ralnelix.Tek.Core.Builders.Tekla.BaseClasses
                 return lg.ModelObjects.Select(y => y.TeklaItem as TsModel.LoadGroup).ToDictionary(t => t.GroupName, t => t);
             }
         }
-        protected Dictionary<string, TsModel.RebarMesh> ExistingRebarMeshes
+        protected Dictionary<string, TsModel.RebarMesh[]> ExistingRebarMeshes
         {
             get
             {
@@ -76,8 +76,9 @@ namespace Ralnelix.Tek.Core.Builders.Tekla.BaseClasses
                     return null;
                 }
 
-                // Mesh names must be unique here, or ToDictionary throws on the duplicate key.
-                return meshes.ModelObjects.Select(y => y.TeklaItem as TsModel.RebarMesh).ToDictionary(t => t.Name, t => t);
+                // Meshes often share a name, so, like the rebar groups below, every mesh under a
+                // name is kept.
+                return meshes.ModelObjects.Select(y => y.TeklaItem as TsModel.RebarMesh).GroupBy(x => x.Name).ToDictionary(t => t.Key, t => t.ToArray());
             }
         }
         protected Dictionary<string, TsModel.RebarGroup[]> ExistingRebarGroups
