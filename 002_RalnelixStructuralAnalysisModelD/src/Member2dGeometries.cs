@@ -42,15 +42,14 @@ namespace Ralnelix.Structural.Analysis.ModelData
         }
 
         /// <summary>
-        /// Shares the source's list rather than copying it, so adding or removing here also changes
-        /// the source.
+        /// Copies the source's list, so adding or removing here leaves the source unchanged.
         /// </summary>
         public Member2dGeometries(int id, string name, Member2d mem2d, Member2dGeometries source)
         {
             this.Id = id;
             this.Name = name;
             this.member2d = mem2d;
-            this.collection = source.collection;
+            this.collection = new ArrayList(source.collection);
             this.Panel = source.Panel;
         }
 

@@ -33,9 +33,9 @@ namespace Ralnelix.Structural.ModelData
             Id = id;
             Name = name;
             this.Member2d = mem2d;
-            // The ArrayList is shared with the source and not copied, so adding or removing on
-            // either object changes both. startNode is not carried across.
-            collection = source.collection;
+            // The entries are copied into a list of its own, so adding or removing on either
+            // object leaves the other unchanged. startNode is not carried across.
+            collection = new ArrayList(source.collection);
             Panel = source.Panel;
         }
 

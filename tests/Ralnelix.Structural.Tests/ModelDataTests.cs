@@ -1,5 +1,6 @@
 using Ralnelix.Structural.DataExchange.Utilities;
 using Ralnelix.Structural.ModelData;
+using Ralnelix.Structural.ModelData.Enums;
 using Ralnelix.Structural.ModelData.Helpers;
 using Xunit;
 
@@ -27,6 +28,14 @@ namespace Ralnelix.Structural.Tests
             nodes.Add(new Node(12, "N12", 4, 0, 0));
             Assert.Equal("N12", nodes.FirstOrDefaultWithNameEndsWith("12").Name);
             Assert.Equal("N12", nodes.FirstOrDefaultWithKeyEndsWith("12").Name);
+
+            // An opening made from another outline gets a list of its own.
+            var outline = new Member2dGeometries();
+            outline.Add(true, nodes["N1"], Member2dEdgeType.Line);
+            var opening = new ProjectCollectionBase<Member2dGeometries>().Add(new Member2d(), outline);
+            opening.Add(true, nodes["N2"], Member2dEdgeType.Line);
+            Assert.Equal(1, outline.Count);
+            Assert.Equal(2, opening.Count);
         }
 
         [Fact]
