@@ -52,9 +52,13 @@ namespace RenraLio.Concrete.Pipe
         {
             if (!m_disposed)
             {
-                // Only marks the object disposed and drops the reference. Kill is what closes the
-                // stream.
+                // Marks the object disposed, closes the stream (which ends a pending wait) and
+                // drops the reference.
                 m_disposed = true;
+                if (disposing)
+                {
+                    Kill();
+                }
                 m_pipeServer = null;
             }
         }
@@ -145,8 +149,9 @@ namespace RenraLio.Concrete.Pipe
         /// <param name="iar">статус</param>
         private void WaitForConnectionCallBack(IAsyncResult iar)
         {
-            // Any exception, whether from the callback, the read or the write, is swallowed. After
-            // that no new wait is started, so queries go unanswered until Listen is called again.
+            // A closed stream (Kill or Dispose) ends the waiting. Any other exception, whether from
+            // the callback, the read or the write, is logged, the pipe instance closed and a new
+            // wait started, as after a served query.
             try
             {
                 // When Dispose has dropped the stream, or it is already connected, the method
@@ -191,9 +196,15 @@ namespace RenraLio.Concrete.Pipe
             {
                 //ничего не делать
             }
-            catch 
+            catch (Exception ex)
             {
-                //ничего не делать
+                m_logger.Log(m_name + "Unexcepted exception ->", ex.Message);
+                m_pipeServer?.Close();
+                if (!m_disposed)
+                {
+                    m_pipeServer = CreateServer();
+                    m_pipeServer.BeginWaitForConnection(WaitForConnectionCallBack, null);
+                }
             }
         }
 
