@@ -488,7 +488,7 @@ namespace Ralnelix.Structural.DataExchange.FileDefinition.ParamDefinitions
         {   // EP_MaterialEC.EP_MaterialAluminiun_EN.1
             return new Table<Material>
             {
-                TableName = "EP_MaterialEC.10.00.EP_MaterialMasonry_EN.1",
+                TableName = "EP_MaterialEC.EP_MaterialAluminiun_EN.1",
                 TableGuid = "51DEFAB5-F77F-4512-AA7E-CB49F7712893",
                 Name = "Materials",
                 ContainerGuid = "{77705284-EEB9-11D4-B450-00104BC3B531}",
