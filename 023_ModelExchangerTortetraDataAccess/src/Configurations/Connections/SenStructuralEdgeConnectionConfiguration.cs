@@ -20,11 +20,13 @@ namespace ModelExchanger.Tortetra.DataAccess.Implementation.Configurations.Conne
             this.Property(instance => instance.Member2D)
                 .SetIsSenGeometryReference();
 
+            // An edge lies on an opening or on a region, or on neither; the member reference is
+            // required.
             this.Property(instance => instance.Member2DOpening)
-                .SetIsSenGeometryReference();
+                .SetIsSenGeometryOptionalReference();
 
             this.Property(instance => instance.Member2DRegion)
-                .SetIsSenGeometryReference();
+                .SetIsSenGeometryOptionalReference();
             
             // The edge itself is written under its own fixed property identifier rather than as a
             // geometry reference.

@@ -37,14 +37,14 @@ namespace ModelExchanger.Tortetra.DataAccess.Models.Connections
     /// Gets or sets the member2 d opening.
     /// </summary>
     /// <value>The member2 d opening.</value>
-    [SenGeomReference]
+    [SenGeomReferenceOptional]
     public SenStructuralSurfaceMemberOpening Member2DOpening { get; set; }
 
     /// <summary>
     /// Gets or sets the member2 d region.
     /// </summary>
     /// <value>The member2 d region.</value>
-    [SenGeomReference]
+    [SenGeomReferenceOptional]
     public SenStructuralSurfaceMemberRegion Member2DRegion { get; set; }
 
     /// <summary>
