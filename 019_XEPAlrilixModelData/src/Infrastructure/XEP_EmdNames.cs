@@ -515,10 +515,7 @@ namespace XEP_AlrilixModelData.Infrastructure
     public const string c_keyA_s_max_column = "A_s_max_column";
     public const string c_keys_cl_max = "s_cl_max"; 
     public const string c_keysl_max_p = "sl_max_p"; 
-    /// <summary>
-    /// Text equals that of c_keysl_max_p, so both constants address the same entry.
-    /// </summary>
-    public const string c_keysl_max_s = "sl_max_p";
+    public const string c_keysl_max_s = "sl_max_s";
     public const string c_keyρ_min_v = "ρ_min_v"; 
     public const string c_keyρ_max_v = "ρ_max_v"; 
     public const string c_keyρ_min_h = "ρ_min_h"; 
