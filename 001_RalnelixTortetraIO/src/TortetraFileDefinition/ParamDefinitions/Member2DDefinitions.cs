@@ -53,9 +53,9 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition.ParamDefinitions
                     new ParamDefinition<Member2d>(3, "Thickness Type", ParamType.Enum, pObj => pObj?.ThicknessType),
                     new ParamDefinition<Member2d>(4, "Member system-plane at", ParamType.Enum, pObj => pObj?.MemberSystemAlignment,
                         (project, member, val) => member.MemberSystemAlignment = (Member2dAlignment) val),
-                    new ParamDefinition<Member2d>(5, "Eccentricity z", ParamType.Double, pObj => pObj?.EccentricityZ,
+                    new ParamDefinition<Member2d>(5, "Eccentricity z", ParamType.Double, pObj => pObj?.EccentricityZ.ToTortetraLength(),
                         (project, member, val) => member.EccentricityZ = ((double) val).ToTeklaLength()),
-                    new ParamDefinition<Member2d>(6, "Thickness", ParamType.Double, pObj => pObj?.Thickness,
+                    new ParamDefinition<Member2d>(6, "Thickness", ParamType.Double, pObj => pObj?.Thickness.ToTortetraLength(),
                         (project, member, val) => member.Thickness = ((double) val).ToTeklaLength()),
                     new ParamDefinition<Member2d>(7, "LCS Type", ParamType.Enum, pObj => pObj?.LCSType,
                         (project, member, val) =>

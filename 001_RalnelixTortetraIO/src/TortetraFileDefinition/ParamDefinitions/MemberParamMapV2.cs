@@ -70,8 +70,8 @@ namespace Ralnelix.Tortetra.IO.TortetraFileDefinition.ParamDefinitions
                         pObj => pObj?.LCSRotation,
                         (project, member, val) => member.LCSRotation = (double) val),
 
-                    new ParamDefinition<Member>(12, "ey", ParamType.Double, pObj => pObj?.Ey, (project, member, val) => member.Ey = MetricConverters.ToTeklaLength((double)val)),
-                    new ParamDefinition<Member>(13, "ez", ParamType.Double, pObj => pObj?.Ez, (project, member, val) => member.Ez = MetricConverters.ToTeklaLength((double)val)),
+                    new ParamDefinition<Member>(12, "ey", ParamType.Double, pObj => pObj?.Ey.ToTortetraLength(), (project, member, val) => member.Ey = MetricConverters.ToTeklaLength((double)val)),
+                    new ParamDefinition<Member>(13, "ez", ParamType.Double, pObj => pObj?.Ez.ToTortetraLength(), (project, member, val) => member.Ez = MetricConverters.ToTeklaLength((double)val)),
                     new ParamDefinition<Member>(14, "Type", ParamType.Custom, pObj =>
                     {
                         // A null member or any role other than Column is written as a beam, with
