@@ -54,18 +54,18 @@ namespace Ralnelix.Structural.Analysis.ModelData
             // A null or empty point list leaves PolygonPoints as the constructor set it.
             if (polygonPoint != null && polygonPoint.Count > 0 )
                 cs.PolygonPoints = polygonPoint;
-            // Any exception from the keyed add, such as a duplicate key, is swallowed, yet the new
-            // section is still returned without being stored.
+            // Updates are keyed by the id alone; new entries are keyed by id plus material id,
+            // e.g. "7-3". A key already taken keeps its section, as Add(item) keeps the first
+            // item of a name, and that stored section is returned.
+            string key = isUpdate ? id.ToString() : id + "-" + (cs.Material != null ? cs.Material.Id.ToString() : "");
             try
             {
-                // Updates are keyed by the id alone; new entries are keyed by id plus material id,
-                // e.g. "7-3".
-                if (isUpdate)
-                    base.Add(id.ToString(), cs);
-                else base.Add(id + "-" + (cs.Material != null ? cs.Material.Id.ToString() : "") , cs);
+                base.Add(key, cs);
             }
-            catch
-            {}
+            catch (ArgumentException)
+            {
+                return (CrossSection)base[key];
+            }
             return cs;
         }
     }

@@ -4,11 +4,11 @@ namespace Ralnelix.Structural.Analysis.ModelData
 {
     public class  InternalEdges : ProjectCollectionBase
     {
-        public void Add(Stiffener edge)
+        public void Add(InternalEdge edge)
         {
-            // Overwrites any name the edge already has with "ES" plus its Id, for example Id 7
-            // gives "ES7".
-            edge.Name = "ES" + edge.Id.ToString();
+            // Overwrites any name the edge already has with "IN" plus its Id, as the edge's
+            // constructor names it, for example Id 121 gives "IN121".
+            edge.Name = "IN" + edge.Id.ToString();
             base.Add(edge);
         }
 
