@@ -202,8 +202,7 @@ namespace RenraLio.Concrete.Pipe
                 m_pipeServer?.Close();
                 if (!m_disposed)
                 {
-                    m_pipeServer = CreateServer();
-                    m_pipeServer.BeginWaitForConnection(WaitForConnectionCallBack, null);
+                    Listen();
                 }
             }
         }
