@@ -66,6 +66,20 @@ namespace Ralnelix.Structural.Tests
             return file;
         }
 
+        private static void UnderGermanCulture(Action action)
+        {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                action();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+        }
+
         private static string Save(string xml)
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
@@ -104,16 +118,8 @@ namespace Ralnelix.Structural.Tests
             Assert.Equal("LC1", project.LoadCases.Values.Single().Name);
 
             // A machine whose culture writes a decimal comma reads the same numbers.
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                Assert.Equal(5.5, new TortetraFileParser(new Settings()).GetProject(file).Nodes["N2"].X);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            UnderGermanCulture(() =>
+                Assert.Equal(5.5, new TortetraFileParser(new Settings()).GetProject(file).Nodes["N2"].X));
         }
 
         [Fact]
@@ -226,18 +232,12 @@ namespace Ralnelix.Structural.Tests
             Assert.Equal(new[] { 4.25, -3 }, result.My);
 
             // A machine whose culture writes a decimal comma reads the same results.
-            var culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
+            UnderGermanCulture(() =>
             {
                 project = new TortetraFileParser(new Settings()).GetProject(file);
                 Assert.Equal(new[] { 4.25, -3 }, project.LoadCaseLinearResultsCollection["LC1-SelfWeight"]["B1"].ResultsCollection.My);
                 Assert.Equal(new[] { 4.25, -3 }, project.LinearResultsCollection["B1"].GetLinearResult("LC1").My);
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            });
         }
     }
 }
